@@ -1,0 +1,592 @@
+using DRV_USER_XYZ.Properties;
+using Klik.Windows.Forms.SizeLib.v3;
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DRV_USER_XYZ
+{
+    /// <summary>
+    /// Collects X, Y, Z and returns slope distance SD and angles NH, NV in gons as strings. Every
+    /// failure or cancel leaves them "0".
+    /// </summary>
+    public class frmUser_XYZ_prompt : Form
+    {
+        public string DistanceMeasurementUnit = "";
+        public string aPickFilespec;
+        public string NH = "";
+        public string NV = "";
+        public string SD = "";
+        private IContainer components = null;
+        private GroupBox groupBox1;
+        private RadioButton rbCMU_Meter;
+        private RadioButton rbCMU_MM;
+        private RadioButton rbCMU_Foot;
+        private RadioButton rbCMU_Inch;
+        private Label label1;
+        private TextBox txtX;
+        private TextBox txtY;
+        private Label label2;
+        private TextBox txtZ;
+        private Label lblD;
+        private ToolTip toolTip1;
+        private Button btnCancel;
+        private Button btnOK;
+        private SLResizer slResizer1;
+        private PictureBox pictureBox1;
+        private Button btnSelectFilespec;
+        private Label lblFilespec;
+        private Button btnPickFromFile;
+        private OpenFileDialog openFileDialog1;
+
+        public frmUser_XYZ_prompt()
+        {
+            //
+            // Required for Windows Form Designer support
+            //
+
+            this.InitializeComponent();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            // Reset first so a caller never reads values left from an earlier use.
+            this.NH = "0";
+            this.NV = "0";
+            this.SD = "0";
+            // True only if a unit is checked. With no saved unit none is, and OK is refused until
+            // one is picked.
+            bool flag = false;
+            if (this.rbCMU_Inch.Checked)
+                flag = true;
+            if (this.rbCMU_Foot.Checked)
+                flag = true;
+            if (this.rbCMU_MM.Checked)
+                flag = true;
+            if (this.rbCMU_Meter.Checked)
+                flag = true;
+            double num1 = 0.0;
+            // Parsing uses the current culture, so the decimal separator follows the Windows
+            // region setting.
+            bool flag2 = double.TryParse(this.txtX.Text, out num1);
+            double num2 = 0.0;
+            bool flag3 = double.TryParse(this.txtY.Text, out num2);
+            double num3 = 0.0;
+            bool flag4 = double.TryParse(this.txtZ.Text, out num3);
+            // Bad input shows a message but does not close, so the user can correct and retry.
+            if (!flag2 | !flag3 | !flag4 | !flag)
+            {
+                string str = "Problem with your data entry;\r\n" +
+                    "Procedure Terminated.";
+                this.NH = "0";
+                this.NV = "0";
+                this.SD = "0";
+                int num4 = (int)MessageBox.Show(str, "DRV_USER_XYZ:");
+            }
+            else
+            {
+                string aStatus = "";
+                string strH1 = "";
+                string strD = "";
+                string strH2 = "";
+                string strV2 = "";
+                string strV1 = "";
+                this.CalcHVD(num1, num2, num3, out strD, out strH1, out strV1, out strH2, out strV2, out aStatus);
+                // Status 86 still saves the unit and closes, with all results "0".
+                if (aStatus == "86")
+                {
+                    int num4 = (int)MessageBox.Show("Problem with data;\r\n" +
+                        "Procedure Terminated.", "DRV_USER_XYZ:");
+                    this.NH = "0";
+                    this.NV = "0";
+                    this.SD = "0";
+                }
+                else
+                {
+                    this.NH = strH1;
+                    this.NV = strV1;
+                    this.SD = strD;
+                }
+                Settings1.Default.DistMeasureUnit = this.DistanceMeasurementUnit;
+                // Save also writes pickFilespec as set by select file, so the path persists only
+                // through this OK.
+                Settings1.Default.Save();
+                this.Close();
+            }
+        }
+
+        /// <summary>
+        /// Converts a point to slope distance, a clockwise horizontal angle and a vertical angle
+        /// from +Z, all angles in gons. Example: X=1, Y=1, Z=0 gives D≈1.414, H1=350, V1=100,
+        /// H2=150, V2=300.
+        /// </summary>
+        private void CalcHVD(
+          double Xn,
+          double Yn,
+          double Zn,
+          out string strD,
+          out string strH1,
+          out string strV1,
+          out string strH2,
+          out string strV2,
+          out string aStatus)
+        {
+            aStatus = "";
+            strD = "0";
+            strH1 = "0";
+            strV1 = "0";
+            strH2 = "0";
+            strV2 = "0";
+            // Atan2 gives (-π, π], so 2π minus it lies in [π, 3π). The horizontal angle turns
+            // clockwise from +X and can reach 600 gons before wrapping.
+            double num1 = Math.Atan2(Yn, Xn);
+            double num2 = 6.283185307179586 - num1;
+            double num3 = Xn * Xn + Yn * Yn + Zn * Zn;
+            // A zero point returns "0" for every value with an empty status, which the caller
+            // accepts as a result.
+            if (num3 <= 0.0)
+                return;
+            double num4 = Math.Acos(Zn / Math.Sqrt(num3));
+            double num5 = Math.Sqrt(num3);
+            // 63.66197723675813 is 200/π, turning radians into gons. Acos gives 0..π, so V is 0
+            // along +Z and 200 along -Z.
+            double num6 = num4 * 63.66197723675813;
+            double num7 = num2 * 63.66197723675813;
+            double num8 = 9191.1919;
+            double num9 = 9191.1919;
+            double num10 = 9191.1919;
+            double num11 = 9191.1919;
+            // Straight up or down: H comes from X and Y alone, and both vertical values equal V.
+            if (num6 == 0.0 || num6 == 400.0 || num6 == 200.0)
+            {
+                if (num6 == 400.0)
+                    num6 = 0.0;
+                num10 = num6;
+                num11 = num10;
+                num8 = num7;
+                if (num8 == 400.0)
+                    num8 = 0.0;
+                num9 = num7 + 200.0;
+                if (num9 > 400.0)
+                    num9 -= 400.0;
+                if (num9 == 0.0)
+                    num9 = 400.0;
+            }
+            else if (num6 > 200.0 && num6 < 400.0)
+            {
+                num9 = num2 * 63.66197723675813;
+                num11 = num4 * 63.66197723675813;
+                if (num11 == 400.0)
+                    num11 = 0.0;
+                num8 = num9 > 200.0 ? num9 - 200.0 : num9 + 200.0;
+                if (num8 == 400.0)
+                    num8 = 0.0;
+                num10 = 400.0 - num11;
+            }
+            else if (num6 < 200.0 && num6 > 0.0)
+            {
+                // num7 lies in [200, 600), so one 400 subtraction brings H1 into [0, 400); 350
+                // stays 350, and H2 = 550 − 400 = 150.
+                num8 = num7;
+                if (num8 == 400.0)
+                    num8 = 0.0;
+                if (num8 > 400.0)
+                    num8 -= 400.0;
+                num9 = num7 + 200.0;
+                if (num9 > 400.0)
+                    num9 -= 400.0;
+                num10 = num6;
+                // The second set turns H by 200 gons and mirrors V as 400 − V. The caller keeps
+                // only the first set.
+                num11 = 400.0 - num10;
+            }
+            else
+            {
+                // Only a NaN angle fails every range test, such as from a parsed "NaN" coordinate.
+                aStatus = "86";
+                return;
+            }
+            strD = num5.ToString();
+            strH1 = num8.ToString();
+            strV1 = num10.ToString();
+            strH2 = num9.ToString();
+            strV2 = num11.ToString();
+        }
+
+        private void NormalizeAngle(double AngIn_gons, out double AngOut_gons)
+        {
+            AngOut_gons = 0.0;
+            double num = AngIn_gons;
+            if (AngIn_gons < 0.0)
+            {
+                do
+                {
+                    num += 400.0;
+                }
+                while (num < 0.0);
+            }
+            if (AngIn_gons <= 400.0)
+                return;
+            do
+            {
+                num -= 400.0;
+            }
+            while (num > 400.0);
+        }
+
+        private void rbCMU_Inch_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!this.rbCMU_Inch.Checked)
+                return;
+             this.DistanceMeasurementUnit = "INCH";
+        }
+
+        private void rbCMU_Foot_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!this.rbCMU_Foot.Checked)
+                return;
+             this.DistanceMeasurementUnit = "FOOT";
+        }
+
+        private void rbCMU_MM_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!this.rbCMU_MM.Checked)
+                return;
+            this.DistanceMeasurementUnit = "MM";
+        }
+
+        private void rbCMU_Meter_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!this.rbCMU_Meter.Checked)
+                return;
+             this.DistanceMeasurementUnit = "METER";
+        }
+
+        private void frmUser_HVD_prompt_Load(object sender, EventArgs e)
+        {
+            // An unknown or empty saved unit matches no case and leaves every radio unchecked.
+            // Setting Checked fires the handler that sets DistanceMeasurementUnit.
+            switch (Settings1.Default.DistMeasureUnit.Trim().ToUpper())
+            {
+                case "INCH":
+                    this.rbCMU_Inch.Checked = true;
+                    break;
+                case "FOOT":
+                    this.rbCMU_Foot.Checked = true;
+                    break;
+                case "MM":
+                    this.rbCMU_MM.Checked = true;
+                    break;
+                case "METER":
+                    this.rbCMU_Meter.Checked = true;
+                    break;
+            }
+            this.aPickFilespec = Settings1.Default.pickFilespec;
+            // The null check guards Trim; a blank path leaves the label empty.
+            if (string.IsNullOrEmpty(this.aPickFilespec))
+                this.aPickFilespec = " ";
+            this.lblFilespec.Text = this.aPickFilespec.Trim();
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.NH = "0";
+            this.NV = "0";
+            this.SD = "0";
+            this.Close();
+        }
+
+        private void txtX_TextChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void txtX_Validated(object sender, EventArgs e)
+        {
+        }
+
+        private void txtY_Enter(object sender, EventArgs e)
+        {
+            // Spreads a pasted "X,Y,Z" line in X across the three boxes when focus moves to Y.
+            // Fields are not trimmed, "1,2" leaves Z as it was, and fields past the third are
+            // dropped.
+            if (!this.txtX.Text.Contains<char>(','))
+                return;
+            string[] strArray = this.txtX.Text.Split(',');
+            if (strArray.Length >= 1)
+                this.txtX.Text = strArray[0];
+            if (strArray.Length >= 2)
+                this.txtY.Text = strArray[1];
+            if (strArray.Length < 3)
+                return;
+            this.txtZ.Text = strArray[2];
+        }
+
+        private void btnSelectFilespec_Click(object sender, EventArgs e)
+        {
+            // Cancel leaves this empty, but the label and setting keep the previous path, and
+            // picking reads the label.
+            this.aPickFilespec = "";
+            this.openFileDialog1.Multiselect = false;
+            if (this.openFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                this.aPickFilespec = this.openFileDialog1.FileName;
+                this.lblFilespec.Text = this.aPickFilespec;
+                Settings1.Default.pickFilespec = this.aPickFilespec;
+            }
+            else
+            {
+                int num = (int)MessageBox.Show("Problem selecting pick file; Procedure Terminated.", "USER_XYZ:");
+            }
+        }
+
+        private void btnPickFromFile_Click(object sender, EventArgs e)
+        {
+            string path = this.lblFilespec.Text.Trim();
+            string[] strArray = new string[0];
+            long length2;
+            if (File.Exists(path))
+            {
+                strArray = File.ReadAllLines(path);
+                length2 = (long)strArray.Length;
+            }
+            else
+            {
+                int num1 = (int)MessageBox.Show("File Not Found");
+                return;
+            }
+            frmPickPoint frmPickPoint = new frmPickPoint();
+            frmPickPoint.Text = frmPickPoint.Text + "  " + path;
+            frmPickPoint.lstvPickPoint.MultiSelect = false;
+            for (int index = 0; (long)index < length2; ++index)
+                frmPickPoint.lstvPickPoint.Items.Add(strArray[index]);
+            int num2 = (int)frmPickPoint.ShowDialog();
+            for (int index = 0; index < frmPickPoint.lstvPickPoint.Items.Count; ++index)
+            {
+                if (frmPickPoint.lstvPickPoint.Items[index].Checked)
+                {
+                    // Expects PtName,X,Y,Z and drops the name. Each checked line overwrites X, Y,
+                    // Z, so the last one wins; with nothing checked the boxes keep their values.
+                    string[] strArray2 = frmPickPoint.lstvPickPoint.Items[index].Text.Trim().Split(',');
+                    if (strArray2.Length < 4)
+                    {
+                        int num3 = (int)MessageBox.Show("Unexpected format at Pick File; Procedure Terminated.");
+                        return;
+                    }
+                    this.txtX.Text = strArray2[1].Trim();
+                    this.txtY.Text = strArray2[2].Trim();
+                    this.txtZ.Text = strArray2[3].Trim();
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+            {
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = (IContainer)new Container();
+            ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(frmUser_XYZ_prompt));
+            this.groupBox1 = new GroupBox();
+            this.rbCMU_Meter = new RadioButton();
+            this.rbCMU_MM = new RadioButton();
+            this.rbCMU_Foot = new RadioButton();
+            this.rbCMU_Inch = new RadioButton();
+            this.label1 = new Label();
+            this.txtX = new TextBox();
+            this.txtY = new TextBox();
+            this.label2 = new Label();
+            this.txtZ = new TextBox();
+            this.lblD = new Label();
+            this.toolTip1 = new ToolTip(this.components);
+            this.btnPickFromFile = new Button();
+            this.btnSelectFilespec = new Button();
+            this.btnOK = new Button();
+            this.btnCancel = new Button();
+            this.slResizer1 = new SLResizer(this.components);
+            this.pictureBox1 = new PictureBox();
+            this.lblFilespec = new Label();
+            this.openFileDialog1 = new OpenFileDialog();
+            this.groupBox1.SuspendLayout();
+            ((ISupportInitialize)this.slResizer1).BeginInit();
+            ((ISupportInitialize)this.pictureBox1).BeginInit();
+            this.SuspendLayout();
+            this.groupBox1.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.groupBox1.Controls.Add((Control)this.rbCMU_Meter);
+            this.groupBox1.Controls.Add((Control)this.rbCMU_MM);
+            this.groupBox1.Controls.Add((Control)this.rbCMU_Foot);
+            this.groupBox1.Controls.Add((Control)this.rbCMU_Inch);
+            this.groupBox1.Location = new Point(19, 12);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new Size(225, 88);
+            this.groupBox1.TabIndex = 4;
+            this.groupBox1.TabStop = false;
+            this.groupBox1.Text = "Coordinate Measurement Unit:";
+            this.toolTip1.SetToolTip((Control)this.groupBox1, "Units of the axes coordinates");
+            this.rbCMU_Meter.AutoSize = true;
+            this.rbCMU_Meter.Location = new Point(151, 59);
+            this.rbCMU_Meter.Name = "rbCMU_Meter";
+            this.rbCMU_Meter.Size = new Size(63, 17);
+            this.rbCMU_Meter.TabIndex = 3;
+            this.rbCMU_Meter.TabStop = true;
+            this.rbCMU_Meter.Text = "METER";
+            this.rbCMU_Meter.UseVisualStyleBackColor = true;
+            this.rbCMU_Meter.CheckedChanged += new EventHandler(this.rbCMU_Meter_CheckedChanged);
+            this.rbCMU_MM.AutoSize = true;
+            this.rbCMU_MM.Location = new Point(25, 59);
+            this.rbCMU_MM.Name = "rbCMU_MM";
+            this.rbCMU_MM.Size = new Size(43, 17);
+            this.rbCMU_MM.TabIndex = 2;
+            this.rbCMU_MM.TabStop = true;
+            this.rbCMU_MM.Text = "MM";
+            this.toolTip1.SetToolTip((Control)this.rbCMU_MM, "Millimeter");
+            this.rbCMU_MM.UseVisualStyleBackColor = true;
+            this.rbCMU_MM.CheckedChanged += new EventHandler(this.rbCMU_MM_CheckedChanged);
+            this.rbCMU_Foot.AutoSize = true;
+            this.rbCMU_Foot.Location = new Point(151, 26);
+            this.rbCMU_Foot.Name = "rbCMU_Foot";
+            this.rbCMU_Foot.Size = new Size(54, 17);
+            this.rbCMU_Foot.TabIndex = 1;
+            this.rbCMU_Foot.TabStop = true;
+            this.rbCMU_Foot.Text = "FOOT";
+            this.rbCMU_Foot.UseVisualStyleBackColor = true;
+            this.rbCMU_Foot.CheckedChanged += new EventHandler(this.rbCMU_Foot_CheckedChanged);
+            this.rbCMU_Inch.AutoSize = true;
+            this.rbCMU_Inch.Location = new Point(25, 26);
+            this.rbCMU_Inch.Name = "rbCMU_Inch";
+            this.rbCMU_Inch.Size = new Size(51, 17);
+            this.rbCMU_Inch.TabIndex = 0;
+            this.rbCMU_Inch.TabStop = true;
+            this.rbCMU_Inch.Text = "INCH";
+            this.rbCMU_Inch.UseVisualStyleBackColor = true;
+            this.rbCMU_Inch.CheckedChanged += new EventHandler(this.rbCMU_Inch_CheckedChanged);
+            this.label1.AutoSize = true;
+            this.label1.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.label1.Location = new Point(15, 124);
+            this.label1.Name = "label1";
+            this.label1.Size = new Size(41, 20);
+            this.label1.TabIndex = 2;
+            this.label1.Text = "X = ";
+            this.txtX.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtX.Location = new Point(63, 124);
+            this.txtX.Name = "txtX";
+            this.txtX.Size = new Size(171, 20);
+            this.txtX.TabIndex = 0;
+            this.toolTip1.SetToolTip((Control)this.txtX, "Enter X value using selected Unit. \r\nIF paste comma delimited text @ X, \r\nfirst 3 fields will be placed @ X,Y,Z respectively @ [Tab].");
+            this.txtX.TextChanged += new EventHandler(this.txtX_TextChanged);
+            this.txtX.Validated += new EventHandler(this.txtX_Validated);
+            this.txtY.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtY.Location = new Point(63, 166);
+            this.txtY.Name = "txtY";
+            this.txtY.Size = new Size(171, 20);
+            this.txtY.TabIndex = 1;
+            this.toolTip1.SetToolTip((Control)this.txtY, "Enter Y value using selected Unit.\r\n");
+            this.txtY.Enter += new EventHandler(this.txtY_Enter);
+            this.label2.AutoSize = true;
+            this.label2.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.label2.Location = new Point(15, 166);
+            this.label2.Name = "label2";
+            this.label2.Size = new Size(41, 20);
+            this.label2.TabIndex = 4;
+            this.label2.Text = "Y = ";
+            this.txtZ.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtZ.Location = new Point(63, 207);
+            this.txtZ.Name = "txtZ";
+            this.txtZ.Size = new Size(171, 20);
+            this.txtZ.TabIndex = 2;
+            this.toolTip1.SetToolTip((Control)this.txtZ, "Enter Z value using selected Unit.\r\n\r\n");
+            this.lblD.AutoSize = true;
+            this.lblD.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
+            this.lblD.Location = new Point(15, 207);
+            this.lblD.Name = "lblD";
+            this.lblD.Size = new Size(40, 20);
+            this.lblD.TabIndex = 6;
+            this.lblD.Text = "Z = ";
+            this.btnPickFromFile.Location = new Point(12, 256);
+            this.btnPickFromFile.Name = "btnPickFromFile";
+            this.btnPickFromFile.Size = new Size(102, 27);
+            this.btnPickFromFile.TabIndex = 11;
+            this.btnPickFromFile.Text = "Pick From File";
+            this.toolTip1.SetToolTip((Control)this.btnPickFromFile, "selecting will show file and allow a point selection.");
+            this.btnPickFromFile.UseVisualStyleBackColor = true;
+            this.btnPickFromFile.Click += new EventHandler(this.btnPickFromFile_Click);
+            this.btnSelectFilespec.Location = new Point(276, 256);
+            this.btnSelectFilespec.Name = "btnSelectFilespec";
+            this.btnSelectFilespec.Size = new Size(102, 27);
+            this.btnSelectFilespec.TabIndex = 13;
+            this.btnSelectFilespec.Text = "select file";
+            this.toolTip1.SetToolTip((Control)this.btnSelectFilespec, "optional:  select a text file of form:\r\nPtName,Xn,Yn,Zn<cr>");
+            this.btnSelectFilespec.UseVisualStyleBackColor = true;
+            this.btnSelectFilespec.Click += new EventHandler(this.btnSelectFilespec_Click);
+            this.btnOK.BackColor = Color.LawnGreen;
+            this.btnOK.FlatAppearance.BorderSize = 2;
+            this.btnOK.FlatStyle = FlatStyle.Popup;
+            this.btnOK.Location = new Point(276, 13);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new Size(102, 35);
+            this.btnOK.TabIndex = 3;
+            this.btnOK.Text = "&OK";
+            this.btnOK.UseVisualStyleBackColor = false;
+            this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            this.btnCancel.Location = new Point(276, 62);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new Size(102, 34);
+            this.btnCancel.TabIndex = 7;
+            this.btnCancel.Text = "&Cancel";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+            this.slResizer1.MainContainer = (Control)this;
+            this.slResizer1.MainContainerStartSize = new Size(390, 315);
+            this.pictureBox1.Image = (Image)componentResourceManager.GetObject("pictureBox1.Image");
+            this.pictureBox1.InitialImage = (Image)componentResourceManager.GetObject("pictureBox1.InitialImage");
+            this.pictureBox1.Location = new Point(305, 148);
+            this.pictureBox1.Name = "pictureBox1";
+            this.pictureBox1.Size = new Size(49, 38);
+            this.pictureBox1.SizeMode = PictureBoxSizeMode.Zoom;
+            this.pictureBox1.TabIndex = 10;
+            this.pictureBox1.TabStop = false;
+            this.lblFilespec.BorderStyle = BorderStyle.FixedSingle;
+            this.lblFilespec.Location = new Point(12, 286);
+            this.lblFilespec.Name = "lblFilespec";
+            this.lblFilespec.Size = new Size(366, 18);
+            this.lblFilespec.TabIndex = 12;
+            this.lblFilespec.Text = "filespec:";
+            this.openFileDialog1.FileName = "openFileDialog1";
+            this.AutoScaleDimensions = new SizeF(6f, 13f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(390, 315);
+            this.ControlBox = false;
+            this.Controls.Add((Control)this.btnSelectFilespec);
+            this.Controls.Add((Control)this.lblFilespec);
+            this.Controls.Add((Control)this.btnPickFromFile);
+            this.Controls.Add((Control)this.pictureBox1);
+            this.Controls.Add((Control)this.btnCancel);
+            this.Controls.Add((Control)this.btnOK);
+            this.Controls.Add((Control)this.txtZ);
+            this.Controls.Add((Control)this.lblD);
+            this.Controls.Add((Control)this.txtY);
+            this.Controls.Add((Control)this.label2);
+            this.Controls.Add((Control)this.txtX);
+            this.Controls.Add((Control)this.label1);
+            this.Controls.Add((Control)this.groupBox1);
+            this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
+            this.Name = "frmUser_XYZ_prompt";
+            this.Text = "USER_XYZ:";
+            this.Load += new EventHandler(this.frmUser_HVD_prompt_Load);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            ((ISupportInitialize)this.slResizer1).EndInit();
+            ((ISupportInitialize)this.pictureBox1).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
