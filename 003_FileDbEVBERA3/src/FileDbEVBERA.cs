@@ -7,7 +7,7 @@ namespace FileDbEVBERA3
 {
     public class FileDbEVBERA
     {
-        public void ExtractColumnValues(string strAFieldName, Records lst_tbl2Check, out List<string> listFieldValues)
+        public void ExtractColumnValues(string strAFieldName, Records lst_tbl2Check, ref List<string> listFieldValues)
         {
             List<string> tempList = new List<string>();
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using ADODB;
 using System.Security.Cryptography;
 using System.Net.Mail;
 using System.DirectoryServices.AccountManagement;

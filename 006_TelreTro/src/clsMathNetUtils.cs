@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ADODB;
 using System.Security.Cryptography;
 using System.Net.Mail;
 using System.DirectoryServices.AccountManagement;

@@ -7,10 +7,8 @@ using System.Diagnostics; // for Viewer3D.ex
 using System.IO;
 using System.Collections; // ArrayList
 
-using MinimumEnclosingCircleNS;
 
 using FileDbNs;
-using OADB;
 
 namespace TelreTro
 {

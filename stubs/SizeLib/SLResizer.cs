@@ -1,0 +1,73 @@
+// Stand-in for the commercial Klik SizeLib v3 resizer: only the members the forms' designer code
+// uses. When the form is resized it rescales the bounds of every control in proportion to
+// MainContainerStartSize.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Klik.Windows.Forms.SizeLib.v3
+{
+    public class SLControl
+    {
+        public Control Control { get; set; }
+    }
+
+    public class SLResizer : Component, ISupportInitialize
+    {
+        private readonly Dictionary<Control, Rectangle> startBounds = new Dictionary<Control, Rectangle>();
+        private Control mainContainer;
+
+        public SLResizer(IContainer container)
+        {
+            container?.Add(this);
+        }
+
+        public List<SLControl> Controls { get; } = new List<SLControl>();
+
+        public Size MainContainerStartSize { get; set; }
+
+        public Control MainContainer
+        {
+            get { return mainContainer; }
+            set
+            {
+                if (mainContainer != null) mainContainer.Resize -= MainContainer_Resize;
+                mainContainer = value;
+                if (mainContainer != null) mainContainer.Resize += MainContainer_Resize;
+            }
+        }
+
+        public void BeginInit() { }
+
+        public void EndInit()
+        {
+            startBounds.Clear();
+            if (mainContainer != null) Remember(mainContainer);
+        }
+
+        private void Remember(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                startBounds[c] = c.Bounds;
+                Remember(c);
+            }
+        }
+
+        private void MainContainer_Resize(object sender, System.EventArgs e)
+        {
+            Size start = MainContainerStartSize;
+            if (start.Width <= 0 || start.Height <= 0) return;
+            Size now = mainContainer.ClientSize;
+            double fx = (double)now.Width / start.Width;
+            double fy = (double)now.Height / start.Height;
+            foreach (KeyValuePair<Control, Rectangle> kv in startBounds)
+            {
+                if (kv.Key.Dock != DockStyle.None) continue;
+                Rectangle r = kv.Value;
+                kv.Key.Bounds = new Rectangle((int)(r.X * fx), (int)(r.Y * fy), (int)(r.Width * fx), (int)(r.Height * fy));
+            }
+        }
+    }
+}

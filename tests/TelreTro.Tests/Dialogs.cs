@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace TelreTro.Tests
+{
+    /// <summary>Runs UI code on an STA thread and answers each modal window it opens.</summary>
+    public static class Dialogs
+    {
+        /// <summary>
+        /// Runs body on an STA thread. Each window that becomes modal while it runs is passed once, in order,
+        /// to answer, which must close it (set DialogResult, fill boxes and click buttons...). Without an
+        /// answer, a window is closed with DialogResult.OK. Returns the texts of the windows seen
+        /// (caption and, for a message box, its message).
+        /// </summary>
+        public static List<string> Run(Action body, Action<Form> answer = null)
+        {
+            var seen = new List<string>();
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                var handled = new HashSet<Form>();
+                var timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in new List<Form>(EnumerateOpenForms()))
+                    {
+                        if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
+                        handled.Add(f);
+                        seen.Add(TextOf(f));
+                        try
+                        {
+                            if (answer != null) answer(f); else f.DialogResult = DialogResult.OK;
+                        }
+                        catch (Exception ex) { error = error ?? ex; f.DialogResult = DialogResult.Cancel; }
+                        return;
+                    }
+                };
+                timer.Start();
+                try { body(); }
+                catch (Exception ex) { error = error ?? ex; }
+                finally { timer.Stop(); timer.Dispose(); }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            if (!thread.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("UI body did not finish: " + string.Join(" / ", seen));
+            if (error != null) throw new Exception("UI body failed; windows seen: " + string.Join(" / ", seen), error);
+            return seen;
+        }
+
+        static IEnumerable<Form> EnumerateOpenForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        /// <summary>The caption of a window and, for a message box, its message.</summary>
+        public static string TextOf(Form f)
+        {
+            FieldInfo msg = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return f.Text + (msg != null ? ": " + msg.GetValue(f) : "");
+        }
+    }
+}
