@@ -16,7 +16,7 @@ namespace TelreTro
             Status = "";
             download_link = "";
             dnldVersion = "";
-            string ver_url = "http://www.updates.example//Working//TelreTroVer.txt";
+            string ver_url = Properties.Settings.Default.UpdateVersionUrl;
             //refers to the version text file with the content format | 1.14.1.716 = http://link-to-download-file
 
             string saveToPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\TelreTro_version.txt";

@@ -2,7 +2,7 @@ using System;
 
 namespace DRV_USER_HVD
 {
-    public class HvdInput
+    public class Class1
     {
         public void USER_HVD(string InstName, string ComNum,
                 out string NH, out string NV, out string SD,
