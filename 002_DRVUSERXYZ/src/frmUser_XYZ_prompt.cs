@@ -94,7 +94,10 @@ namespace DRV_USER_XYZ
                 string strH2 = "";
                 string strV2 = "";
                 string strV1 = "";
-                this.CalcHVD(num1, num2, num3, out strD, out strH1, out strV1, out strH2, out strV2, out aStatus);
+                // Coordinates become inches, the unit the caller expects of SD, as the HVD
+                // prompt converts: a foot is 12 in, 25.4 mm make an inch, a meter is 1000/25.4 in.
+                double toInch = this.rbCMU_Foot.Checked ? 12d : this.rbCMU_MM.Checked ? 1d / 25.4 : this.rbCMU_Meter.Checked ? 39.37007874015748 : 1d;
+                this.CalcHVD(num1 * toInch, num2 * toInch, num3 * toInch, out strD, out strH1, out strV1, out strH2, out strV2, out aStatus);
                 // Status 86 still saves the unit and closes, with all results "0".
                 if (aStatus == "86")
                 {

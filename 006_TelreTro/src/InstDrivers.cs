@@ -16,8 +16,8 @@ namespace TelreTro
         /// </summary>
         public void GetDriversListing(out System.Collections.Generic.List<string> DriverListing)
         {
-            // get all file names in the current directory
-            string[] filenames = System.IO.Directory.GetFiles(".");
+            // get all file names in the current directory, as ".\name" also where "/" is the separator
+            string[] filenames = System.IO.Directory.GetFiles(".").Select(f => ".\\" + System.IO.Path.GetFileName(f)).ToArray();
 
             // put files list into a list<> structure
             List<string> filesListOrg = new List<string>();

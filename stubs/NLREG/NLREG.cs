@@ -165,7 +165,9 @@ namespace NLREGCOMLib
             };
             try
             {
-                var lm = new LevenbergMarquardtMinimizer(gradientTolerance: tolerance, stepTolerance: tolerance, functionTolerance: tolerance, maximumIterations: iterations);
+                // Steps are judged relative to the parameters; one below ~1E-10 is lost in the rounding
+                // of the numerical derivatives, so a finer TOLERANCE would only use up the ITERATIONS.
+                var lm = new LevenbergMarquardtMinimizer(gradientTolerance: tolerance, stepTolerance: Math.Max(tolerance, 1E-10), functionTolerance: tolerance, maximumIterations: iterations);
                 var fit = lm.FindMinimum(ObjectiveFunction.NonlinearModel(model, Vector<double>.Build.Dense(rows.Count, r => r), Vector<double>.Build.Dense(rows.Count)), start);
                 result = Enumerable.Range(0, n).Select(j => toP(j, fit.MinimizingPoint[j])).ToArray();
                 return fit.ReasonForExit == ExitCondition.ExceedIterations ? 2 : 0;

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FileDbNs;
+using Xunit;
+
+namespace TelreTro.Tests
+{
+    /// <summary>Frame > Create > CookBook (frmFrameCookBook) with the five FrameTypeDLL methods.</summary>
+    public class CookBookTests : IDisposable
+    {
+        private readonly string path = Path.Combine(Path.GetTempPath(), "CookBookTests_" + Guid.NewGuid().ToString("N") + ".3DB");
+
+        // The known frame: origin (10, -20, 5), Axis1 turned 30 deg about ICS Z. PL1's frame has the
+        // same Axis1 and Axis2 = ICS Z. Axes are given in ICS.
+        private static readonly double C = Math.Cos(Math.PI / 6), S = Math.Sin(Math.PI / 6);
+        private static readonly double[] Origin = { 10, -20, 5 };
+        private static readonly double[][] Turned = { new[] { C, S, 0 }, new[] { -S, C, 0 }, new[] { 0.0, 0, 1 } };
+        private static readonly double[][] Upright = { new[] { C, S, 0 }, new[] { 0.0, 0, 1 }, new[] { S, -C, 0 } };
+
+        // frame coordinates of the measured points
+        private static readonly Dictionary<string, double[]> Frame = new Dictionary<string, double[]>
+        {
+            { "P1", new[] { 0.0, 0, 0 } }, { "P2", new[] { 50.0, 0, 0 } }, { "P3", new[] { 20.0, 40, 0 } },
+            { "P4", new[] { 12.0, 9, 2 } }, { "P5", new[] { 30.0, 25, 2 } }, { "P6", new[] { 45.0, -30, 2 } },
+            { "P7", new[] { 5.0, 20, 8 } }, { "P8", new[] { 80.0, 0, 0 } },
+        };
+
+        public CookBookTests()
+        {
+            string[] names = new string[19];
+            Dialogs.Run(() => typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(new frmTelreTro(), new object[] { names }));
+            var db = new FileDb();
+            db.Create(path, names.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
+            db.Close();
+            GlobalVars.origDBfilespec = path;
+        }
+
+        public void Dispose()
+        {
+            File.Delete(path);
+        }
+
+        /// <summary>Station 1 measures every point of Frame placed in the frame with these axes, and a frame OLDFRAME exists.</summary>
+        private void Measured(double[][] axes)
+        {
+            var db = new FileDb();
+            db.Open(path);
+            var fields = db.Fields.Select(f => f.Name).ToList();
+            Action<string[]> add = v =>
+            {
+                var values = new FieldValues { { fields[0], (db.NumRecords + 1).ToString() } };
+                for (int i = 1; i < 19; i++) values.Add(fields[i], v[i - 1]);
+                db.AddRecord(values);
+            };
+            foreach (var p in Frame)
+            {
+                string xyz = string.Join(" | ", Enumerable.Range(0, 3).Select(k => (Origin[k] + axes[0][k] * p.Value[0] + axes[1][k] * p.Value[1] + axes[2][k] * p.Value[2]).ToString("R")));
+                add(new[] { "M", p.Key, "1", "100 | 100 | 50", "gon | gon | inch", "ICS1", xyz, ":", xyz, "INCH", "ICS1", "ICS1", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", "USER_HVD", "1/1/2024", "10:00", "frmMeasure" });
+            }
+            add(new[] { "C", ":", "1", ":", ":", "OLDFRAME", ":", ":", ":", "INCH", "ICS1", "OLDFRAME", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "10:00", "CALC_USER_FRAME per: test" });
+            db.Close();
+        }
+
+        private static void Click(Form f, string button)
+        {
+            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs the wizard from the main window on station 1: method code, the picks in order, their
+        /// typed object coordinates (from Frame), and the answers to the frame NAME prompt.
+        /// </summary>
+        private List<string> Run(string code, string[] picks, params string[] frameNames)
+        {
+            var names = new Queue<string>(frameNames);
+            var typed = new Queue<string>(picks.Select(n => string.Join(", ", Frame[n])));
+            return Dialogs.Run(() =>
+            {
+                var main = new frmTelreTro();
+                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load
+                main.Controls["lblActiveStation"].Text = "1";
+                main.Controls["lblActiveFrame"].Text = "ICS1";
+                try { new frmFrameCookBook().ShowDialog(); }
+                finally { main.Dispose(); }
+            }, f =>
+            {
+                if (f is frmFrameCookBook)
+                {
+                    Click(f, "btnFrameType");
+                    Click(f, "btnCreate");
+                    f.DialogResult = DialogResult.Cancel;
+                }
+                else if (f is FrameTypeDLL.frmFrameType)
+                {
+                    ((CheckBox)f.Controls.Find("chkbx" + code, true)[0]).Checked = true;
+                    f.Close();
+                }
+                else if (f is PickForm.frmPick)
+                {
+                    var available = (ListBox)f.Controls.Find("lstAvailable", true)[0];
+                    foreach (string n in picks)
+                    {
+                        available.SelectedItem = available.Items.Cast<object>().First(o => o.ToString().Split(',')[0].Split(':').Last().Trim() == n);
+                        Click(f, "btnAdd");
+                    }
+                    Click(f, "btnOK");
+                }
+                else if (f.Controls.OfType<TextBox>().Any())     // an InputBox
+                {
+                    f.Controls.OfType<TextBox>().First().Text = f.Text == "Save new Frame NAME:" ? names.Dequeue() : typed.Dequeue();
+                    f.DialogResult = DialogResult.OK;
+                }
+                else
+                {
+                    f.DialogResult = DialogResult.OK;
+                }
+            });
+        }
+
+        /// <summary>The records of the database, each as its 19 values.</summary>
+        private List<List<string>> Records()
+        {
+            var db = new FileDb();
+            db.Open(path);
+            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(o => o.ToString()).ToList()).ToList();
+            db.Close();
+            return rows;
+        }
+
+        private static void Near(double[] expected, IEnumerable<double> actual)
+        {
+            Assert.Equal(expected, actual, new Tolerance());
+        }
+
+        private class Tolerance : IEqualityComparer<double>
+        {
+            public bool Equals(double a, double b) => Math.Abs(a - b) < 1e-6;
+            public int GetHashCode(double d) => 0;
+        }
+
+        [Theory]
+        [InlineData("VT1", "P1 P2 P3")]
+        [InlineData("PL1", "P1 P3")]
+        [InlineData("SC2", "P2 P3 P4")]
+        [InlineData("PLP", "P1 P2 P7 P4 P5 P6")]
+        [InlineData("OBJ", "P2 P3 P4 P5")]
+        public void EachMethodSavesTheKnownFrameWithItsConstructionPoints(string code, string picks)
+        {
+            Measured(code == "PL1" ? Upright : Turned);
+            string[] names = picks.Split(' ');
+            List<string> seen = Run(code, names, "oldframe", "CB_" + code);
+            Assert.Contains(seen, t => t.Contains("Frame NAME already Exists"));
+            Assert.EndsWith("Frame Save successful.", seen.Last());
+
+            // a header, then one construction point per pick, FROM ICS1 TO the frame
+            var recs = Records().Where(r => r[6] == "CB_" + code).ToList();
+            Assert.Equal(new[] { ":" }.Concat(names), recs.Select(r => r[2]));
+            Assert.All(recs, r => Assert.Equal(new[] { "C", "1", "INCH", "ICS1", "CB_" + code, recs[0][13], "DEG | INCH" },
+                new[] { r[1], r[3], r[10], r[11], r[12], r[13], r[14] }));
+            Assert.StartsWith("WORSTFIT=0", recs[0][8]);
+
+            // Rx Ry Rz (deg) Tx Ty Tz Scale: frame Axis1 = M column 1, so Rz = -30; PL1 adds Rx = -90
+            double[] p = recs[0][13].Split('|').Select(double.Parse).ToArray();
+            Near(new[] { code == "PL1" ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
+            Near(Origin.Concat(new[] { 1.0 }).ToArray(), p.Skip(3));
+
+            // Xfr holds each point's frame coordinates, and Convert_ICStoFrame takes ICS to them
+            // (clsMiscFunction is internal to TelreTro)
+            object[] args = { path, "CB_" + code, "1", recs.Skip(1).Select(r => r[2] + " | " + r[7]).ToList(), null, null, null };
+            Type misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
+            Dialogs.Run(() => misc.GetMethod("Convert_ICStoFrame").Invoke(Activator.CreateInstance(misc), args));
+            var converted = (List<string>)args[5];
+            Assert.Equal("", args[6]);
+            for (int i = 0; i < names.Length; i++)
+            {
+                Near(Frame[names[i]], recs[i + 1][9].Split('|').Select(double.Parse));
+                Near(Frame[names[i]], converted[i].Split('|').Skip(1).Select(double.Parse));
+            }
+        }
+
+        [Theory]
+        [InlineData("VT1", "P1 P2", "VT1 Required: 3 ICS Points")]
+        [InlineData("PL1", "P1", "PL1 Required: 2 ICS Points")]
+        [InlineData("SC2", "P2", "SC2 Required: 2 or more ICS & Object Points")]
+        [InlineData("PLP", "P1 P2 P7 P4 P5", "PLP Required: 6 or more ICS Points")]
+        [InlineData("OBJ", "P2 P3", "OBJ Required: 3 or more ICS & Object Points")]
+        [InlineData("VT1", "P1 P2 P8", "Points do NOT define the Frame")]
+        public void TooFewOrInLinePointsAreRefused(string code, string picks, string message)
+        {
+            Measured(Turned);
+            List<string> seen = Run(code, picks.Split(' '));
+            Assert.Contains(seen, t => t.Contains(message) && t.Contains("Procedure Terminated."));
+            Assert.DoesNotContain(Records(), r => r[2] != ":" && r[1] == "C");
+        }
+    }
+}
