@@ -13,7 +13,7 @@ namespace TelreTro
         #region AngleBetween2Lines
         /// <summary>
         /// Records 0 -> 1 give line 1 and records 2 -> 3 give line 2; later records are not used.
-        /// The row is "n1, n2, n3, n4, XY, XZ, YZ, 3D" in degrees. XY, XZ and YZ are the angles of
+        /// The row is "n1,n2,n3,n4,XY,XZ,YZ,3D" in degrees. XY, XZ and YZ are the angles of
         /// the lines projected on those planes, turning from line 1 to line 2 (0..360 in
         /// angles0_360, folded to 0..180 in angles0_180), blank where a line projects to a point.
         /// 3D is "angle | reversed", the angle between the directions and 180 minus it. For
@@ -86,7 +86,7 @@ namespace TelreTro
 
             // Projected planes as axis pairs: XY, XZ, YZ.
             int[,] axes = { { 0, 1 }, { 0, 2 }, { 1, 2 } };
-            string row360 = names[0] + ", " + names[1] + ", " + names[2] + ", " + names[3];
+            string row360 = string.Join(",", names);
             string row180 = row360;
             for (int p = 0; p < 3; p++)
             {
@@ -101,12 +101,12 @@ namespace TelreTro
                     s360 = ang.ToString("0.0000");
                     s180 = (ang > 180.0 ? 360.0 - ang : ang).ToString("0.0000");
                 }
-                row360 += ", " + s360;
-                row180 += ", " + s180;
+                row360 += "," + s360;
+                row180 += "," + s180;
             }
 
-            angles0_360.Add(row360 + ", " + str3D);
-            angles0_180.Add(row180 + ", " + str3D);
+            angles0_360.Add(row360 + "," + str3D);
+            angles0_180.Add(row180 + "," + str3D);
         }// AngleBetween2Lines
         #endregion
     }// end clsANGLEs

@@ -1239,7 +1239,7 @@ namespace TelreTro
             {
                 boolOK = false; theBadChar = "ENTITY";
             }
-            else if (aName.StartsWith("OUERY"))
+            else if (aName.StartsWith("QUERY"))
             {
                 boolOK = false; theBadChar = "QUERY";
             }

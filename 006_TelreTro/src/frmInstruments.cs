@@ -209,7 +209,8 @@ namespace TelreTro
 				this.rtxtbxDetail.Clear();
 				if (array.Count<string>() > 0)
 				{
-					this.rtxtbxDetail.Lines = array;
+					// Unfilled (null) entries show as blank lines; Mono's Lines setter throws on them.
+					this.rtxtbxDetail.Lines = Array.ConvertAll(array, l => l ?? "");
 				}
 			}
 			catch (Exception ex)
@@ -378,6 +379,9 @@ namespace TelreTro
 							{
 								label2.Text = this.txtAngleAccuracy.Text + ", " + this.txtEDMbaseAccuracy.Text + ", ---, {sec:inch:ppm}";
 							}
+							// Shown as Project > Open file shows it, "1 | .040 | 2 | {sec:inch:ppm}", which
+							// frmActivateFrame splits on '|'.
+							label2.Text = label2.Text.Replace(",", " |");
 							Label label3 = (Label)frmTelreTro.Controls["lblComNum"];
 							label3.Text = this.txtComNum.Text.Trim();
 							Application.DoEvents();
@@ -397,9 +401,9 @@ namespace TelreTro
 								fieldValues.Add("Hunit | Vunit | Dunit", ":");
 								fieldValues.Add("FrameName", ":");
 								fieldValues.Add("Xics | Yics | Zics", ":");
-								// The accuracy label is stored with "|" for ",", e.g. "1, .040, 2,
-								// {sec:inch:ppm}" becomes "1| .040| 2| {sec:inch:ppm}".
-								string value = label2.Text.Replace(",", "|");
+								// The accuracy label is stored without the space before "|", e.g. "1 |
+								// .040 | 2 | {sec:inch:ppm}" becomes "1| .040| 2| {sec:inch:ppm}".
+								string value = label2.Text.Replace(" |", "|");
 								fieldValues.Add("TOL-X | TOL-Y | TOL-Z", value);
 								fieldValues.Add("Xfr | Yfr | Zfr", ":");
 								fieldValues.Add("CMUnits", ":");

@@ -141,13 +141,14 @@ namespace TelreTro
                 string transParams = "0 | 0 | 0 | 0 | 0 | 0 | 1";
                 if (frameParams.Count == 7) transParams = string.Join(" | ", frameParams.Select(p => p.Trim()));
 
-                // TOL is the main window's accuracy text with "," as "|", as frmInstruments' Accept
-                // stores it; the open-file scan restores the instrument from it.
+                // TOL is the main window's accuracy text stored as frmInstruments' Accept stores it,
+                // e.g. "1 | .040 | 2 | {sec:inch:ppm}" as "1| .040| 2| {sec:inch:ppm}"; the
+                // open-file scan restores the instrument from it.
                 string tol = ":";
                 Form mainFrm = Application.OpenForms["frmTelreTro"];
                 if (mainFrm != null && mainFrm.Controls["lblAccuracy"].Text.Trim() != "")
                 {
-                    tol = mainFrm.Controls["lblAccuracy"].Text.Trim().Replace(",", "|");
+                    tol = mainFrm.Controls["lblAccuracy"].Text.Trim().Replace(" |", "|");
                 }
 
                 // Values by position in the 19-field layout of frmTelreTro.GetDBFieldNames.

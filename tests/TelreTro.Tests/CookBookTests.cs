@@ -12,7 +12,7 @@ namespace TelreTro.Tests
     /// <summary>Frame > Create > CookBook (frmFrameCookBook) with the five FrameTypeDLL methods.</summary>
     public class CookBookTests : IDisposable
     {
-        private readonly string path = Path.Combine(Path.GetTempPath(), "CookBookTests_" + Guid.NewGuid().ToString("N") + ".3DB");
+        private readonly string path = TestProject.Create();
 
         // The known frame: origin (10, -20, 5), Axis1 turned 30 deg about ICS Z. PL1's frame has the
         // same Axis1 and Axis2 = ICS Z. Axes are given in ICS.
@@ -29,41 +29,21 @@ namespace TelreTro.Tests
             { "P7", new[] { 5.0, 20, 8 } }, { "P8", new[] { 80.0, 0, 0 } },
         };
 
-        public CookBookTests()
-        {
-            string[] names = new string[19];
-            Dialogs.Run(() => typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(new frmTelreTro(), new object[] { names }));
-            var db = new FileDb();
-            db.Create(path, names.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
-            db.Close();
-            GlobalVars.origDBfilespec = path;
-        }
-
         public void Dispose()
         {
-            File.Delete(path);
+            Directory.Delete(Path.GetDirectoryName(path), true);
         }
 
         /// <summary>Station 1 measures every point of Frame placed in the frame with these axes, and a frame OLDFRAME exists.</summary>
         private void Measured(double[][] axes)
         {
-            var db = new FileDb();
-            db.Open(path);
-            var fields = db.Fields.Select(f => f.Name).ToList();
-            Action<string[]> add = v =>
-            {
-                var values = new FieldValues { { fields[0], (db.NumRecords + 1).ToString() } };
-                for (int i = 1; i < 19; i++) values.Add(fields[i], v[i - 1]);
-                db.AddRecord(values);
-            };
             foreach (var p in Frame)
             {
-                string xyz = string.Join(" | ", Enumerable.Range(0, 3).Select(k => (Origin[k] + axes[0][k] * p.Value[0] + axes[1][k] * p.Value[1] + axes[2][k] * p.Value[2]).ToString("R")));
-                add(new[] { "M", p.Key, "1", "100 | 100 | 50", "gon | gon | inch", "ICS1", xyz, ":", xyz, "INCH", "ICS1", "ICS1", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", "USER_HVD", "1/1/2024", "10:00", "frmMeasure" });
+                double[] ics = Enumerable.Range(0, 3).Select(k => Origin[k] + axes[0][k] * p.Value[0] + axes[1][k] * p.Value[1] + axes[2][k] * p.Value[2]).ToArray();
+                TestProject.AddPoint(path, 1, p.Key, ics[0], ics[1], ics[2]);
             }
-            add(new[] { "C", ":", "1", ":", ":", "OLDFRAME", ":", ":", ":", "INCH", "ICS1", "OLDFRAME", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "10:00", "CALC_USER_FRAME per: test" });
-            db.Close();
+            TestProject.Add(path, "0", "C", ":", "1", ":", ":", "OLDFRAME", ":", ":", ":", "INCH", "ICS1", "OLDFRAME",
+                "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "10:00", "CALC_USER_FRAME per: test");
         }
 
         private static void Click(Form f, string button)
@@ -82,20 +62,22 @@ namespace TelreTro.Tests
             return Dialogs.Run(() =>
             {
                 var main = new frmTelreTro();
-                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load
+                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load (Mono lists it only once shown)
+                if (Application.OpenForms["frmTelreTro"] == null)
+                    typeof(Application).GetMethod("AddForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { main });
                 main.Controls["lblActiveStation"].Text = "1";
                 main.Controls["lblActiveFrame"].Text = "ICS1";
-                try { new frmFrameCookBook().ShowDialog(); }
-                finally { main.Dispose(); }
+                var cookBook = new frmFrameCookBook();
+                cookBook.Show();
+                try
+                {
+                    Click(cookBook, "btnFrameType");
+                    Click(cookBook, "btnCreate");
+                }
+                finally { cookBook.Dispose(); main.Dispose(); }
             }, f =>
             {
-                if (f is frmFrameCookBook)
-                {
-                    Click(f, "btnFrameType");
-                    Click(f, "btnCreate");
-                    f.DialogResult = DialogResult.Cancel;
-                }
-                else if (f is FrameTypeDLL.frmFrameType)
+                if (f is FrameTypeDLL.frmFrameType)
                 {
                     ((CheckBox)f.Controls.Find("chkbx" + code, true)[0]).Checked = true;
                     f.Close();
@@ -146,12 +128,12 @@ namespace TelreTro.Tests
         [Theory]
         [InlineData("VT1", "P1 P2 P3")]
         [InlineData("PL1", "P1 P3")]
-        [InlineData("SC2", "P2 P3 P4")]
+        [InlineData("SC2", "P2 P4")]
         [InlineData("PLP", "P1 P2 P7 P4 P5 P6")]
         [InlineData("OBJ", "P2 P3 P4 P5")]
         public void EachMethodSavesTheKnownFrameWithItsConstructionPoints(string code, string picks)
         {
-            Measured(code == "PL1" ? Upright : Turned);
+            Measured(code == "PL1" || code == "PLP" ? Upright : Turned);
             string[] names = picks.Split(' ');
             List<string> seen = Run(code, names, "oldframe", "CB_" + code);
             Assert.Contains(seen, t => t.Contains("Frame NAME already Exists"));
@@ -162,11 +144,12 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { ":" }.Concat(names), recs.Select(r => r[2]));
             Assert.All(recs, r => Assert.Equal(new[] { "C", "1", "INCH", "ICS1", "CB_" + code, recs[0][13], "DEG | INCH" },
                 new[] { r[1], r[3], r[10], r[11], r[12], r[13], r[14] }));
-            Assert.StartsWith("WORSTFIT=0", recs[0][8]);
+            Assert.EndsWith("STATUS=OK", recs[0][8]);
+            Assert.True(double.Parse(recs[0][8].Split('|')[0].Replace("WORSTFIT=", "")) < 1e-6);
 
             // Rx Ry Rz (deg) Tx Ty Tz Scale: frame Axis1 = M column 1, so Rz = -30; PL1 adds Rx = -90
             double[] p = recs[0][13].Split('|').Select(double.Parse).ToArray();
-            Near(new[] { code == "PL1" ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
+            Near(new[] { code == "PL1" || code == "PLP" ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
             Near(Origin.Concat(new[] { 1.0 }).ToArray(), p.Skip(3));
 
             // Xfr holds each point's frame coordinates, and Convert_ICStoFrame takes ICS to them

@@ -4,6 +4,9 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
+// The program keeps its state in static GlobalVars, so tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TelreTro.Tests
 {
     /// <summary>Runs UI code on an STA thread and answers each modal window it opens.</summary>
@@ -53,6 +56,20 @@ namespace TelreTro.Tests
         static IEnumerable<Form> EnumerateOpenForms()
         {
             foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        /// <summary>Answers an open or save file dialog with the given path.</summary>
+        public static void ChooseFile(Form dialog, string path)
+        {
+            Button ok = null;
+            ComboBox name = null;
+            foreach (Control c in dialog.Controls)
+            {
+                if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) name = (ComboBox)c;
+                if (c is Button && (c.Text == "Open" || c.Text == "Save")) ok = (Button)c;
+            }
+            name.Text = path;
+            ok.PerformClick();
         }
 
         /// <summary>The caption of a window and, for a message box, its message.</summary>

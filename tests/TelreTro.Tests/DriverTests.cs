@@ -14,6 +14,16 @@ namespace TelreTro.Tests
         // The listing reads the working folder, the loader the folder of TelreTro.exe.
         private static readonly string exeDir = Path.GetDirectoryName(typeof(frmInstruments).Assembly.Location);
 
+        static DriverTests()
+        {
+            // xunit may run a shadow copy of TelreTro.exe: the drivers go beside it, as installed.
+            string built = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+            if (built != exeDir)
+            {
+                foreach (string d in Directory.GetFiles(built, "DRV_*.dll")) File.Copy(d, Path.Combine(exeDir, Path.GetFileName(d)), true);
+            }
+        }
+
         private static Control Find(Form f, string name)
         {
             return f.Controls.Find(name, true)[0];
@@ -24,19 +34,26 @@ namespace TelreTro.Tests
             return (ListBox)Find(f, "lstbxInstruments");
         }
 
+        // Select: both drivers listed under USER:; picking one shows its notes and takes the tolerances from their last line.
         [Fact]
-        public void Select_ListsBothDriversUnderUser()
+        public void Select_ListsBothDriversUnderUserWithNotesAndTolerances()
         {
             Directory.SetCurrentDirectory(exeDir);
             List<string> items = null;
-            Dialogs.Run(() =>
+            string[] shown = null;
+            List<string> seen = Dialogs.Run(() =>
             {
                 var f = new frmInstruments();
                 f.Show();
                 items = Drivers(f).Items.Cast<object>().Select(o => o.ToString()).ToList();
+                Drivers(f).SelectedItem = "      USER_XYZ";
+                shown = new[] { Find(f, "rtxtbxDetail").Text, Find(f, "txtAngleAccuracy").Text, Find(f, "txtEDMbaseAccuracy").Text, Find(f, "txtEDMppmAccuracy").Text };
                 f.Close();
             });
+            Assert.Empty(seen);
             Assert.Equal(new[] { "USER:", "      USER_HVD", "      USER_XYZ" }, items.Skip(items.IndexOf("USER:")).Take(3));
+            Assert.StartsWith("USER_XYZ: manual entry", shown[0]);
+            Assert.Equal(new[] { "1", ".040", "2" }, shown.Skip(1));
         }
 
         /// <summary>Polls once with the prompt answered by entries: "name=text" fills a box, a bare name checks a radio button.</summary>
@@ -83,6 +100,19 @@ namespace TelreTro.Tests
             public int GetHashCode(double a) { return 0; }
         }
 
+        /// <summary>A main window, listed in Application.OpenForms without running its Load, after Project > Open file.</summary>
+        private static frmTelreTro Open()
+        {
+            var main = new frmTelreTro();
+            IntPtr h = main.Handle;
+            if (Application.OpenForms["frmTelreTro"] == null)   // Mono lists a form only once shown, which would run its Load
+            {
+                typeof(Application).GetMethod("AddForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { main });
+            }
+            ((ToolStripMenuItem)typeof(frmTelreTro).GetField("DrpDnMenu_FileOpenFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
+            return main;
+        }
+
         [Fact]
         public void Accept_WritesSensorRecordThatOpenFileReadsBack()
         {
@@ -94,29 +124,21 @@ namespace TelreTro.Tests
             {
                 Dialogs.Run(() =>
                 {
-                    var main = new frmTelreTro();
-                    IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load
-                    var open = (ToolStripMenuItem)typeof(frmTelreTro).GetField("DrpDnMenu_FileOpenFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-                    open.PerformClick();        // a new database
+                    var main = Open();          // a new database
                     var f = new frmInstruments();
                     f.Show();
                     Drivers(f).SelectedItem = "      USER_HVD";
                     f.btnAccept.PerformClick();
                     accepted = main.Controls["lblAccuracy"].Text;
+                    main.Dispose();
                     GlobalVars.origDBfilespec = "";     // as after a restart
                     GlobalVars.activeInstrument = "";
-                    main.Controls["lblAccuracy"].Text = "";
-                    open.PerformClick();        // the same database, now existing
+                    main = Open();              // the same database, now existing
                     reread = main.Controls["lblAccuracy"].Text;
                     main.Dispose();
                 }, f =>
                 {
-                    // The open-file window gets the path typed in; message boxes are answered OK.
-                    var all = f.Controls.Cast<Control>().ToList();
-                    var name = all.FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.Text == "");
-                    if (name == null) { f.DialogResult = DialogResult.OK; return; }
-                    name.Text = db;
-                    all.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                    if (f.Text.StartsWith("select  TelreTro  DataBase FILE")) Dialogs.ChooseFile(f, db); else f.DialogResult = DialogResult.OK;
                 });
             }
             finally

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using FileDbEVBERA3;
 using FileDbNs;
 using Xunit;
@@ -11,13 +13,14 @@ namespace TelreTro.Tests
     /// <summary>The project database (FileDbNs stand-in) as the program uses it.</summary>
     public class FileDbTests : IDisposable
     {
-        // The 19 fields of frmTelreTro.GetDBFieldNames, in its order.
-        private static readonly string[] Schema =
+        /// <summary>The 19 field names of a new project database, from frmTelreTro.GetDBFieldNames.</summary>
+        private static string[] Schema()
         {
-            "Record #", "Measured or Calculated", "PointName", "StationNum", "H | V | D", "Hunit | Vunit | Dunit",
-            "FrameName", "Xics | Yics | Zics", "TOL-X | TOL-Y | TOL-Z", "Xfr | Yfr | Zfr", "CMUnits", "Transform FROM",
-            "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale", "Runit | Tunit", "InstrumentID", "Date", "Time", "Notes"
-        };
+            var names = new string[19];
+            typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(FormatterServices.GetUninitializedObject(typeof(frmTelreTro)), new object[] { names });
+            return names;
+        }
 
         private readonly string path = Path.Combine(Path.GetTempPath(), "FileDbTests_" + Guid.NewGuid().ToString("N") + ".3DB");
 
@@ -31,7 +34,7 @@ namespace TelreTro.Tests
         private void CreateDb(params string[][] points)
         {
             var db = new FileDb();
-            db.Create(path, Schema.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
+            db.Create(path, Schema().Select(n => new Field(n, DataTypeEnum.String)).ToArray());
             db.Close();
             foreach (string[] p in points)
             {

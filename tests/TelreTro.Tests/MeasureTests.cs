@@ -32,21 +32,29 @@ namespace TelreTro.Tests
             File.Delete(path);
         }
 
-        /// <summary>Opens the main window with station 1, frame ICS1, then frmMeasure, and runs steps on it.</summary>
+        /// <summary>
+        /// Shows the main window (its Load needs the program's own entry assembly, so it is left out) with
+        /// station 1 and frame ICS1, runs Measurement > Measure and, on the measure screen, the steps.
+        /// </summary>
         private List<string> Measure(Action<frmMeasure> steps, Action<Form> answer)
         {
+            const BindingFlags priv = BindingFlags.NonPublic | BindingFlags.Instance;
             return Dialogs.Run(() =>
             {
                 var main = new frmTelreTro();
-                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load
+                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "frmTelreTro_Load");
+                main.Show();
                 main.Controls["lblActiveStation"].Text = "1";
                 main.Controls["lblActiveFrame"].Text = "ICS1";
-                main.Controls["lblAccuracy"].Text = "1, .040, 2, {sec:inch:ppm}";
-                var m = new frmMeasure();
-                m.Show();
-                try { steps(m); }
-                finally { m.Close(); main.Dispose(); }
-            }, answer);
+                main.Controls["lblAccuracy"].Text = "1 | .040 | 2 | {sec:inch:ppm}";
+                try { ((ToolStripMenuItem)typeof(frmTelreTro).GetField("DrpDnMenu_Measure", priv).GetValue(main)).PerformClick(); }
+                finally { main.Dispose(); }
+            }, f =>
+            {
+                // The steps run once this answer has returned, so that the windows they open are answered too.
+                if (f is frmMeasure) f.BeginInvoke(new Action(() => { try { steps((frmMeasure)f); } finally { f.Close(); } }));
+                else answer(f);
+            });
         }
 
         private static void Click(Form f, string button)
@@ -134,11 +142,11 @@ namespace TelreTro.Tests
                 Name(m, "P1");
             }, Answer(new Queue<double[]>()));
 
-            Assert.Equal(4, seen.Count);
-            Assert.Contains("Enter point NAME", seen[0]);
-            Assert.Contains("ICS", seen[1]);
-            Assert.Contains("spaces", seen[2]);
-            Assert.Contains("NO Instrument", seen[3]);
+            Assert.Equal(5, seen.Count);     // the measure screen, then one message per attempt
+            Assert.Contains("Enter point NAME", seen[1]);
+            Assert.Contains("ICS", seen[2]);
+            Assert.Contains("spaces", seen[3]);
+            Assert.Contains("NO Instrument", seen[4]);
             Assert.Empty(Records());
         }
 
@@ -162,8 +170,7 @@ namespace TelreTro.Tests
             {
                 if (f.Name == "frmMeasureOptions")
                 {
-                    Click(f, "btnNotes");
-                    f.DialogResult = DialogResult.Cancel;
+                    f.BeginInvoke(new Action(() => { Click(f, "btnNotes"); f.DialogResult = DialogResult.Cancel; }));
                 }
                 else
                 {

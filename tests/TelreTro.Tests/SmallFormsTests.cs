@@ -88,7 +88,8 @@ namespace TelreTro.Tests
             var picks = new Queue<string[]>(new[] { new[] { "P1", "P2", "P1", "P3" }, new[] { "P2", "P1", "P4", "P5" } });
             List<string> seen = WithMain(main =>
             {
-                ToolStripItem item = main.MainMenuStrip.Items.Find("linesToolStripMenuItem", true)[0];
+                var item = (ToolStripMenuItem)typeof(frmTelreTro).GetField("linesToolStripMenuItem",
+                    BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
                 item.PerformClick();
                 item.PerformClick();
             }, Pick(picks));
@@ -107,14 +108,15 @@ namespace TelreTro.Tests
         {
             var picks = new Queue<string[]>(new[] { new[] { "P3", "P1", "P3" }, new string[0] });
             var got = new List<List<string>>();
+            // clsMiscFunction is internal, so EntityPickPoints is called by reflection.
+            Type misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
             WithMain(main =>
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    List<string> parms, selected;
-                    string status;
-                    new clsMiscFunction().EntityPickPoints(path, "T", "I", "1", "ICS1", "FRAME", out parms, out selected, out status);
-                    got.Add(selected);
+                    var args = new object[] { path, "T", "I", "1", "ICS1", "FRAME", null, null, null };
+                    misc.GetMethod("EntityPickPoints").Invoke(Activator.CreateInstance(misc), args);
+                    got.Add((List<string>)args[7]);
                 }
             }, Pick(picks));
 
@@ -127,6 +129,14 @@ namespace TelreTro.Tests
         {
             var got = new List<List<string>>();
             int show = 0;
+            Action<Form> answer = f =>
+            {
+                var list = (CheckedListBox)f.Controls["clbItems"];
+                show++;
+                if (show == 1) { list.SetItemChecked(0, true); list.SetItemChecked(2, true); }
+                if (show == 2) { f.DialogResult = DialogResult.Cancel; return; }
+                ((Button)f.Controls["btnOK"]).PerformClick();
+            };
             Dialogs.Run(() =>
             {
                 var sel = new frmItemsSelect();
@@ -138,11 +148,9 @@ namespace TelreTro.Tests
                 }
             }, f =>
             {
-                var list = (CheckedListBox)f.Controls["clbItems"];
-                show++;
-                if (show == 1) { list.SetItemChecked(0, true); list.SetItemChecked(2, true); }
-                if (show == 2) { f.DialogResult = DialogResult.Cancel; return; }
-                ((Button)f.Controls["btnOK"]).PerformClick();
+                // Dialogs.Run answers a window once; the same instance shown again is answered here.
+                f.VisibleChanged += (s, e) => { if (f.Visible) f.BeginInvoke(answer, f); };
+                answer(f);
             });
 
             Assert.Equal(new[] { "A", "C" }, got[0]);

@@ -97,6 +97,9 @@ namespace TelreTro.Tests
         public void MenuCalculateThenAcceptSavesOneTransformThatTakesStation2OntoStation1AndCancelSavesNothing()
         {
             AddPoints(5);
+            // P6 is off by half an inch at station 2; the user leaves it out and calculates again
+            AddPoint("P6", 1, new[] { 30.0, 30, 30 });
+            AddPoint("P6", 2, ToIcs2(new[] { 30.5, 30, 30 }));
             int runs = 0;
             List<string> seen = Dialogs.Run(() =>
             {
@@ -112,8 +115,13 @@ namespace TelreTro.Tests
                 if (d == null) { f.DialogResult = DialogResult.OK; return; }
                 d.txtSecondaryStaNum.Text = "2";
                 d.btnCalculateTransform_Click(null, EventArgs.Empty);
-                if (runs++ == 0) ((Button)d.Controls["btnCancel"]).PerformClick();
-                else d.btnAccept_Click(null, EventArgs.Empty);
+                if (runs++ == 0) { ((Button)d.Controls["btnCancel"]).PerformClick(); return; }
+                Assert.True(double.Parse(d.txtWorstFit.Text) > 0.1);
+                var pts = (CheckedListBox)d.Controls["chklstbxPoints"];
+                pts.SetItemChecked(pts.Items.IndexOf("P6"), false);
+                d.btnCalculateTransform_Click(null, EventArgs.Empty);
+                Assert.InRange(double.Parse(d.txtWorstFit.Text), 0, 1e-6);
+                d.btnAccept_Click(null, EventArgs.Empty);
             });
 
             List<string> counts = seen.Where(s => s.StartsWith("DB Transform Quantity Statistic:")).ToList();
