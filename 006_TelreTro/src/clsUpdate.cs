@@ -121,9 +121,11 @@ namespace TelreTro
                         Application.DoEvents();
 
                         clsIdentity a_clsIdentity = new clsIdentity();
-                        string UserID;
-                        string UserEM;
-                        a_clsIdentity.GetUserCredentials(out UserID, out UserEM);
+                        string UserID = "";
+                        string UserEM = "";
+                        // Where System.DirectoryServices.AccountManagement is missing (Mono), the call fails before
+                        // GetUserCredentials' own catch; the credentials are then blank, as there.
+                        try { a_clsIdentity.GetUserCredentials(out UserID, out UserEM); } catch { }
                         a_frmWait.Visible = false;
                         Application.DoEvents();
 

@@ -51,7 +51,7 @@ namespace TelreTro
             // btnFrameType
             // 
             this.btnFrameType.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
-            this.btnFrameType.Location = new System.Drawing.Point(12, 88);
+            this.btnFrameType.Location = new System.Drawing.Point(12, 84);
             this.btnFrameType.Name = "btnFrameType";
             this.btnFrameType.Size = new System.Drawing.Size(110, 28);
             this.btnFrameType.TabIndex = 1;
@@ -63,16 +63,16 @@ namespace TelreTro
             // lblFrameType
             // 
             this.lblFrameType.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lblFrameType.Location = new System.Drawing.Point(134, 88);
+            this.lblFrameType.Location = new System.Drawing.Point(12, 120);
             this.lblFrameType.Name = "lblFrameType";
-            this.lblFrameType.Size = new System.Drawing.Size(278, 64);
+            this.lblFrameType.Size = new System.Drawing.Size(400, 80);
             this.lblFrameType.TabIndex = 2;
             // 
             // btnCreate
             // 
             this.btnCreate.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
             this.btnCreate.Enabled = false;
-            this.btnCreate.Location = new System.Drawing.Point(12, 124);
+            this.btnCreate.Location = new System.Drawing.Point(134, 84);
             this.btnCreate.Name = "btnCreate";
             this.btnCreate.Size = new System.Drawing.Size(110, 28);
             this.btnCreate.TabIndex = 3;
@@ -84,7 +84,7 @@ namespace TelreTro
             // btnClose
             // 
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnClose.Location = new System.Drawing.Point(332, 162);
+            this.btnClose.Location = new System.Drawing.Point(332, 210);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(80, 28);
             this.btnClose.TabIndex = 4;
@@ -95,7 +95,7 @@ namespace TelreTro
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(424, 200);
+            this.ClientSize = new System.Drawing.Size(424, 248);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.btnCreate);
             this.Controls.Add(this.lblFrameType);

@@ -175,7 +175,7 @@ namespace TelreTro
                         Vector3D ax3v = normal - normal.DotProduct(ax1.ToVector3D()) * ax1.ToVector3D();
                         double side = ax3v.CrossProduct(ax1.ToVector3D()).DotProduct(ics[2] - org);
                         if (Math.Abs(side) < 1e-9) throw new ArithmeticException(NoFrame);
-                        ax3 = Unit(ax3v);
+                        ax3 = Unit(side > 0 ? ax3v : -ax3v);
 
                         for (int i = 0; i < planeFits.Count; i++)
                         {

@@ -297,7 +297,7 @@ namespace TelreTro
                             // The instrument is shown on the label only if a matching DRV_<ID>.DLL
                             // sits beside the executable, or if the ID is MANUAL.
                             // GlobalVars.activeInstrument is set at 1294 either way.
-                            string theSensorDrvwr = theAssmblyPath + "\\DRV_" + toRead[1].Trim().ToUpper() + ".DLL";
+                            string theSensorDrvwr = Path.Combine(theAssmblyPath, "DRV_" + toRead[1].Trim().ToUpper() + ".DLL");
                             bool DrvFound = false;
                             foreach (var o in fileNamesListing)
                             {
@@ -407,7 +407,7 @@ namespace TelreTro
                         theNotes += "\r\n";
                         showNotes = true;
                     }
-                    if (String.IsNullOrEmpty(lblSensor.Text.Trim()))
+                    if (String.IsNullOrEmpty(lblActiveStation.Text.Trim()))
                     {
                         theNotes += "Insure instrument Station (location) is designated.\r\n";
                         theNotes += "     Designate Station via:\r\n" ;
@@ -1667,6 +1667,7 @@ namespace TelreTro
                 string line = reader.ReadLine();
                 while (line != null)
                 {
+                    if (String.IsNullOrEmpty(line)) { line = reader.ReadLine(); continue; }    // blank lines were skipped in the first pass too
                     var flds2 = line.Split(',');
                     double XCoord = Convert.ToDouble(flds2[1]);
                     double YCoord = Convert.ToDouble(flds2[2]);

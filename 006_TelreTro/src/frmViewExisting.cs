@@ -1115,7 +1115,8 @@ namespace TelreTro
             // A fixed file in the startup folder, overwritten on each call. It is written before
             // the viewer and instance checks, so it is replaced even when the viewer is not
             // launched.
-            string csvFilePath = drive + @"\Viewer3DTransferFile.csv";
+            // Path.Combine: under Mono a '\' in the arguments below is taken as an escape and dropped.
+            string csvFilePath = Path.Combine(drive, "Viewer3DTransferFile.csv");
 
             // Removes every space, not only trailing ones, so a point name "P 1" becomes "P1" in
             // the viewer file.

@@ -163,6 +163,24 @@ namespace NLREGCOMLib
                     return function(v);
                 });
             };
+            if (Environment.GetEnvironmentVariable("M") == "bfgs")
+            {
+                Func<Vector<double>, double> S = q => model(q, null).DotProduct(model(q, null));
+                Func<Vector<double>, Vector<double>> G = q => Vector<double>.Build.Dense(n, j =>
+                {
+                    double h = 1e-6 * Math.Max(1, Math.Abs(q[j]));
+                    var a = q.Clone(); a[j] += h; var b = q.Clone(); b[j] -= h;
+                    return (S(a) - S(b)) / (2 * h);
+                });
+                var E = Environment.GetEnvironmentVariable("T").Split(',').Select(double.Parse).ToArray();
+                try {
+                var bf = new BfgsMinimizer(E[0], E[1], E[2], iterations);
+                var r2 = bf.FindMinimum(ObjectiveFunction.Gradient(S, G), start);
+                Console.WriteLine(r2.Iterations + " " + r2.ReasonForExit + " S=" + r2.FunctionInfoAtMinimum.Value);
+                result = Enumerable.Range(0, n).Select(j => toP(j, r2.MinimizingPoint[j])).ToArray();
+                } catch (Exception e) { Console.WriteLine(e.Message); }
+                return 0;
+            }
             try
             {
                 // Steps are judged relative to the parameters; one below ~1E-10 is lost in the rounding

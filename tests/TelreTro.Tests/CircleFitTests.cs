@@ -71,7 +71,7 @@ namespace TelreTro.Tests
         }
 
         /// <summary>
-        /// Runs a Circle menu item from the main window on station 1, frame ICS1: picks every point,
+        /// Runs a Circle menu item from the main window (its Load detached) on station 1, frame ICS1: picks every point,
         /// gives the radius if asked, and answers No to saving. Returns the windows seen.
         /// </summary>
         private static List<string> Run(string handler, string radius = "", string culture = null)
@@ -80,17 +80,19 @@ namespace TelreTro.Tests
             {
                 if (culture != null) Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                 var main = new frmTelreTro();
-                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load
+                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
+                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
                 main.Controls["lblActiveStation"].Text = "1";
                 main.Controls["lblActiveFrame"].Text = "ICS1";
+                main.Show();
                 try { typeof(frmTelreTro).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }); }
-                finally { main.Dispose(); }
+                finally { main.Close(); }
             }, f =>
             {
                 if (f is PickForm.frmPick)
                 {
                     var available = (ListBox)f.Controls.Find("lstAvailable", true)[0];
-                    foreach (object o in available.Items.Cast<object>().Where(o => o.ToString().StartsWith("C")).ToList())
+                    foreach (object o in available.Items.Cast<object>().Where(o => o.ToString().Split(',').Length == 4).ToList())
                     {
                         available.SelectedItem = o;
                         ((Button)f.Controls.Find("btnAdd", true)[0]).PerformClick();

@@ -14,8 +14,9 @@ namespace TelreTro.Tests
     {
         private readonly string path = TestProject.Create();
 
-        // The known frame: origin (10, -20, 5), Axis1 turned 30 deg about ICS Z. PL1's frame has the
-        // same Axis1 and Axis2 = ICS Z. Axes are given in ICS.
+        // The known frame: origin (10, -20, 5), Axis1 turned 30 deg about ICS Z. PL1 (and PLP, whose
+        // plane normal then lies across ICS) use the same origin and Axis1 with Axis2 = ICS Z.
+        // Axes are given in ICS.
         private static readonly double C = Math.Cos(Math.PI / 6), S = Math.Sin(Math.PI / 6);
         private static readonly double[] Origin = { 10, -20, 5 };
         private static readonly double[][] Turned = { new[] { C, S, 0 }, new[] { -S, C, 0 }, new[] { 0.0, 0, 1 } };
@@ -133,7 +134,8 @@ namespace TelreTro.Tests
         [InlineData("OBJ", "P2 P3 P4 P5")]
         public void EachMethodSavesTheKnownFrameWithItsConstructionPoints(string code, string picks)
         {
-            Measured(code == "PL1" || code == "PLP" ? Upright : Turned);
+            bool upright = code == "PL1" || code == "PLP";
+            Measured(upright ? Upright : Turned);
             string[] names = picks.Split(' ');
             List<string> seen = Run(code, names, "oldframe", "CB_" + code);
             Assert.Contains(seen, t => t.Contains("Frame NAME already Exists"));
@@ -147,9 +149,9 @@ namespace TelreTro.Tests
             Assert.EndsWith("STATUS=OK", recs[0][8]);
             Assert.True(double.Parse(recs[0][8].Split('|')[0].Replace("WORSTFIT=", "")) < 1e-6);
 
-            // Rx Ry Rz (deg) Tx Ty Tz Scale: frame Axis1 = M column 1, so Rz = -30; PL1 adds Rx = -90
+            // Rx Ry Rz (deg) Tx Ty Tz Scale: frame Axis1 = M column 1, so Rz = -30; Axis2 = ICS Z adds Rx = -90
             double[] p = recs[0][13].Split('|').Select(double.Parse).ToArray();
-            Near(new[] { code == "PL1" || code == "PLP" ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
+            Near(new[] { upright ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
             Near(Origin.Concat(new[] { 1.0 }).ToArray(), p.Skip(3));
 
             // Xfr holds each point's frame coordinates, and Convert_ICStoFrame takes ICS to them

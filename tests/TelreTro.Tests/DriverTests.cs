@@ -14,16 +14,6 @@ namespace TelreTro.Tests
         // The listing reads the working folder, the loader the folder of TelreTro.exe.
         private static readonly string exeDir = Path.GetDirectoryName(typeof(frmInstruments).Assembly.Location);
 
-        static DriverTests()
-        {
-            // xunit may run a shadow copy of TelreTro.exe: the drivers go beside it, as installed.
-            string built = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
-            if (built != exeDir)
-            {
-                foreach (string d in Directory.GetFiles(built, "DRV_*.dll")) File.Copy(d, Path.Combine(exeDir, Path.GetFileName(d)), true);
-            }
-        }
-
         private static Control Find(Form f, string name)
         {
             return f.Controls.Find(name, true)[0];
@@ -80,7 +70,7 @@ namespace TelreTro.Tests
         {
             string[] r = Poll(driver, entries, "btnOK", out List<string> seen);
             Assert.Single(seen);
-            Assert.Equal(new[] { h, v, d }, r.Take(3).Select(double.Parse), new Tolerance());
+            Assert.Equal(new[] { h, v, d }, r.Take(3).Select(x => Math.Round(double.Parse(x), 9)));
             Assert.Equal("", r[4]);
         }
 
@@ -92,12 +82,6 @@ namespace TelreTro.Tests
             string[] r = Poll(driver, "", "btnCancel", out List<string> seen);
             Assert.Single(seen);
             Assert.Equal(new[] { "0", "86" }, new[] { r[2], r[4] });
-        }
-
-        private class Tolerance : IEqualityComparer<double>
-        {
-            public bool Equals(double a, double b) { return Math.Abs(a - b) < 1e-9; }
-            public int GetHashCode(double a) { return 0; }
         }
 
         /// <summary>A main window, listed in Application.OpenForms without running its Load, after Project > Open file.</summary>

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace TelreTro.Tests
+{
+    /// <summary>Jobs that hand over to outside programs and files: Help > Update, Help > HowTo, the 3D button of Frame > Existing.</summary>
+    public class OutsideTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "OutsideTests_" + Guid.NewGuid().ToString("N"));
+
+        public OutsideTests()
+        {
+            Directory.CreateDirectory(dir);
+            GlobalVars.origDBfilespec = "";
+        }
+
+        public void Dispose()
+        {
+            GlobalVars.origDBfilespec = "";
+            Directory.Delete(dir, true);
+            if (project != null) Directory.Delete(Path.GetDirectoryName(project), true);
+        }
+
+        private string project;
+
+        private string Project()
+        {
+            return project = TestProject.Create();
+        }
+
+        /// <summary>Help > Update with the UpdateVersionUrl setting pointed at a version file holding versionLine (null: left as it is);
+        /// "Is your Internet Active ?" is answered Yes, the e-mail InputBox with email, other windows with OK.</summary>
+        private List<string> Update(string versionLine, string email = "")
+        {
+            string file = Path.Combine(dir, "TelreTroVer.txt");
+            var settings = (ApplicationSettingsBase)typeof(frmTelreTro).Assembly.GetType("TelreTro.Properties.Settings").GetProperty("Default").GetValue(null);
+            object old = settings["UpdateVersionUrl"];
+            if (versionLine != null)
+            {
+                File.WriteAllText(file, versionLine);
+                settings["UpdateVersionUrl"] = new Uri(file).AbsoluteUri;
+            }
+            try
+            {
+                return ProjectJobsTests.Menu("updateToolStripMenuItem_Click", answer: f =>
+                {
+                    foreach (TextBox t in f.Controls.OfType<TextBox>()) t.Text = email;
+                    f.DialogResult = f.Text == "INet Connection ?:" ? DialogResult.Yes : DialogResult.OK;
+                });
+            }
+            finally { settings["UpdateVersionUrl"] = old; }
+        }
+
+        [Fact]
+        public void Update_SameVersion_SaysTheAppIsCurrent()
+        {
+            var seen = Update(Application.ProductVersion + "=http://localhost/TelreTro_Update.zip\r\n");
+
+            Assert.Equal(": Your App Version is Current.", seen.Last());
+        }
+
+        [Fact]
+        public void Update_OtherVersion_AsksForTheEMailAndEndsAtTheMailToTheMaker()
+        {
+            var smtp = new TcpListener(IPAddress.Loopback, 25);    // the address's mail server, for SMTPcheck
+            smtp.Start();
+            try
+            {
+                var seen = Update("9.9.9.9=http://localhost/TelreTro_Update.zip", "tester@127.0.0.1");
+
+                Assert.Contains(seen, s => s.StartsWith("TelreTro UpDate:"));  // the e-mail InputBox
+                Assert.Equal("clsIdentity.SendEM(): UpDate process terminated;\r\nOption: try again with email/internet active;", seen.Last());
+            }
+            finally { smtp.Stop(); }
+        }
+
+        [Fact]
+        public void Update_OtherVersionWithoutAnEMail_IsCanceled()
+        {
+            var seen = Update("9.9.9.9=http://localhost/TelreTro_Update.zip");
+
+            Assert.Equal(": No EMail; Update Procedure Canceled", seen.Last());
+        }
+
+        [Fact]
+        public void Update_MakersAddressUnreachable_Warns()
+        {
+            var seen = Update(null);
+
+            Assert.StartsWith(": Warning @ gathering Update:", seen.Last());
+        }
+
+        // Under the test host Application.StartupPath is the SDK's TestHostNetFramework folder, where the help files are
+        // not: the message names the file looked for, which the build must ship beside TelreTro.exe.
+        [Theory]
+        [InlineData("scientificNotationToolStripMenuItem_Click")]
+        [InlineData("setupInstrumentToolStripMenuItem_Click")]
+        [InlineData("startProjectToolStripMenuItem_Click")]
+        [InlineData("shaftCLToolStripMenuItem_Click")]
+        [InlineData("fileToolStripMenuItem_Click")]
+        public void HelpHowTo_OpensAHelpFileShippedBesideTheExe(string handler)
+        {
+            string seen = Assert.Single(ProjectJobsTests.Menu(handler));
+
+            string pdf = Regex.Match(seen, @"HowTo_\w+\.pdf").Value;
+            Assert.Contains(Path.Combine(Application.StartupPath, pdf), seen.Replace('\\', '/'));
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(new Uri(typeof(frmTelreTro).Assembly.CodeBase).LocalPath), pdf)), pdf);
+        }
+
+        // The transfer file goes to Application.StartupPath (under the test host, not the build folder, so there the
+        // viewer itself is reported not found).
+        [Fact]
+        public void Existing3D_WritesThePointsOfTheChosenFrameToTheTransferFile()
+        {
+            string path = Project();
+            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
+            TestProject.AddPoint(path, 1, "P 2", 4.5, 0, -1);
+            string transfer = Path.Combine(Application.StartupPath, "Viewer3DTransferFile.csv");
+            List<string> shown = null;
+            try
+            {
+                var seen = ProjectJobsTests.Menu(null, check: main =>
+                {
+                    main.Controls["lblActiveStation"].Text = "1";
+                    var viewer = new frmViewExisting();
+                    viewer.Shown += (s, e) => viewer.BeginInvoke((Action)(() =>   // once the tree is filled
+                    {
+                        var tree = (TreeView)viewer.Controls.Find("treeView1", true)[0];
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        shown = tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
+                        ((Button)viewer.Controls.Find("btn3D", true)[0]).PerformClick();
+                        viewer.Close();
+                    }));
+                    viewer.ShowDialog();
+                }, answer: f => { if (!(f is frmViewExisting)) f.DialogResult = DialogResult.OK; });
+
+                Assert.Contains(seen, s => s.EndsWith("Select  All   frame: ICS1   Points ?"));
+                Assert.Equal(2, shown.Count);
+                Assert.Equal(new[] { "P2,4.5,0,-1", "P1,1,2,3" }, File.ReadAllLines(transfer));
+            }
+            finally { File.Delete(transfer); }
+        }
+    }
+}

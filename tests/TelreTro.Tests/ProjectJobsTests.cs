@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using FileDbNs;
+using Xunit;
+
+namespace TelreTro.Tests
+{
+    /// <summary>Project > Open file, SaveAs, Import; Help > HowTo > Export Data, Help > About; the main window's Load, Shown and FormClosing.</summary>
+    public class ProjectJobsTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "ProjectJobsTests_" + Guid.NewGuid().ToString("N"));
+
+        public ProjectJobsTests()
+        {
+            Directory.CreateDirectory(dir);
+            GlobalVars.origDBfilespec = "";
+        }
+
+        public void Dispose()
+        {
+            GlobalVars.origDBfilespec = "";
+            Directory.Delete(dir, true);
+            if (project != null) Directory.Delete(Path.GetDirectoryName(project), true);
+        }
+
+        private string project;
+
+        private string Project()
+        {
+            return project = TestProject.Create();
+        }
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        /// <summary>Some branches write to Form.ActiveForm, which under Mono with no window manager is the window holding
+        /// the X input focus: gives it to the main window, as a click on its menu would.</summary>
+        private static void Focus(Form main)
+        {
+            FieldInfo display = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static);
+            XSetInputFocus((IntPtr)display.GetValue(null), main.Handle, 1, IntPtr.Zero);
+        }
+
+        /// <summary>Runs a menu handler (if any) and check in the shown main window (its Load detached: under the test host it has no entry
+        /// assembly); a file dialog is answered with file, other windows with OK, unless answer is given.</summary>
+        internal static List<string> Menu(string handler, string file = null, Action<frmTelreTro> check = null, Action<Form> answer = null)
+        {
+            return Dialogs.Run(() =>
+            {
+                var main = new frmTelreTro();
+                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
+                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
+                main.Show();
+                Focus(main);
+                try
+                {
+                    if (handler != null) typeof(frmTelreTro).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
+                    check?.Invoke(main);
+                }
+                finally { main.Close(); }
+            }, answer ?? (f =>
+            {
+                if (f.Text.StartsWith("select ")) Dialogs.ChooseFile(f, file); else f.DialogResult = DialogResult.OK;
+            }));
+        }
+
+        private static List<string[]> Records(string path)
+        {
+            var db = new FileDb();
+            db.Open(path);
+            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(v => v.ToString()).ToArray()).ToList();
+            db.Close();
+            return rows;
+        }
+
+        [Fact]
+        public void OpenFile_NewName_CreatesProjectDatabaseWithTheFieldsOfGetDBFieldNames()
+        {
+            string path = Path.Combine(dir, "job.3DB");
+            string title = null;
+            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path, m => title = m.Text);
+
+            var db = new FileDb();
+            db.Open(path);
+            Assert.Equal(TestProject.Fields(), db.Fields.Select(f => f.Name));
+            Assert.Equal(0, db.NumRecords);
+            db.Close();
+            Assert.Contains("job.3DB", title);
+            Assert.Contains(seen, s => s.StartsWith("NOTICE:: user has selected New Unused DataBase"));
+        }
+
+        [Fact]
+        public void OpenFile_ExistingDatabase_RestoresTheLastInstrumentSettingsAndAsksForAStation()
+        {
+            string path = Project();
+            TestProject.Add(path, "1", ":", ":", ":", ":", ":", ":", ":", "1| .040| 2| {sec:inch:ppm}", ":", ":", ":", ":", ":", ":",
+                "MANUAL", "1/1/2024", "1:00 PM", "user selected sensor for Measurement");
+            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);  // a later record with InstrumentID ":" is stepped over
+            GlobalVars.origDBfilespec = "";
+            string sensor = null, accuracy = null;
+            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path, m =>
+            {
+                sensor = m.Controls["lblSensor"].Text;
+                accuracy = m.Controls["lblAccuracy"].Text;
+            });
+
+            Assert.Equal("MANUAL", sensor);
+            Assert.Equal("1 | .040 | 2 | {sec:inch:ppm}", accuracy);
+            Assert.Equal(new[] { "1", ".040", "2" }, new[] { GlobalVars.angAccuracy, GlobalVars.EDMAccuracy, GlobalVars.EDMppm });
+            Assert.Equal(path, GlobalVars.origDBfilespec.Replace('\\', '/'));
+            Assert.Contains(seen, s => s.Contains("total number of existing records=  2"));
+            // no station is active right after logging on
+            Assert.Contains(seen, s => s.Contains("Insure instrument Station (location) is designated."));
+        }
+
+        [Fact]
+        public void OpenFile_FileThatIsNotAProjectDatabase_IsRefused()
+        {
+            string path = Path.Combine(dir, "notes.3DB");
+            File.WriteAllText(path, "PtName,X,Y,Z\r\nP1,1,2,3\r\n");
+
+            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path);
+
+            Assert.Contains(seen, s => s.Contains("_Not a TelreTro project DataBase (.3DB)"));
+            Assert.Contains(": LogOn [Canceled]", seen);
+            Assert.Equal("", GlobalVars.origDBfilespec);
+            Assert.Equal("PtName,X,Y,Z\r\nP1,1,2,3\r\n", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void SaveAs_CopiesTheDatabaseUnderAnotherName()
+        {
+            string path = Project();
+            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
+            string copy = Path.Combine(dir, "copy.3DB");
+
+            var seen = Menu("DrpDnMenu_SaveAs_Click", copy);
+
+            Assert.Contains(": [SaveAs] procedure appears successful", seen);
+            Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(copy));
+            Assert.Equal(path, GlobalVars.origDBfilespec);
+        }
+
+        [Fact]
+        public void Import_CsvOfPoints_BecomesANewStationOfMeasuredRecords()
+        {
+            string path = Project();
+            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
+            string csv = Path.Combine(dir, "fiducials.csv");
+            File.WriteAllText(csv, "F1,10,0,0\r\nF2,0,10,5.5\r\n");
+
+            var seen = Menu("importToolStripMenuItem_Click", csv);
+
+            Assert.Contains(seen, s => s.Contains("# of points imported= 2\r\nPoints imported as Frame: ICS2"));
+            var rows = Records(path);
+            Assert.Equal(3, rows.Count);
+            string[] f2 = rows[2];
+            Assert.Equal(new[] { "3", "M", "F2", "2", "gon | gon | inch", "ICS2", "0 | 10 | 5.5", "0 | 10 | 5.5", "ICS2", "ICS2", ":", "imported: " + csv },
+                new[] { f2[0], f2[1], f2[2], f2[3], f2[5], f2[6], f2[7], f2[9], f2[11], f2[12], f2[15], f2[18] });
+            Assert.Equal(3, f2[4].Split('|').Length);
+        }
+
+        [Fact]
+        public void Import_BlankLineBetweenPoints_IsSkipped()
+        {
+            string path = Project();
+            string csv = Path.Combine(dir, "gap.csv");
+            File.WriteAllText(csv, "F1,10,0,0\r\n\r\nF2,0,10,5\r\n");
+
+            var seen = Menu("importToolStripMenuItem_Click", csv);
+
+            Assert.Contains(seen, s => s.Contains("# of points imported= 2"));
+            Assert.Equal(new[] { "F1", "F2" }, Records(path).Select(r => r[2]));
+        }
+
+        [Fact]
+        public void Import_MalformedLine_IsRefusedAndTheDatabaseLeftAsItWas()
+        {
+            string path = Project();
+            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
+            byte[] before = File.ReadAllBytes(path);
+            string csv = Path.Combine(dir, "bad.csv");
+            File.WriteAllText(csv, "F1,10,0,0\r\nF2,0,ten,5\r\n");
+
+            var seen = Menu("importToolStripMenuItem_Click", csv);
+
+            Assert.Contains(seen, s => s.Contains("Import File Record Format NOT Acceptable:\r\n\r\n       F2,0,ten,5"));
+            Assert.Equal(before, File.ReadAllBytes(path));
+        }
+
+        [Theory]
+        [InlineData("DrpDnMenu_SaveAs_Click", "[SaveAs]:: No DataBase file presently selected/found")]
+        [InlineData("importToolStripMenuItem_Click", ": LogOn to project (Open file) prior to importing.")]
+        public void ProjectJobs_WithoutADatabase_AreRefused(string handler, string message)
+        {
+            var seen = Menu(handler);
+
+            Assert.StartsWith(message, Assert.Single(seen));
+        }
+
+        [Fact]
+        public void OpenFile_WhileADatabaseIsLoggedOn_IsRefused()
+        {
+            string path = Project();
+
+            var seen = Menu("DrpDnMenu_FileOpenFile_Click", Path.Combine(dir, "other.3DB"));
+
+            Assert.StartsWith(": There is an Active DataBase File currently 'LoggedOn'", Assert.Single(seen));
+            Assert.Equal(path, GlobalVars.origDBfilespec);
+            Assert.False(File.Exists(Path.Combine(dir, "other.3DB")));
+        }
+
+        [Fact]
+        public void HelpExportData_PointsToTheShaftHelp()
+        {
+            var seen = Menu("exportDataToolStripMenuItem_Click");
+
+            Assert.Contains("[Help], [HowTo], [Create Frame], [Shaft CL]", Assert.Single(seen));
+        }
+
+        [Fact]
+        public void HelpAbout_ShowsThisVersion()
+        {
+            var seen = Menu("aboutToolStripMenuItem_Click");
+
+            Assert.Contains("  this version:  " + Application.ProductVersion + "\r\n", Assert.Single(seen));
+        }
+
+        // A start of the program as Program.Main runs it, in its own AppDomain (so that Load finds TelreTro.exe as
+        // the entry assembly); once the window shows, Closer reads it back, sets the size and COM# when asked, closes it.
+        private static void Closer()
+        {
+            new Thread(() =>
+            {
+                Form f;
+                while ((f = Application.OpenForms["frmTelreTro"]) == null || !f.Visible) Thread.Sleep(50);
+                Thread.Sleep(500);
+                f.Invoke((Action)(() =>
+                {
+                    var d = AppDomain.CurrentDomain;
+                    d.SetData("seen", f.Size + " " + f.Controls["lblComNum"].Text + " " + GlobalVars.InstCOMnum);
+                    if (d.GetData("set") != null)
+                    {
+                        f.Size = new Size(700, 300);
+                        f.Controls["lblComNum"].Text = "COM7";
+                    }
+                    f.Close();
+                }));
+            }) { IsBackground = true }.Start();
+        }
+
+        private static string Start(bool set)
+        {
+            string seen = null;
+            var thread = new Thread(() =>
+            {
+                AppDomain d = AppDomain.CreateDomain("TelreTroStart", null, AppDomain.CurrentDomain.SetupInformation);
+                d.SetData("set", set ? "yes" : null);
+                d.DoCallBack(Closer);
+                d.ExecuteAssembly(new Uri(typeof(frmTelreTro).Assembly.CodeBase).LocalPath);
+                seen = (string)d.GetData("seen");
+                AppDomain.Unload(d);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromMinutes(1)));
+            return seen;
+        }
+
+        [Fact]
+        public void Start_WindowSizeAndComNumberSavedAtClosing_ComeBackAtTheNextStart()
+        {
+            string old = Environment.GetEnvironmentVariable("XDG_DATA_HOME");  // where Mono keeps user.config
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
+            try
+            {
+                Assert.Equal("{Width=650, Height=250}  ", Start(true));  // nothing saved yet
+                Assert.Equal("{Width=700, Height=300} COM7 COM7", Start(false));
+            }
+            finally { Environment.SetEnvironmentVariable("XDG_DATA_HOME", old); }
+        }
+    }
+}

@@ -37,6 +37,7 @@ namespace TelreTro.Tests
         public void Dispose()
         {
             File.Delete(path);
+            GlobalVars.origDBfilespec = "";
         }
 
         private static double[] ToIcs2(double[] p)

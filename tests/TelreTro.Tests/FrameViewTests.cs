@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FileDbNs;
+using Xunit;
+
+namespace TelreTro.Tests
+{
+    /// <summary>Frame > Activate, Frame > Existing / Analysis > View > Point Data, Frame > Create > from Fiducials >
+    /// Design FILE, Analysis > View > DataBase and Entities, each from the main window's menu.</summary>
+    public class FrameViewTests : IDisposable
+    {
+        private readonly string path = TestProject.Create();
+
+        // station 1 sees P1..P5; station 2 sees them turned and shifted (ICS2 = R (ICS1 - T)), plus Q6
+        private static readonly double[][] Ics1 =
+        {
+            new[] { 0.0, 0, 0 }, new[] { 100.0, 0, 0 }, new[] { 0.0, 100, 0 }, new[] { 0.0, 0, 50 }, new[] { 60.0, 70, 20 }
+        };
+
+        public void Dispose()
+        {
+            GlobalVars.origDBfilespec = "";
+            GlobalVars.EDMAccuracy = "";
+            Directory.Delete(Path.GetDirectoryName(path), true);
+        }
+
+        /// <summary>p in a frame turned by deg about Z with its origin at t.</summary>
+        private static double[] Turned(double[] p, double deg, double[] t)
+        {
+            double a = deg * Math.PI / 180, x = p[0] - t[0], y = p[1] - t[1];
+            return new[] { Math.Cos(a) * x - Math.Sin(a) * y, Math.Sin(a) * x + Math.Cos(a) * y, p[2] - t[2] };
+        }
+
+        private static readonly double[] T2 = { 10, -5, 2 }, TDesign = { 20, 10, 0 };
+
+        /// <summary>Station 1 measures P1..P5; with two stations, station 2 measures them turned by 30 deg, and Q6.</summary>
+        private void Stations(int count)
+        {
+            for (int i = 0; i < Ics1.Length; i++)
+                TestProject.AddPoint(path, 1, "P" + (i + 1), Ics1[i][0], Ics1[i][1], Ics1[i][2]);
+            if (count < 2) return;
+            for (int i = 0; i < Ics1.Length; i++)
+            {
+                double[] p = Turned(Ics1[i], 30, T2);
+                TestProject.AddPoint(path, 2, "P" + (i + 1), p[0], p[1], p[2]);
+            }
+            TestProject.AddPoint(path, 2, "Q6", 5, 6, 7);
+        }
+
+        private List<string[]> Records()
+        {
+            var db = new FileDb();
+            db.Open(path);
+            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(v => v.ToString()).ToArray()).ToList();
+            db.Close();
+            return rows;
+        }
+
+        private static double[] Xyz(string s)
+        {
+            return s.Split(',', '|').Skip(s.Contains(',') ? 1 : 0).Select(double.Parse).ToArray();
+        }
+
+        private static void Near(double[] want, double[] got)
+        {
+            for (int k = 0; k < 3; k++) Assert.Equal(want[k], got[k], 6);
+        }
+
+        private static ToolStripMenuItem Item(frmTelreTro main, string name)
+        {
+            return (ToolStripMenuItem)typeof(frmTelreTro).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+        }
+
+        /// <summary>
+        /// Shows the main window (its Load, with the single-instance check, detached) at the given active station,
+        /// clicks the menu items in turn, then runs after; each modal window goes to answer. Returns the windows seen.
+        /// </summary>
+        private static List<string> Menu(string station, Action<Form> answer, Action<frmTelreTro> after, params string[] items)
+        {
+            return Dialogs.Run(() =>
+            {
+                var main = new frmTelreTro();
+                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
+                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
+                main.Controls["lblActiveStation"].Text = station;
+                main.Controls["lblActiveFrame"].Text = station == "" ? "" : "ICS" + station;
+                main.Show();
+                try
+                {
+                    foreach (string item in items) Item(main, item).PerformClick();
+                    after?.Invoke(main);
+                }
+                finally { main.Dispose(); }
+            }, answer);
+        }
+
+        /// <summary>Runs act from the dialog's own loop once no wait box is open (frmViewExisting fills its tree in
+        /// Shown), so that the windows act opens are answered in turn.</summary>
+        private static void Later(Form f, Action act)
+        {
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<frmWait>().Any()) return;
+                t.Stop();
+                t.Dispose();
+                act();
+            };
+            t.Start();
+        }
+
+        private static void Click(Form f, string button)
+        {
+            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        private static string Labels(frmTelreTro main)
+        {
+            return main.Controls["lblActiveStation"].Text + " " + main.Controls["lblActiveFrame"].Text;
+        }
+
+        /// <summary>Answers frmActivateFrame with the station and frame (null: none) and Accept; other windows with OK.</summary>
+        private static Action<Form> Activate(string station, string frame, Action<Form> look = null)
+        {
+            return f =>
+            {
+                if (!(f is frmActivateFrame)) { f.DialogResult = DialogResult.OK; return; }
+                Later(f, () =>
+                {
+                    ((ListBox)f.Controls["lstbxAvailableStas"]).SelectedItem = station;
+                    if (frame != null) ((ListBox)f.Controls["lstbxAvailableFrams"]).SelectedItem = frame;
+                    look?.Invoke(f);
+                    Click(f, "btnAccept");
+                });
+            };
+        }
+
+        private static List<string> Items(Form f, string list)
+        {
+            return ((ListBox)f.Controls[list]).Items.Cast<object>().Select(o => o.ToString()).ToList();
+        }
+
+        [Fact]
+        public void ActivateNewStationAddsItsOriginRecordsAndMakesItActive()
+        {
+            Stations(1);
+            string labels = null;
+            List<string> stations = null;
+            List<string> seen = Menu("1", Activate("New_Station", null, f => stations = Items(f, "lstbxAvailableStas")),
+                main => labels = Labels(main), "DrpDnMenu_Activate");
+
+            Assert.Equal(new[] { "New_Station", "ICS1" }, stations);
+            Assert.Contains(seen, s => s.StartsWith("Warning:: New ACTIVE STATION") && s.Contains("New       ACTIVE Sta#:  2"));
+            Assert.Equal("2 ICS2", labels);
+            List<string[]> added = Records().Skip(5).ToList();
+            Assert.Equal(new[] { "ORIGIN_ICS2", "ORIGIN_ICS2+Z" }, added.Select(r => r[2]));
+            Assert.All(added, r => Assert.Equal(new[] { "M", "2", "ICS2", "ICS2", "ICS2" }, new[] { r[1], r[3], r[6], r[11], r[12] }));
+            Assert.Equal(new[] { "0 | 0 | 0", "0 | 0 | 100" }, added.Select(r => r[9]));
+        }
+
+        [Fact]
+        public void ActivateStation2OnFrameICS1CalculatesAndSavesTheTransform()
+        {
+            Stations(2);
+            List<string> frames = null, points = null;
+            string labels = null;
+            List<string> seen = Menu("1", Activate("ICS2", "ICS1", f =>
+            {
+                frames = Items(f, "lstbxAvailableFrams");
+                points = Items(f, "lstbxSelectedFramePts");
+            }), main => labels = Labels(main), "DrpDnMenu_Activate");
+
+            Assert.Equal(new[] { "ICS1", "ICS2" }, frames);
+            Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, points);
+            Assert.Contains(seen, s => s.StartsWith("Fit Statistics for  Frame.Activate"));
+            Assert.Equal("2 ICS1", labels);
+            string[] t = Records().Single(r => r[4].StartsWith("TRANSFORM_CALC"));
+            Assert.Equal(new[] { "TRANSFORM_CALC|1", "ICS1", "ICS2" }, new[] { t[4], t[11], t[12] });
+            Assert.StartsWith("WORSTFIT=0", t[8]);
+            // ICS1 turned 30 deg onto ICS2, with ICS1's origin at P1's place in ICS2
+            double[] p = t[13].Split('|').Select(double.Parse).ToArray();
+            Assert.Equal(-30, p[2], 6);
+            Near(Turned(Ics1[0], 30, T2), p.Skip(3).ToArray());
+        }
+
+        /// <summary>A frame DESIGN1 of station 1 as Design FILE saves it: turned 45 deg about Z, origin at TDesign.</summary>
+        private void DesignFrame()
+        {
+            TestProject.Add(path, "0", "C", ":", "1", ":", ":", "DESIGN1", ":", "WORSTFIT=0 | RMSFIT=0 | STATUS=OK", ":", "INCH", "ICS1",
+                "DESIGN1", "0 | 0 | 45 | 20 | 10 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "10:00", "CALC_USER_FRAME per: design.csv");
+        }
+
+        private static IEnumerable<string> Tree(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n.FullPath;
+                foreach (string c in Tree(n.Nodes)) yield return c;
+            }
+        }
+
+        [Fact]
+        public void ExistingAndPointDataShowTheTreeExportAndDisplay()
+        {
+            Stations(2);
+            DesignFrame();
+            GlobalVars.EDMAccuracy = "0.001";
+            string csv = Path.Combine(Path.GetDirectoryName(path), "design1");
+            List<string> tree = null;
+            string shown = null;
+            int views = 0;
+            List<string> seen = Menu("1", f =>
+            {
+                if (f.Text.StartsWith("designate")) { Dialogs.ChooseFile(f, csv); return; }
+                if (!(f is frmViewExisting)) { f.DialogResult = DialogResult.OK; return; }
+                Later(f, () =>
+                {
+                    var tv = (TreeView)f.Controls["treeView1"];
+                    if (views++ == 0)
+                    {
+                        tree = Tree(tv.Nodes).ToList();
+                        tv.SelectedNode = tv.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "frame: DESIGN1");
+                        Click(f, "btnExport");
+                    }
+                    else
+                    {
+                        tv.SelectedNode = tv.Nodes[1].Nodes.Cast<TreeNode>().First(n => n.Text == "frame: ICS2");
+                        Click(f, "btnDisplay");
+                        Form v = Application.OpenForms.OfType<frmTextViewer>().Last();
+                        shown = v.Text + "\n" + v.Controls.Find("txtBox1", true)[0].Text;
+                        v.Close();
+                    }
+                    f.Close();
+                });
+            }, null, "existingToolStripMenuItem", "pointsToolStripMenuItem");
+
+            Assert.Equal(new[] { @"station#: 1\frame: ICS1", @"station#: 1\frame: DESIGN1", @"station#: 1\frame: COM_1",
+                @"station#: 2\frame: ICS2", @"station#: 2\frame: COM_2" }, tree.Where(n => n.Count(c => c == '\\') == 1));
+            Assert.DoesNotContain(seen, s => s.Contains("Quality Issues"));
+            // DESIGN1 holds station 1's points and, through the bundle with station 2, Q6
+            string[] lines = File.ReadAllLines(csv + ".csv");
+            Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, lines.Select(l => l.Split(',')[0].Trim()));
+            for (int i = 0; i < 5; i++) Near(Turned(Ics1[i], 45, TDesign), Xyz(lines[i]));
+            double[] q6 = Turned(new[] { 5.0, 6, 7 }, -30, new double[3]).Zip(T2, (a, b) => a + b).ToArray();
+            Near(Turned(q6, 45, TDesign), Xyz(lines[5]));
+            // Point Data shows station 2's own measurements
+            string[] shownLines = shown.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal("Station= 2   frame: ICS2", shownLines[0]);
+            Assert.Equal(new[] { "P5", "P4", "P3", "P2", "P1", "Q6" }, shownLines.Skip(1).Select(l => l.Split(',')[0]));
+            Near(new[] { 5.0, 6, 7 }, Xyz(shownLines[6]));
+        }
+    }
+}
