@@ -680,7 +680,7 @@ namespace TelreTro
                             {
 								string s5 = aFrameName + " Construction points are being logged to DataBase." + "\r\n";
 								s5 = s5 + " total Construction Points= " + CalcFrame.Length + "\r\n";
-								s5 = s5 + " " + (i-1) + " points have currently been stored." + "\r\n";
+								s5 = s5 + " " + i + " points have currently been stored." + "\r\n";
 								s5 = s5 + "\r\n";
 								s5 = s5 + "Un-Logged Construction Points ~might not be available for future use;" + "\r\n";
 								s5 = s5 + "However, Large quantities of construction Entity's may slow performance." + "\r\n";

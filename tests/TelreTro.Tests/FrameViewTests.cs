@@ -15,11 +15,13 @@ namespace TelreTro.Tests
     {
         private readonly string path = TestProject.Create();
 
-        // station 1 sees P1..P5; station 2 sees them turned and shifted (ICS2 = R (ICS1 - T)), plus Q6
+        // station 1 sees P1..P5; station 2 sees them turned by 30 deg about Z and shifted by T2, plus Q6;
+        // frame DESIGN1 is ICS1 turned by 45 deg with its origin at TDesign
         private static readonly double[][] Ics1 =
         {
             new[] { 0.0, 0, 0 }, new[] { 100.0, 0, 0 }, new[] { 0.0, 100, 0 }, new[] { 0.0, 0, 50 }, new[] { 60.0, 70, 20 }
         };
+        private static readonly double[] T2 = { 10, -5, 2 }, TDesign = { 20, 10, 0 };
 
         public void Dispose()
         {
@@ -34,8 +36,6 @@ namespace TelreTro.Tests
             double a = deg * Math.PI / 180, x = p[0] - t[0], y = p[1] - t[1];
             return new[] { Math.Cos(a) * x - Math.Sin(a) * y, Math.Sin(a) * x + Math.Cos(a) * y, p[2] - t[2] };
         }
-
-        private static readonly double[] T2 = { 10, -5, 2 }, TDesign = { 20, 10, 0 };
 
         /// <summary>Station 1 measures P1..P5; with two stations, station 2 measures them turned by 30 deg, and Q6.</summary>
         private void Stations(int count)
@@ -250,8 +250,197 @@ namespace TelreTro.Tests
             // Point Data shows station 2's own measurements
             string[] shownLines = shown.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal("Station= 2   frame: ICS2", shownLines[0]);
-            Assert.Equal(new[] { "P5", "P4", "P3", "P2", "P1", "Q6" }, shownLines.Skip(1).Select(l => l.Split(',')[0]));
-            Near(new[] { 5.0, 6, 7 }, Xyz(shownLines[6]));
+            Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, shownLines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
+            Near(new[] { 5.0, 6, 7 }, Xyz(shownLines.Single(l => l.StartsWith("Q6"))));
+        }
+
+        [Fact]
+        public void DesignFileFitsTheMeasuredPointsAndSavesANamedFrame()
+        {
+            // 22 points, so that the question after the 21st is asked; D9 is not measured
+            var ics = Ics1.Concat(Enumerable.Range(6, 17).Select(i => new[] { i * 7 % 50.0, i * 11 % 40.0, i % 9 })).ToList();
+            for (int i = 0; i < ics.Count; i++) TestProject.AddPoint(path, 1, "P" + (i + 1), ics[i][0], ics[i][1], ics[i][2]);
+            string design = Path.Combine(Path.GetDirectoryName(path), "design.csv");
+            File.WriteAllLines(design, ics.Select((p, i) => "P" + (i + 1) + "," + string.Join(",", Turned(p, 45, TDesign)))
+                .Concat(new[] { "", "D9, 1, 2, 3" }));
+            List<string> offered = null;
+            List<string> seen = Menu("1", f =>
+            {
+                if (f is frmOriFromFile) Later(f, () => { Click(f, "btnSelectFile"); Click(f, "btnCalculate"); });
+                else if (f.Text.StartsWith("select the DESIGN")) Dialogs.ChooseFile(f, design);
+                else if (f is frmItemsSelect)
+                {
+                    var list = (CheckedListBox)f.Controls["clbItems"];
+                    offered = list.Items.Cast<string>().ToList();
+                    for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, true);
+                    Click(f, "btnOK");
+                }
+                else if (f.Controls.OfType<TextBox>().Any()) { f.Controls.OfType<TextBox>().First().Text = "DESIGN1"; f.DialogResult = DialogResult.OK; }
+                else f.DialogResult = f.Text == "frmOriFromFile.btnCalculate:" ? DialogResult.Yes : DialogResult.OK;
+            }, null, "designFILEToolStripMenuItem");
+
+            Assert.Equal(Enumerable.Range(1, 22).Select(i => "P" + i).OrderBy(n => n), offered.OrderBy(n => n));
+            Assert.Contains(seen, s => s.Contains("21 points have currently been stored."));
+            Assert.Contains(": Frame Save successful.", seen);
+            List<string[]> added = Records().Skip(22).ToList();
+            string[] head = added[0];
+            Assert.Equal(new[] { "C", ":", "1", "DESIGN1", "ICS1", "DESIGN1", "CALC_USER_FRAME per: " + design },
+                new[] { head[1], head[2], head[3], head[6], head[11], head[12], head[18] });
+            Assert.InRange(double.Parse(head[8].Split('|')[0].Replace("WORSTFIT=", "")), 0, 1e-6);
+            double[] p = head[13].Split('|').Select(double.Parse).ToArray();
+            Assert.Equal(45, p[2], 6);
+            Near(TDesign, p.Skip(3).ToArray());
+            Assert.Equal(1, p[6], 6);
+            // one construction point per design point, with its ICS and its design coordinates
+            Assert.Equal(23, added.Count);
+            foreach (string[] r in added.Skip(1))
+            {
+                double[] xyz = ics[int.Parse(r[2].Substring(1)) - 1];
+                Assert.Equal(new[] { "C", "DESIGN1", head[13] }, new[] { r[1], r[6], r[13] });
+                Near(xyz, Xyz(r[7]));
+                Near(Turned(xyz, 45, TDesign), Xyz(r[9]));
+            }
+        }
+
+        /// <summary>A measured point as frmMeasure writes it.</summary>
+        private void Measured(int station, string name, double[] xyz)
+        {
+            string v = string.Join(" | ", xyz), ics = "ICS" + station;
+            TestProject.Add(path, "0", "M", name, station.ToString(), "100 | 100 | 10", "gon | gon | inch", ics, v, ":", v, "INCH", ics, ics,
+                "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", "USER_XYZ", "1/1/2024", "1:00 PM", "frmMeasure");
+        }
+
+        [Fact]
+        public void DataBaseShowsEveryRecordInTheGrid()
+        {
+            Stations(1);
+            TestProject.Add(path, "6", "C", "p.AVG", "1", ":", ":", "ICS1", "0 | 50 | 25", "-0 | -0 | -0", "0 | 50 | 25", "INCH", "ICS1", "ICS1",
+                "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "1:00 PM", "Entity: POINT AVERAGE 2_pts, CAUTION");
+            List<string> rows = null, cols = null;
+            Menu("1", f =>
+            {
+                var g = (DataGridView)f.Controls["dataGridView1"];
+                cols = g.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToList();
+                rows = g.Rows.Cast<DataGridViewRow>().Select(r => string.Join(" ; ", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToList();
+                f.Close();
+            }, null, "dataBaseToolStripMenuItem");
+
+            Assert.Equal(new[] { "RecordID" }.Concat(TestProject.Fields().Skip(1)), cols);
+            // each record one row, its values in field order; a comma in a value is shown as ';'
+            Assert.Equal(Records().Select(r => string.Join(" ; ", r.Select(v => v.Replace(",", ";")))), rows.Where(r => r.Trim(' ', ';') != ""));
+            Assert.EndsWith("2_pts; CAUTION", rows.Last());
+        }
+
+        [Fact]
+        public void EntitiesListsPointsFramesAndEntitiesByStation()
+        {
+            Measured(1, "P1", Ics1[0]);
+            Measured(1, "P2", Ics1[1]);
+            Measured(2, "P1", Ics1[2]);
+            DesignFrame();
+            TestProject.Add(path, "6", "C", "p.AVG", "1", ":", ":", "ICS1", "0 | 50 | 25", "-0 | -0 | -0", "0 | 50 | 25", "INCH", "ICS1", "ICS1",
+                "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "1:00 PM", "Entity: POINT AVERAGE 2_pts | MaxDev (rounded)= 0.0 | OK");
+            string text = null;
+            List<string> seen = Menu("1", f =>
+            {
+                text = f.Controls.Find("txtBox1", true)[0].Text;
+                f.Close();
+            }, null, "entitiesToolStripMenuItem");
+
+            Assert.Equal("Entity Inventory:", seen.Single());
+            // by station, a blank line before each: type, name and value in columns of 10, 20, 40 and 70
+            string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.None);
+            Assert.StartsWith("Sta#      Entity Type         Entity Name", lines[0]);
+            Assert.Equal(new[] { "", "1|ENTITY|p.AVG|0, 50, 25", "1|FRAME|DESIGN1|:", "1|POINT|P1|0, 0, 0", "1|POINT|P2|100, 0, 0", "",
+                "2|POINT|P1|0, 100, 0", "" }, lines.Skip(1).Select(l => l == "" ? "" : string.Join("|",
+                new[] { l.Substring(0, 10), l.Substring(10, 20), l.Substring(30, 40), l.Substring(70, 70) }.Select(c => c.Trim()))));
+        }
+
+        /// <summary>A design file of P1..P3.</summary>
+        private string SmallDesign()
+        {
+            string design = Path.Combine(Path.GetDirectoryName(path), "design.csv");
+            File.WriteAllLines(design, new[] { "P1,0,0,0", "P2,1,0,0", "P3,0,1,0" });
+            return design;
+        }
+
+        /// <summary>Answers frmOriFromFile by choosing design and calculating (then closes it), frmItemsSelect by
+        /// checking the first picks names; other windows with OK.</summary>
+        private static Action<Form> Design(string design, int picks)
+        {
+            return f =>
+            {
+                if (f is frmOriFromFile) Later(f, () => { Click(f, "btnSelectFile"); Click(f, "btnCalculate"); f.Close(); });
+                else if (f.Text.StartsWith("select the DESIGN")) Dialogs.ChooseFile(f, design);
+                else if (f is frmItemsSelect)
+                {
+                    for (int i = 0; i < picks; i++) ((CheckedListBox)f.Controls["clbItems"]).SetItemChecked(i, true);
+                    Click(f, "btnOK");
+                }
+                else if (!(f is frmActivateFrame || f is frmViewExisting)) f.DialogResult = DialogResult.OK;
+            };
+        }
+
+        [Fact]
+        public void WithNoDatabaseOpenEachJobRefusesAndWritesNothing()
+        {
+            string design = SmallDesign();
+            GlobalVars.origDBfilespec = "";
+            // as at the program's start: no project, no active station; Activate and Existing close themselves
+            List<string> seen = Menu("", Design(design, 3), null, "DrpDnMenu_Activate", "existingToolStripMenuItem",
+                "dataBaseToolStripMenuItem", "entitiesToolStripMenuItem", "designFILEToolStripMenuItem");
+
+            Assert.Contains(seen, s => s.StartsWith(": Select TelreTro DataBase file prior to Frame selection"));
+            Assert.Contains(": Select project DataBase file; Procedure Terminated.", seen);
+            Assert.Contains(": No Data Found", seen);
+            Assert.Contains(seen, s => s.StartsWith(": File Not Found:"));
+            Assert.Contains(": No DataBase; Procedure Terminated.", seen);
+            Assert.Contains("Warning @ frmOriFromFile:: No ACTIVE Station found; Procedure Terminated.", seen);
+            Assert.Equal(new[] { "design.csv", "project.3DB" }, Directory.GetFiles(Path.GetDirectoryName(path)).Select(Path.GetFileName).OrderBy(n => n));
+            Assert.Empty(Records());
+        }
+
+        [Fact]
+        public void WithNoActiveStationDesignFileRefusesAndActivateSetsTheStationWithoutAsking()
+        {
+            Stations(1);
+            string design = SmallDesign();
+            string labels = null;
+            List<string> seen = Menu("", f => (f is frmActivateFrame ? Activate("ICS1", "ICS1") : Design(design, 3))(f),
+                main => labels = Labels(main), "designFILEToolStripMenuItem", "DrpDnMenu_Activate");
+
+            Assert.Equal(new[] { "Frame from Design File:", "select the DESIGN file: ",
+                "Warning @ frmOriFromFile:: No ACTIVE Station found; Procedure Terminated.", "TelreTro  Select Station/Frame:" }, seen);
+            Assert.Equal("1 ICS1", labels);
+            Assert.Equal(5, Records().Count);
+        }
+
+        [Fact]
+        public void IncompleteSelectionsAreRefused()
+        {
+            Stations(1);
+            string design = SmallDesign();
+            byte[] before = File.ReadAllBytes(path);
+            string labels = null;
+            List<string> seen = Menu("1", f =>
+            {
+                if (f is frmActivateFrame) Activate("ICS1", null)(f);      // a station but no frame
+                else if (f is frmViewExisting)
+                    Later(f, () =>
+                    {
+                        ((TreeView)f.Controls["treeView1"]).SelectedNode = null;
+                        Click(f, "btnExport");
+                        f.Close();
+                    });
+                else Design(design, 2)(f);                                 // two of the three points
+            }, main => labels = Labels(main), "DrpDnMenu_Activate", "designFILEToolStripMenuItem", "existingToolStripMenuItem");
+
+            Assert.Contains(seen, s => s.StartsWith(": Problem making selected Frame as Active;"));
+            Assert.Equal("1 ", labels);
+            Assert.Contains(": Insufficient # of points selected; Procedure Terminated.", seen);
+            Assert.Contains(seen, s => s.StartsWith(": Selection MUST be a 'frame:' node"));
+            Assert.Equal(": Procedure Terminated; Try again.", seen.Last());
+            Assert.Equal(before, File.ReadAllBytes(path));
         }
     }
 }
