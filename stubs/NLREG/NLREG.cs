@@ -2,7 +2,7 @@
 // clsSURFACEs.BestFitCircleTo3Dpoints. CompileFile reads the statements that caller writes
 // (Variable, Parameter(s), Constant, Double, Constrain, ITERATIONS, TOLERANCE, assignments,
 // Function, Data rows); Compute finds the parameters that minimise the sum of squares of the
-// Function value over the data rows, with MathNet's Levenberg-Marquardt.
+// Function value over the data rows, with MathNet's BFGS minimizer.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -142,7 +142,7 @@ namespace NLREGCOMLib
             }
         }
 
-        /// <summary>Fits the parameters; 0 when it converged.</summary>
+        /// <summary>Fits the parameters; 0 when it converged, 2 when it stopped short (the best fit found is kept).</summary>
         public int Compute()
         {
             if (function == null) return 1;
@@ -153,46 +153,41 @@ namespace NLREGCOMLib
             Func<int, double, double> toP = (j, q) => double.IsNaN(lower[j]) ? q : lower[j] + (upper[j] - lower[j]) * (1 + Math.Sin(q)) / 2;
             Vector<double> start = Vector<double>.Build.Dense(n, j => double.IsNaN(lower[j]) ? result[j]
                 : Math.Asin(Math.Max(-1, Math.Min(1, 2 * (result[j] - lower[j]) / (upper[j] - lower[j]) - 1))));
-            Func<Vector<double>, Vector<double>, Vector<double>> model = (q, x) =>
+            // The sum of squares of the Function over the data rows; result keeps the lowest seen.
+            double best = double.MaxValue;
+            Func<Vector<double>, double> sum = q =>
             {
                 for (int j = 0; j < n; j++) v[parameters[j]] = toP(j, q[j]);
-                return Vector<double>.Build.Dense(rows.Count, r =>
+                double s = 0;
+                foreach (double[] row in rows)
                 {
-                    for (int j = 0; j < variables.Count; j++) v[variables[j]] = rows[r][j];
+                    for (int j = 0; j < variables.Count; j++) v[variables[j]] = row[j];
                     foreach (Action<double[]> step in steps) step(v);
-                    return function(v);
-                });
+                    s += Math.Pow(function(v), 2);
+                }
+                if (s < best) { best = s; result = Enumerable.Range(0, n).Select(j => toP(j, q[j])).ToArray(); }
+                return s;
             };
-            if (Environment.GetEnvironmentVariable("M") == "bfgs")
+            Func<Vector<double>, Vector<double>> gradient = q => Vector<double>.Build.Dense(n, j =>
             {
-                Func<Vector<double>, double> S = q => model(q, null).DotProduct(model(q, null));
-                Func<Vector<double>, Vector<double>> G = q => Vector<double>.Build.Dense(n, j =>
-                {
-                    double h = 1e-6 * Math.Max(1, Math.Abs(q[j]));
-                    var a = q.Clone(); a[j] += h; var b = q.Clone(); b[j] -= h;
-                    return (S(a) - S(b)) / (2 * h);
-                });
-                var E = Environment.GetEnvironmentVariable("T").Split(',').Select(double.Parse).ToArray();
-                try {
-                var bf = new BfgsMinimizer(E[0], E[1], E[2], iterations);
-                var r2 = bf.FindMinimum(ObjectiveFunction.Gradient(S, G), start);
-                Console.WriteLine(r2.Iterations + " " + r2.ReasonForExit + " S=" + r2.FunctionInfoAtMinimum.Value);
-                result = Enumerable.Range(0, n).Select(j => toP(j, r2.MinimizingPoint[j])).ToArray();
-                } catch (Exception e) { Console.WriteLine(e.Message); }
-                return 0;
-            }
+                double h = 1E-6 * Math.Max(1, Math.Abs(q[j]));
+                Vector<double> a = q.Clone(), b = q.Clone();
+                a[j] += h; b[j] -= h;
+                return (sum(a) - sum(b)) / (2 * h);
+            });
             try
             {
-                // Steps are judged relative to the parameters; one below ~1E-10 is lost in the rounding
-                // of the numerical derivatives, so a finer TOLERANCE would only use up the ITERATIONS.
-                var lm = new LevenbergMarquardtMinimizer(gradientTolerance: tolerance, stepTolerance: Math.Max(tolerance, 1E-10), functionTolerance: tolerance, maximumIterations: iterations);
-                var fit = lm.FindMinimum(ObjectiveFunction.NonlinearModel(model, Vector<double>.Build.Dense(rows.Count, r => r), Vector<double>.Build.Dense(rows.Count)), start);
-                result = Enumerable.Range(0, n).Select(j => toP(j, fit.MinimizingPoint[j])).ToArray();
-                return fit.ReasonForExit == ExitCondition.ExceedIterations ? 2 : 0;
+                // BFGS on the sum of squares: Levenberg-Marquardt on the Function values crawls on
+                // this kind of model (the distance to a circle) and used up the ITERATIONS short of
+                // the fit. A gradient below ~1E-8, or a relative step below ~1E-10, is lost in the
+                // rounding of the numerical derivatives, so a finer TOLERANCE would only wander.
+                new BfgsMinimizer(Math.Max(tolerance, 1E-8), Math.Max(tolerance, 1E-10), tolerance, iterations)
+                    .FindMinimum(ObjectiveFunction.Gradient(sum, gradient), start);
+                return 0;
             }
             catch (Exception)
             {
-                return 3;
+                return 2;
             }
         }
 

@@ -143,15 +143,16 @@ namespace TelreTro.Tests
             MeasuredArc();
             Summary(Run("fromPtsRToolStripMenuItem_Click", "55"), out double[] centre, out double[] axis, out double r);
             Assert.Equal(55, r);
-            // the arc lies on one side, so a larger circle through it has its centre farther off
+            // the arc lies on one side, so a larger circle through it has its centre farther off, in the same plane
             Assert.True(Distance(C, centre) > 1, "centre " + string.Join(", ", centre));
+            Assert.Equal(0, Enumerable.Range(0, 3).Sum(k => (centre[k] - C[k]) * N[k]), 2);
             Assert.Equal(1, Math.Abs(axis.Zip(N, (a, n) => a * n).Sum()), 3);
         }
 
         [Fact]
         public void AScriptWithDecimalCommasIsNotCompiledAndTheFitIsRefused()
         {
-            // With a decimal comma the script's start values read "Parameter ATx=2,5;", which
+            // With a decimal comma the script's start values read e.g. "Parameter ATz=0,25;", which
             // NLREG does not understand; whole coordinates keep the pick list itself valid.
             Measured(new[] { new[] { 0.0, 0, 0 }, new[] { 10.0, 0, 0 }, new[] { 0.0, 10, 0 }, new[] { 10.0, 10, 1 } });
             List<string> seen = Run("fromPointsToolStripMenuItem1_Click", "", "de-DE");
