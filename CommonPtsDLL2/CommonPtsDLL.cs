@@ -38,8 +38,7 @@ namespace CommonPtsDLL2
             db.Close();
 
             List<string> listPtNames = new List<string>();
-            if (SelectedRecs != null && SelectedRecs.Count > 0)
-                new FileDbEVBERA().ExtractColumnValues(PointNameColumn, SelectedRecs, ref listPtNames);
+            new FileDbEVBERA().ExtractColumnValues(PointNameColumn, SelectedRecs, ref listPtNames);
             return CleanNames(listPtNames, PointNameColumn);
         }
 

@@ -1,5 +1,3 @@
-using System;
-
 namespace DRV_USER_XYZ
 {
     public class Class1
@@ -10,9 +8,6 @@ namespace DRV_USER_XYZ
         {
             cStatus = "";
             OtherStuff = "";
-            NH = "0";
-            NV = "0";
-            SD = "0";
             frmUser_XYZ_prompt P = new frmUser_XYZ_prompt();
             P.ShowDialog();
             NH = P.NH.ToString();
@@ -25,7 +20,6 @@ namespace DRV_USER_XYZ
                 cStatus = "86";
             }
             P.Close();
-
         }
     }
 }

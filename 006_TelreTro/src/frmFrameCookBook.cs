@@ -6,7 +6,6 @@ using FileDbNs;
 using FileDbEVBERA3;
 using MathNet.Spatial.Euclidean;
 
-
 namespace TelreTro
 {
     /// <summary>
@@ -40,7 +39,6 @@ namespace TelreTro
             { "OBJ", Tuple.Create(3, "3 or more ICS & Object Points", "Pick the points whose object coordinates (x',y',z') are All known;\r\n  Axes defined by all points Best-Fit.") },
         };
 
-
         /// <summary>
         /// Opens the method chooser; Create is enabled only once a method is checked there.
         /// </summary>
@@ -57,7 +55,6 @@ namespace TelreTro
                 : "NO Frame Type selected.";
         }
 
-
         /// <summary>
         /// Runs the chosen method: picks (and object coordinates for SC2/OBJ), the frame axes,
         /// the fit, the frame name and the save. VT1, PL1, PLP and SC2 build the axes and origin
@@ -70,8 +67,7 @@ namespace TelreTro
             string title = "Frame CookBook " + code;
             clsMiscFunction mFunc = new clsMiscFunction();
 
-            frmTelreTro aFrm = (frmTelreTro)Application.OpenForms["frmTelreTro"];
-            string station = ((Label)aFrm.Controls["lblActiveStation"]).Text.Trim();
+            string station = Application.OpenForms["frmTelreTro"].Controls["lblActiveStation"].Text.Trim();
 
             // ICS coordinates of the Active Station, in pick order
             List<string> transformParams;
@@ -81,20 +77,13 @@ namespace TelreTro
                                     out transformParams, out picks, out pickStatus);
             if (pickStatus.Trim() == "86") return;
 
-            // picks read "NAME,  x,  y,  z" (an ICS-only station list puts "index:" before the
-            // NAME); a line whose coordinates do not parse is left out
-            List<string> names = new List<string>();
-            List<Point3D> ics = new List<Point3D>();
-            foreach (string aPick in picks)
-            {
-                string[] parts = aPick.Split(',');
-                double x, y, z;
-                if (parts.Length == 4 && double.TryParse(parts[1], out x) && double.TryParse(parts[2], out y) && double.TryParse(parts[3], out z))
-                {
-                    names.Add(parts[0].Split(':').Last().Trim());
-                    ics.Add(new Point3D(x, y, z));
-                }
-            }
+            // picks read "NAME,  x,  y,  z" (an ICS-only station list puts "index:" before the NAME)
+            Point3D[] icsPts;
+            string readStatus;
+            new clsMathNetUtils().XYZtoPoint3D(picks, out icsPts, out readStatus);
+            if (readStatus == "86") return;
+            List<Point3D> ics = icsPts.ToList();
+            List<string> names = picks.Select(p => p.Split(',')[0].Split(':').Last().Trim()).ToList();
 
             int nPts = ics.Count;
             if (nPts < Methods[code].Item1 || ((code == "VT1" || code == "PL1") && nPts != Methods[code].Item1))
@@ -171,7 +160,10 @@ namespace TelreTro
                         new clsSURFACEs().BestFitPlaneTo3Dpoints(planePts, out onPlane, out offPlane, out planeFits, out planeSD, out planeStatus);
                         if (planeStatus == "86") return;
 
-                        Vector3D normal = ToPoint3D(offPlane) - ToPoint3D(onPlane);
+                        // the plane point and its normal end, "x, y, z" each, read as "name,x,y,z"
+                        Point3D[] planePair;
+                        new clsMathNetUtils().XYZtoPoint3D(new List<string> { ":," + onPlane, ":," + offPlane }, out planePair, out planeStatus);
+                        Vector3D normal = planePair[1] - planePair[0];
                         Vector3D ax3v = normal - normal.DotProduct(ax1.ToVector3D()) * ax1.ToVector3D();
                         double side = ax3v.CrossProduct(ax1.ToVector3D()).DotProduct(ics[2] - org);
                         if (Math.Abs(side) < 1e-9) throw new ArithmeticException(NoFrame);
@@ -322,7 +314,6 @@ namespace TelreTro
             this.Close();
         }
 
-
         const string NoFrame = "Points do NOT define the Frame (coincident or in line).";
 
         /// <summary>
@@ -332,15 +323,6 @@ namespace TelreTro
         {
             if (v.Length < 1e-9) throw new ArithmeticException(NoFrame);
             return v.Normalize();
-        }
-
-        /// <summary>
-        /// Reads "x, y, z" as written by clsSURFACEs.
-        /// </summary>
-        static Point3D ToPoint3D(string xyz)
-        {
-            string[] parts = xyz.Split(',');
-            return new Point3D(Convert.ToDouble(parts[0]), Convert.ToDouble(parts[1]), Convert.ToDouble(parts[2]));
         }
     }
 }

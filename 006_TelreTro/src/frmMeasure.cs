@@ -95,31 +95,30 @@ namespace TelreTro
                 // The instrument part is the Test Com one: poll the driver, then H, V (gon) and D
                 // (inch) to right-hand ICS coordinates.
                 string sH, sV, sD, otherStuff, status;
-                frmInstruments inst = new frmInstruments();
-                this.Cursor = Cursors.WaitCursor;
-                inst.PollInstrument(instrument, out sH, out sV, out sD, out otherStuff, out status);
-                this.Cursor = Cursors.Default;
-                if (status.Trim() == "0") status = "";
-                if (!(status == "" | status == "13"))
-                {
-                    inst.Dispose();
-                    MessageBox.Show("Problem @ Instrument Polling;\r\nStatus=  " + status + "\r\nProcedure Terminated.", title);
-                    return;
-                }
                 double angH, angV, distD;
-                double.TryParse(sH, out angH);
-                double.TryParse(sV, out angV);
-                double.TryParse(sD, out distD);
-                if (distD <= 0.0)
-                {
-                    inst.Dispose();
-                    MessageBox.Show("Error:  0/No DISTANCE obtained; Procedure Terminated.", title);
-                    return;
-                }
                 double x, y, z;
                 string icsStatus;
-                inst.GenPntICS_1Inst(angH, angV, distD, out x, out y, out z, out icsStatus);
-                inst.Dispose();
+                using (frmInstruments inst = new frmInstruments())
+                {
+                    this.Cursor = Cursors.WaitCursor;
+                    inst.PollInstrument(instrument, out sH, out sV, out sD, out otherStuff, out status);
+                    this.Cursor = Cursors.Default;
+                    if (status.Trim() == "0") status = "";
+                    if (!(status == "" | status == "13"))
+                    {
+                        MessageBox.Show("Problem @ Instrument Polling;\r\nStatus=  " + status + "\r\nProcedure Terminated.", title);
+                        return;
+                    }
+                    double.TryParse(sH, out angH);
+                    double.TryParse(sV, out angV);
+                    double.TryParse(sD, out distD);
+                    if (distD <= 0.0)
+                    {
+                        MessageBox.Show("Error:  0/No DISTANCE obtained; Procedure Terminated.", title);
+                        return;
+                    }
+                    inst.GenPntICS_1Inst(angH, angV, distD, out x, out y, out z, out icsStatus);
+                }
                 if (icsStatus.Trim() != "")
                 {
                     MessageBox.Show("Problem calculating ICS coordinate;\r\nProcedure Terminated.", title);
@@ -203,7 +202,7 @@ namespace TelreTro
         }
 
         /// <summary>
-        /// The Delete Point procedure: after two confirmations, removes the point's measured ("M")
+        /// The Delete Point procedure: once confirmed, removes the point's measured ("M")
         /// records of the station. Entities built from the point remain.
         /// </summary>
         private void DeletePoint(string dbFile, string station, string ptName)
@@ -212,16 +211,10 @@ namespace TelreTro
             string msg = "Point NAME  " + ptName + "  is already measured @ Station " + station + ".\r\n";
             msg += "\r\n";
             msg += "DELETE this point ?\r\n";
-            msg += "(to Measure a new point, enter an unused NAME)";
-            if (MessageBox.Show(msg, title, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
-            {
-                MessageBox.Show("Procedure Terminated by User", title);
-                return;
-            }
-            msg = "CAUTION: Previous relationships/entity's built using the deleted point will Remain.\r\n";
+            msg += "(to Measure a new point, enter an unused NAME)\r\n";
             msg += "\r\n";
-            msg += "Confirm DELETE of point  " + ptName + "  @ Station " + station;
-            if (MessageBox.Show(msg, title, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.OK)
+            msg += "CAUTION: Previous relationships/entity's built using the deleted point will Remain.";
+            if (MessageBox.Show(msg, title, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) != DialogResult.Yes)
             {
                 MessageBox.Show("Procedure Terminated by User", title);
                 return;

@@ -109,11 +109,7 @@ namespace TransformDialogForm
                     Names = CommonPts.Split(',').ToList();
                 }
                 LoadPointNames(DBfilespec + "|" + BaseSta + "|" + Bundling + "|" + SecondarySta, Names);
-                List<string> Selected = new List<string>();
-                for (int i = 0; i < chklstbxPoints.Items.Count; i++)
-                {
-                    if (chklstbxPoints.GetItemChecked(i)) Selected.Add(chklstbxPoints.Items[i].ToString());
-                }
+                List<string> Selected = chklstbxPoints.CheckedItems.Cast<string>().ToList();
                 if (Stations.Count == 0) throw new Exception("No station shares 3 or more points with ICS" + BaseSta + ".");
 
                 string CalcDBfilespec = DBfilespec;
@@ -228,15 +224,15 @@ namespace TransformDialogForm
             foreach (string aFit in Fits) lstbxFits.Items.Add("ICS" + StaNum + "  " + aFit);
             // nlreg_Horn_VARS: [0..6] nlr Scale,Tx,Ty,Tz,Rx,Ry,Rz, then [7..13] Horn's
             int o = (UseThisTransform == "'nlr'") ? 0 : 7;
-            StaTransform aTransform = new StaTransform();
-            aTransform.StaNum = StaNum;
-            aTransform.Params = new string[] { Vars[o + 4], Vars[o + 5], Vars[o + 6], Vars[o + 1], Vars[o + 2], Vars[o + 3], Vars[o] };
-            aTransform.Params = aTransform.Params.Select(p => p.Trim()).ToArray();
-            aTransform.WorstFit = WorstFit;
-            aTransform.RMSFit = RMSFit;
-            aTransform.Status = Status.Trim();
-            aTransform.Method = UseThisTransform;
-            return aTransform;
+            return new StaTransform
+            {
+                StaNum = StaNum,
+                Params = new[] { o + 4, o + 5, o + 6, o + 1, o + 2, o + 3, o }.Select(i => Vars[i].Trim()).ToArray(),
+                WorstFit = WorstFit,
+                RMSFit = RMSFit,
+                Status = Status.Trim(),
+                Method = UseThisTransform
+            };
         }
 
         /// <summary>
@@ -290,13 +286,12 @@ namespace TransformDialogForm
         {
             FileDb aDB = new FileDb();
             aDB.Open(CalcDBfilespec);
-            List<Field> Fields = aDB.Fields.ToList();
             string COMname = "COM_" + BaseSta;
             foreach (string aPt in PtsInBase)
             {
                 string[] Parts = aPt.Split(',');
                 string XYZ = Parts[1].Trim() + " | " + Parts[2].Trim() + " | " + Parts[3].Trim();
-                AddRecord(aDB, Fields, (aDB.NumRecords + 1).ToString(), "C", Parts[0], BaseSta.ToString(), ":", ":", COMname,
+                AddRecord(aDB, "C", Parts[0], BaseSta.ToString(), ":", ":", COMname,
                           XYZ, ":", XYZ, "INCH", "ICS" + StaNum, COMname, string.Join(" | ", Params), "DEG | INCH",
                           ":", ":", ":", "frmTransformDialog Bundle point");
             }
@@ -321,18 +316,15 @@ namespace TransformDialogForm
             {
                 FileDb aDB = new FileDb();
                 aDB.Open(CalcdDBfilespec);
-                List<Field> Fields = aDB.Fields.ToList();
                 Table AllRecs = aDB.SelectAllRecords();
                 string BaseName = "ICS" + CalcdBaseSta;
                 // "TRANSFORM_CALC|<N>" read as frmTelreTro.GetMostRecentTransform does
                 int TransformNum = 0;
-                for (int i = 0; i < AllRecs.Count; i++)
+                foreach (string[] HVD in AllRecs.Select(r => r.GetValues()[4].ToString().Split('|')))
                 {
-                    string HVD = AllRecs[i].GetValues()[4].ToString();
-                    string[] HVDparts = HVD.Split('|');
                     int aNum;
-                    if (HVD.Trim().ToUpper().Contains("TRANSFORM_CALC") && HVDparts.Length == 2 &&
-                        int.TryParse(HVDparts[1], out aNum) && aNum > TransformNum) TransformNum = aNum;
+                    if (HVD.Length == 2 && HVD[0].ToUpper().Contains("TRANSFORM_CALC") && int.TryParse(HVD[1], out aNum))
+                        TransformNum = Math.Max(TransformNum, aNum);
                 }
                 TransformNum++;
 
@@ -344,7 +336,7 @@ namespace TransformDialogForm
                                        "RMSFIT=" + aTransform.RMSFit.ToString("0.0####") + " | " +
                                        "STATUS=" + aTransform.Status;
                     DateTime aYmdTime = DateTime.UtcNow.ToLocalTime();
-                    AddRecord(aDB, Fields, (aDB.NumRecords + 1).ToString(), "C", ":", aTransform.StaNum.ToString(),
+                    AddRecord(aDB, "C", ":", aTransform.StaNum.ToString(),
                               "TRANSFORM_CALC|" + TransformNum, ":", BaseName, ":", StatusTxt, ":", "INCH", FromName, BaseName,
                               string.Join(" | ", aTransform.Params), "DEG | INCH", ":",
                               aYmdTime.ToShortDateString(), aYmdTime.ToShortTimeString(),
@@ -399,14 +391,16 @@ namespace TransformDialogForm
         }
 
         /// <summary>
-        /// Adds one record, the values given by position in the DB's field order.
+        /// Adds one record numbered NumRecords + 1, the other values given by position in the DB's
+        /// field order from field 1 on.
         /// </summary>
-        void AddRecord(FileDb aDB, List<Field> Fields, params string[] Values)
+        void AddRecord(FileDb aDB, params string[] Values)
         {
             FieldValues theRecord = new FieldValues();
-            for (int i = 0; i < Fields.Count; i++)
+            theRecord.Add(aDB.Fields[0].Name, (aDB.NumRecords + 1).ToString());
+            for (int i = 1; i < aDB.Fields.Count; i++)
             {
-                theRecord.Add(Fields[i].Name, Values[i]);
+                theRecord.Add(aDB.Fields[i].Name, Values[i - 1]);
             }
             aDB.AddRecord(theRecord);
         }

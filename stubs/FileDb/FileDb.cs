@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
+using System.Text.RegularExpressions;
 
 namespace FileDbNs
 {
@@ -35,7 +35,6 @@ namespace FileDbNs
     {
         private const string Marker = "#FileDbNs stand-in database v1";
         private string path;
-        private bool readOnly;
         private string[] fieldNames;
         private List<string[]> rows;
 
@@ -56,21 +55,15 @@ namespace FileDbNs
         public void Create(string path, Field[] fields)
         {
             Close();
-            string[] names = fields.Select(f => f.Name).ToArray();
-            File.WriteAllText(path, Marker + "\n" + Join(names) + "\n", new UTF8Encoding(false));
-            Opened(path, false, names, new List<string[]>());
+            Opened(path, fields.Select(f => f.Name).ToArray(), new List<string[]>());
+            Save();
         }
 
         /// <summary>Loads the database fresh from disk (closing any open one); throws if it is not one.</summary>
         public void Open(string path)
         {
-            Open(path, false);
-        }
-
-        public void Open(string path, bool readOnly)
-        {
             Close();
-            string[] lines = File.ReadAllLines(path, Encoding.UTF8);
+            string[] lines = File.ReadAllLines(path);
             if (lines.Length < 2 || lines[0] != Marker)
             {
                 throw new InvalidDataException("Not a FileDb database: " + path);
@@ -86,7 +79,13 @@ namespace FileDbNs
                 }
                 data.Add(row);
             }
-            Opened(path, readOnly, names, data);
+            Opened(path, names, data);
+        }
+
+        /// <summary>Only reads follow this call, so it opens as Open(path) does.</summary>
+        public void Open(string path, bool readOnly)
+        {
+            Open(path);
         }
 
         /// <summary>Safe to call when nothing is open; keeps no handle.</summary>
@@ -103,35 +102,27 @@ namespace FileDbNs
             Close();
         }
 
-        /// <summary>Appends one record, its values matched to the fields by name; it is on disk on return. Returns its index.</summary>
-        public int AddRecord(FieldValues values)
+        /// <summary>Appends one record, its values matched to the fields by name; it is on disk on return.</summary>
+        public void AddRecord(FieldValues values)
         {
-            CheckWritable();
+            CheckOpen();
             string unknown = values.Keys.FirstOrDefault(k => Array.IndexOf(fieldNames, k) < 0);
             if (unknown != null)
             {
                 throw new ArgumentException("Field not found: " + unknown);
             }
             string[] row = fieldNames.Select(n => values.TryGetValue(n, out object v) ? Convert.ToString(v) ?? "" : "").ToArray();
-            File.AppendAllText(path, Join(row) + "\n", new UTF8Encoding(false));
+            File.AppendAllText(path, Join(row) + Environment.NewLine);
             rows.Add(row);
-            return rows.Count - 1;
         }
 
         /// <summary>Removes the records matching the filter from the file; returns how many.</summary>
         public int DeleteRecords(FilterExpressionGroup filter)
         {
-            CheckWritable();
-            List<string[]> kept = AllRows().Where(r => !filter.IsMatch(r)).Select(r => rows[r.Index]).ToList();
-            int removed = rows.Count - kept.Count;
-            if (removed > 0)
-            {
-                var text = new StringBuilder(Marker + "\n" + Join(fieldNames) + "\n");
-                kept.ForEach(r => text.Append(Join(r)).Append('\n'));
-                File.WriteAllText(path, text.ToString(), new UTF8Encoding(false));
-                rows = kept;
-            }
-            return removed;
+            int count = NumRecords;
+            rows = rows.Where((r, i) => !filter.IsMatch(new Record(fieldNames, r, i))).ToList();
+            Save();
+            return count - rows.Count;
         }
 
         /// <summary>Every record with every field, in file order.</summary>
@@ -166,22 +157,17 @@ namespace FileDbNs
             return rows.Select((r, i) => new Record(fieldNames, r, i));
         }
 
-        private void Opened(string path, bool readOnly, string[] names, List<string[]> data)
+        private void Opened(string path, string[] names, List<string[]> data)
         {
             this.path = path;
-            this.readOnly = readOnly;
             fieldNames = names;
             rows = data;
             IsOpen = true;
         }
 
-        private void CheckWritable()
+        private void Save()
         {
-            CheckOpen();
-            if (readOnly)
-            {
-                throw new InvalidOperationException("The FileDb database was opened read-only.");
-            }
+            File.WriteAllLines(path, new[] { Marker, Join(fieldNames) }.Concat(rows.Select(Join)));
         }
 
         private static string Join(string[] values)
@@ -191,28 +177,8 @@ namespace FileDbNs
 
         private static string[] Split(string line)
         {
-            var parts = new List<string>();
-            var part = new StringBuilder();
-            for (int i = 0; i < line.Length; i++)
-            {
-                char c = line[i];
-                if (c == '\t')
-                {
-                    parts.Add(part.ToString());
-                    part.Clear();
-                }
-                else if (c == '\\' && i + 1 < line.Length)
-                {
-                    char e = line[++i];
-                    part.Append(e == 't' ? '\t' : e == 'r' ? '\r' : e == 'n' ? '\n' : e);
-                }
-                else
-                {
-                    part.Append(c);
-                }
-            }
-            parts.Add(part.ToString());
-            return parts.ToArray();
+            return line.Split('\t').Select(p => Regex.Replace(p, @"\\.", m =>
+                m.Value == @"\t" ? "\t" : m.Value == @"\r" ? "\r" : m.Value == @"\n" ? "\n" : m.Value.Substring(1))).ToArray();
         }
     }
 }

@@ -42,14 +42,10 @@ namespace FileDbNs
     {
         private readonly List<KeyValuePair<BoolOpEnum, FilterNode>> items = new List<KeyValuePair<BoolOpEnum, FilterNode>>();
 
-        public void Add(BoolOpEnum boolOp, FilterExpression expression)
+        /// <summary>Adds a FilterExpression or a nested FilterExpressionGroup.</summary>
+        public void Add(BoolOpEnum boolOp, FilterNode node)
         {
-            items.Add(new KeyValuePair<BoolOpEnum, FilterNode>(boolOp, expression));
-        }
-
-        public void Add(BoolOpEnum boolOp, FilterExpressionGroup group)
-        {
-            items.Add(new KeyValuePair<BoolOpEnum, FilterNode>(boolOp, group));
+            items.Add(new KeyValuePair<BoolOpEnum, FilterNode>(boolOp, node));
         }
 
         internal bool IsMatch(Record record)

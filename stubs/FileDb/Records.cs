@@ -29,8 +29,7 @@ namespace FileDbNs
 
         public int? GetInt(string fieldName)
         {
-            int i = Find(fieldName);
-            return i < 0 ? (int?)null : Convert.ToInt32(values[i]);
+            return Convert.ToInt32(values[Find(fieldName)]);
         }
 
         /// <summary>One "Name: value" line per field, joined by CRLF, with no trailing newline.</summary>
@@ -42,36 +41,24 @@ namespace FileDbNs
         /// <summary>The value as text ("" for null), for filters.</summary>
         internal string Text(string fieldName)
         {
-            int i = Find(fieldName);
-            if (i < 0)
-            {
-                throw new ArgumentException("Field not found: " + fieldName);
-            }
-            return Convert.ToString(values[i]) ?? "";
+            return Convert.ToString(values[Find(fieldName)]) ?? "";
         }
 
         /// <summary>This row with the fields asked for in that order ("index" gives the file position), then "index" if withIndex.</summary>
         internal Record Project(string[] fieldList, bool withIndex)
         {
-            var names = new List<string>();
-            var vals = new List<object>();
-            foreach (string name in withIndex ? fieldList.Concat(new[] { "index" }) : fieldList)
-            {
-                int i = Find(name);
-                bool isIndex = string.Equals(name, "index", StringComparison.OrdinalIgnoreCase);
-                if (i < 0 && !isIndex)
-                {
-                    throw new ArgumentException("Field not found: " + name);
-                }
-                names.Add(isIndex ? "index" : FieldNames[i]);
-                vals.Add(isIndex ? (object)Index : values[i]);
-            }
-            return new Record(names.ToArray(), vals.ToArray(), Index);
+            string[] names = withIndex ? fieldList.Concat(new[] { "index" }).ToArray() : fieldList;
+            return new Record(names, names.Select(n => n == "index" ? Index : values[Find(n)]).ToArray(), Index);
         }
 
         private int Find(string fieldName)
         {
-            return Array.FindIndex(FieldNames, n => string.Equals(n, fieldName, StringComparison.OrdinalIgnoreCase));
+            int i = Array.IndexOf(FieldNames, fieldName);
+            if (i < 0)
+            {
+                throw new ArgumentException("Field not found: " + fieldName);
+            }
+            return i;
         }
     }
 

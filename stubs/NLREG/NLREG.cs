@@ -17,9 +17,7 @@ namespace NLREGCOMLib
     {
         static readonly Dictionary<string, Func<double, double>> Functions = new Dictionary<string, Func<double, double>>(StringComparer.OrdinalIgnoreCase)
         {
-            { "sqrt", Math.Sqrt }, { "abs", Math.Abs }, { "exp", Math.Exp }, { "log", Math.Log },
-            { "sin", Math.Sin }, { "cos", Math.Cos }, { "tan", Math.Tan },
-            { "asin", Math.Asin }, { "acos", Math.Acos }, { "atan", Math.Atan },
+            { "sqrt", Math.Sqrt }, { "abs", Math.Abs }, { "sin", Math.Sin }, { "cos", Math.Cos }, { "atan", Math.Atan },
         };
 
         Dictionary<string, int> slots;          // every declared name -> its index in the value array
@@ -68,7 +66,7 @@ namespace NLREGCOMLib
                     string rest = st.Substring(word.Length).Trim();
                     switch (word.ToLowerInvariant())
                     {
-                        case "variable": case "variables":
+                        case "variable":
                             foreach (string name in rest.Split(',')) variables.Add(Declare(name, 0));
                             break;
                         case "parameter": case "parameters":
@@ -79,7 +77,7 @@ namespace NLREGCOMLib
                                 lower.Add(double.NaN); upper.Add(double.NaN);
                             }
                             break;
-                        case "constant": case "constants":
+                        case "constant":
                             foreach (string item in rest.Split(','))
                             {
                                 string[] nv = item.Split('=');
@@ -212,7 +210,7 @@ namespace NLREGCOMLib
         }
 
         // recursive descent: sum = product {+|- product}; product = unary {*|/ unary};
-        // unary = -unary | power; power = primary [^ unary]; primary = number | name | f(sum) | (sum)
+        // unary = -unary | primary [^ unary]; primary = number | name | f(sum) | (sum)
         Func<double[], double> Compile(string text)
         {
             src = text; pos = 0;
@@ -254,7 +252,6 @@ namespace NLREGCOMLib
         Func<double[], double> Unary()
         {
             if (Peek() == '-') { pos++; Func<double[], double> a = Unary(); return v => -a(v); }
-            if (Peek() == '+') { pos++; return Unary(); }
             Func<double[], double> b = Primary();
             if (Peek() != '^') return b;
             pos++;

@@ -16,7 +16,6 @@ namespace Klik.Windows.Forms.SizeLib.v3
     public class SLResizer : Component, ISupportInitialize
     {
         private readonly Dictionary<Control, Rectangle> startBounds = new Dictionary<Control, Rectangle>();
-        private Control mainContainer;
 
         public SLResizer(IContainer container)
         {
@@ -27,23 +26,15 @@ namespace Klik.Windows.Forms.SizeLib.v3
 
         public Size MainContainerStartSize { get; set; }
 
-        public Control MainContainer
-        {
-            get { return mainContainer; }
-            set
-            {
-                if (mainContainer != null) mainContainer.Resize -= MainContainer_Resize;
-                mainContainer = value;
-                if (mainContainer != null) mainContainer.Resize += MainContainer_Resize;
-            }
-        }
+        public Control MainContainer { get; set; }
 
         public void BeginInit() { }
 
+        /// <summary>The designer code has set MainContainer and added its controls: their bounds now are the start bounds.</summary>
         public void EndInit()
         {
-            startBounds.Clear();
-            if (mainContainer != null) Remember(mainContainer);
+            MainContainer.Resize += MainContainer_Resize;
+            Remember(MainContainer);
         }
 
         private void Remember(Control parent)
@@ -58,8 +49,7 @@ namespace Klik.Windows.Forms.SizeLib.v3
         private void MainContainer_Resize(object sender, System.EventArgs e)
         {
             Size start = MainContainerStartSize;
-            if (start.Width <= 0 || start.Height <= 0) return;
-            Size now = mainContainer.ClientSize;
+            Size now = MainContainer.ClientSize;
             double fx = (double)now.Width / start.Width;
             double fy = (double)now.Height / start.Height;
             foreach (KeyValuePair<Control, Rectangle> kv in startBounds)

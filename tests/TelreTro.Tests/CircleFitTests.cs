@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using FileDbNs;
 using Xunit;
 
 namespace TelreTro.Tests
@@ -15,7 +13,7 @@ namespace TelreTro.Tests
     /// <summary>Analysis > Create > Entity > Surface > Circle > from Pts and from Pts/R (clsSURFACEs with NLREG).</summary>
     public class CircleFitTests : IDisposable
     {
-        private readonly string path = Path.Combine(Path.GetTempPath(), "CircleFitTests_" + Guid.NewGuid().ToString("N") + ".3DB");
+        private readonly string path = TestProject.Create();
 
         // a circle of radius 50 about C in the tilted plane with unit normal N; U and V span the plane
         private static readonly double[] C = { 100, -40, 20 }, N = Unit(0.3, -0.5, 0.8), U = Unit(0.8, 0, -0.3),
@@ -27,37 +25,15 @@ namespace TelreTro.Tests
             return v.Select(x => x / l).ToArray();
         }
 
-        public CircleFitTests()
-        {
-            string[] names = new string[19];
-            Dialogs.Run(() => typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(new frmTelreTro(), new object[] { names }));
-            var db = new FileDb();
-            db.Create(path, names.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
-            db.Close();
-            GlobalVars.origDBfilespec = path;
-        }
-
         public void Dispose()
         {
-            File.Delete(path);
+            Directory.Delete(Path.GetDirectoryName(path), true);
         }
 
         /// <summary>Station 1 measures these points (ICS1) as C1, C2...</summary>
-        private void Measured(IEnumerable<double[]> points)
+        private void Measured(double[][] points)
         {
-            var db = new FileDb();
-            db.Open(path);
-            var fields = db.Fields.Select(f => f.Name).ToList();
-            foreach (double[] p in points)
-            {
-                string xyz = string.Join(" | ", p.Select(c => c.ToString("R")));
-                string[] v = { "M", "C" + (db.NumRecords + 1), "1", "100 | 100 | 50", "gon | gon | inch", "ICS1", xyz, ":", xyz, "INCH", "ICS1", "ICS1", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", "USER_HVD", "1/1/2024", "10:00", "frmMeasure" };
-                var values = new FieldValues { { fields[0], (db.NumRecords + 1).ToString() } };
-                for (int i = 1; i < 19; i++) values.Add(fields[i], v[i - 1]);
-                db.AddRecord(values);
-            }
-            db.Close();
+            for (int i = 0; i < points.Length; i++) TestProject.AddPoint(path, 1, "C" + (i + 1), points[i]);
         }
 
         /// <summary>Six points of the circle over 200 degrees, a few thousandths off it.</summary>
@@ -67,47 +43,24 @@ namespace TelreTro.Tests
             {
                 double t = i * 40 * Math.PI / 180, r = 50 + 0.004 * (i % 3 - 1), h = 0.003 * (i % 2 * 2 - 1);
                 return Enumerable.Range(0, 3).Select(k => C[k] + r * (Math.Cos(t) * U[k] + Math.Sin(t) * V[k]) + h * N[k]).ToArray();
-            }));
+            }).ToArray());
         }
 
         /// <summary>
-        /// Runs a Circle menu item from the main window (its Load detached) on station 1, frame ICS1: picks every point,
-        /// gives the radius if asked, and answers No to saving. Returns the windows seen.
+        /// Runs a Circle menu item at station 1, frame ICS1: picks the points C1..Cpoints, gives the radius if
+        /// asked, and answers No to saving. Returns the windows seen.
         /// </summary>
-        private static List<string> Run(string handler, string radius = "", string culture = null)
+        private static List<string> Run(string item, int points, string radius = "", string culture = null)
         {
-            return Dialogs.Run(() =>
+            return Dialogs.WithMain("1", "ICS1", main =>
             {
                 if (culture != null) Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
-                var main = new frmTelreTro();
-                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
-                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
-                main.Controls["lblActiveStation"].Text = "1";
-                main.Controls["lblActiveFrame"].Text = "ICS1";
-                main.Show();
-                try { typeof(frmTelreTro).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, EventArgs.Empty }); }
-                finally { main.Close(); }
+                Dialogs.Click(main, item);
             }, f =>
             {
-                if (f is PickForm.frmPick)
-                {
-                    var available = (ListBox)f.Controls.Find("lstAvailable", true)[0];
-                    foreach (object o in available.Items.Cast<object>().Where(o => o.ToString().Split(',').Length == 4).ToList())
-                    {
-                        available.SelectedItem = o;
-                        ((Button)f.Controls.Find("btnAdd", true)[0]).PerformClick();
-                    }
-                    ((Button)f.Controls.Find("btnOK", true)[0]).PerformClick();
-                }
-                else if (f.Controls.OfType<TextBox>().Any())     // the radius InputBox
-                {
-                    f.Controls.OfType<TextBox>().First().Text = radius;
-                    f.DialogResult = DialogResult.OK;
-                }
-                else
-                {
-                    f.DialogResult = DialogResult.No;
-                }
+                if (f is PickForm.frmPick) Dialogs.Pick(f, Enumerable.Range(1, points).Select(i => "C" + i));
+                else if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, radius);     // the radius InputBox
+                else f.DialogResult = DialogResult.No;
             });
         }
 
@@ -131,7 +84,7 @@ namespace TelreTro.Tests
         public void FromPointsFitsCentreRadiusAndAxisOfATiltedCircle()
         {
             MeasuredArc();
-            Summary(Run("fromPointsToolStripMenuItem1_Click"), out double[] centre, out double[] axis, out double r);
+            Summary(Run("fromPointsToolStripMenuItem1", 6), out double[] centre, out double[] axis, out double r);
             Assert.True(Distance(C, centre) < 0.01, "centre " + string.Join(", ", centre));
             Assert.Equal(50, r, 2);
             Assert.Equal(1, Math.Abs(axis.Zip(N, (a, n) => a * n).Sum()), 5);
@@ -141,7 +94,7 @@ namespace TelreTro.Tests
         public void FromPointsWithRadiusKeepsTheRadiusAndMovesTheCentre()
         {
             MeasuredArc();
-            Summary(Run("fromPtsRToolStripMenuItem_Click", "55"), out double[] centre, out double[] axis, out double r);
+            Summary(Run("fromPtsRToolStripMenuItem", 6, "55"), out double[] centre, out double[] axis, out double r);
             Assert.Equal(55, r);
             // the arc lies on one side, so a larger circle through it has its centre farther off, in the same plane
             Assert.True(Distance(C, centre) > 1, "centre " + string.Join(", ", centre));
@@ -155,7 +108,7 @@ namespace TelreTro.Tests
             // With a decimal comma the script's start values read e.g. "Parameter ATz=0,25;", which
             // NLREG does not understand; whole coordinates keep the pick list itself valid.
             Measured(new[] { new[] { 0.0, 0, 0 }, new[] { 10.0, 0, 0 }, new[] { 0.0, 10, 0 }, new[] { 10.0, 10, 1 } });
-            List<string> seen = Run("fromPointsToolStripMenuItem1_Click", "", "de-DE");
+            List<string> seen = Run("fromPointsToolStripMenuItem1", 4, "", "de-DE");
             Assert.Contains(seen, t => t.Contains("Circle Fit NOT Calculated"));
             Assert.DoesNotContain(seen, t => t.StartsWith("Best-Fit CIRCLE"));
         }

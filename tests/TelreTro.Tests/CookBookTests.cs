@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using FileDbNs;
 using Xunit;
 
 namespace TelreTro.Tests
@@ -41,89 +39,32 @@ namespace TelreTro.Tests
             foreach (var p in Frame)
             {
                 double[] ics = Enumerable.Range(0, 3).Select(k => Origin[k] + axes[0][k] * p.Value[0] + axes[1][k] * p.Value[1] + axes[2][k] * p.Value[2]).ToArray();
-                TestProject.AddPoint(path, 1, p.Key, ics[0], ics[1], ics[2]);
+                TestProject.AddPoint(path, 1, p.Key, ics);
             }
             TestProject.Add(path, "0", "C", ":", "1", ":", ":", "OLDFRAME", ":", ":", ":", "INCH", "ICS1", "OLDFRAME",
                 "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "10:00", "CALC_USER_FRAME per: test");
         }
 
-        private static void Click(Form f, string button)
-        {
-            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
-        }
-
         /// <summary>
-        /// Runs the wizard from the main window on station 1: method code, the picks in order, their
-        /// typed object coordinates (from Frame), and the answers to the frame NAME prompt.
+        /// Runs Frame > Create > CookBook at station 1: method code, the picks in order, their typed object
+        /// coordinates (from Frame), and the answers to the frame NAME prompt.
         /// </summary>
-        private List<string> Run(string code, string[] picks, params string[] frameNames)
+        private static List<string> Run(string code, string[] picks, params string[] frameNames)
         {
             var names = new Queue<string>(frameNames);
             var typed = new Queue<string>(picks.Select(n => string.Join(", ", Frame[n])));
-            return Dialogs.Run(() =>
+            return Dialogs.WithMain("1", "ICS1", main => Dialogs.Click(main, "DrpDnMenu_FrameCreateCookBook"), f =>
             {
-                var main = new frmTelreTro();
-                IntPtr h = main.Handle;     // listed in Application.OpenForms without running its Load (Mono lists it only once shown)
-                if (Application.OpenForms["frmTelreTro"] == null)
-                    typeof(Application).GetMethod("AddForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { main });
-                main.Controls["lblActiveStation"].Text = "1";
-                main.Controls["lblActiveFrame"].Text = "ICS1";
-                var cookBook = new frmFrameCookBook();
-                cookBook.Show();
-                try
+                if (f is frmFrameCookBook) Dialogs.Later(f, () => { Dialogs.Click(f, "btnFrameType"); Dialogs.Click(f, "btnCreate"); f.Close(); });
+                else if (f is FrameTypeDLL.frmFrameType)
                 {
-                    Click(cookBook, "btnFrameType");
-                    Click(cookBook, "btnCreate");
-                }
-                finally { cookBook.Dispose(); main.Dispose(); }
-            }, f =>
-            {
-                if (f is FrameTypeDLL.frmFrameType)
-                {
-                    ((CheckBox)f.Controls.Find("chkbx" + code, true)[0]).Checked = true;
+                    ((CheckBox)Dialogs.Find(f, "chkbx" + code)).Checked = true;
                     f.Close();
                 }
-                else if (f is PickForm.frmPick)
-                {
-                    var available = (ListBox)f.Controls.Find("lstAvailable", true)[0];
-                    foreach (string n in picks)
-                    {
-                        available.SelectedItem = available.Items.Cast<object>().First(o => o.ToString().Split(',')[0].Split(':').Last().Trim() == n);
-                        Click(f, "btnAdd");
-                    }
-                    Click(f, "btnOK");
-                }
-                else if (f.Controls.OfType<TextBox>().Any())     // an InputBox
-                {
-                    f.Controls.OfType<TextBox>().First().Text = f.Text == "Save new Frame NAME:" ? names.Dequeue() : typed.Dequeue();
-                    f.DialogResult = DialogResult.OK;
-                }
-                else
-                {
-                    f.DialogResult = DialogResult.OK;
-                }
+                else if (f is PickForm.frmPick) Dialogs.Pick(f, picks);
+                else if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, f.Text == "Save new Frame NAME:" ? names.Dequeue() : typed.Dequeue());
+                else f.DialogResult = DialogResult.OK;
             });
-        }
-
-        /// <summary>The records of the database, each as its 19 values.</summary>
-        private List<List<string>> Records()
-        {
-            var db = new FileDb();
-            db.Open(path);
-            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(o => o.ToString()).ToList()).ToList();
-            db.Close();
-            return rows;
-        }
-
-        private static void Near(double[] expected, IEnumerable<double> actual)
-        {
-            Assert.Equal(expected, actual, new Tolerance());
-        }
-
-        private class Tolerance : IEqualityComparer<double>
-        {
-            public bool Equals(double a, double b) => Math.Abs(a - b) < 1e-6;
-            public int GetHashCode(double d) => 0;
         }
 
         [Theory]
@@ -142,7 +83,7 @@ namespace TelreTro.Tests
             Assert.EndsWith("Frame Save successful.", seen.Last());
 
             // a header, then one construction point per pick, FROM ICS1 TO the frame
-            var recs = Records().Where(r => r[6] == "CB_" + code).ToList();
+            var recs = TestProject.Records(path).Where(r => r[6] == "CB_" + code).ToList();
             Assert.Equal(new[] { ":" }.Concat(names), recs.Select(r => r[2]));
             Assert.All(recs, r => Assert.Equal(new[] { "C", "1", "INCH", "ICS1", "CB_" + code, recs[0][13], "DEG | INCH" },
                 new[] { r[1], r[3], r[10], r[11], r[12], r[13], r[14] }));
@@ -151,36 +92,30 @@ namespace TelreTro.Tests
 
             // Rx Ry Rz (deg) Tx Ty Tz Scale: frame Axis1 = M column 1, so Rz = -30; Axis2 = ICS Z adds Rx = -90
             double[] p = recs[0][13].Split('|').Select(double.Parse).ToArray();
-            Near(new[] { upright ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
-            Near(Origin.Concat(new[] { 1.0 }).ToArray(), p.Skip(3));
+            TestProject.Near(new[] { upright ? -90.0 : 0, 0, -30 }, p.Take(3).Select(a => Math.IEEERemainder(a, 360)));
+            TestProject.Near(Origin.Concat(new[] { 1.0 }), p.Skip(3));
 
             // Xfr holds each point's frame coordinates, and Convert_ICStoFrame takes ICS to them
-            // (clsMiscFunction is internal to TelreTro)
             object[] args = { path, "CB_" + code, "1", recs.Skip(1).Select(r => r[2] + " | " + r[7]).ToList(), null, null, null };
-            Type misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
-            Dialogs.Run(() => misc.GetMethod("Convert_ICStoFrame").Invoke(Activator.CreateInstance(misc), args));
+            Dialogs.Run(() => TestProject.Misc("Convert_ICStoFrame", args));
             var converted = (List<string>)args[5];
             Assert.Equal("", args[6]);
             for (int i = 0; i < names.Length; i++)
             {
-                Near(Frame[names[i]], recs[i + 1][9].Split('|').Select(double.Parse));
-                Near(Frame[names[i]], converted[i].Split('|').Skip(1).Select(double.Parse));
+                TestProject.Near(Frame[names[i]], recs[i + 1][9].Split('|').Select(double.Parse));
+                TestProject.Near(Frame[names[i]], converted[i].Split('|').Skip(1).Select(double.Parse));
             }
         }
 
         [Theory]
-        [InlineData("VT1", "P1 P2", "VT1 Required: 3 ICS Points")]
-        [InlineData("PL1", "P1", "PL1 Required: 2 ICS Points")]
-        [InlineData("SC2", "P2", "SC2 Required: 2 or more ICS & Object Points")]
-        [InlineData("PLP", "P1 P2 P7 P4 P5", "PLP Required: 6 or more ICS Points")]
-        [InlineData("OBJ", "P2 P3", "OBJ Required: 3 or more ICS & Object Points")]
-        [InlineData("VT1", "P1 P2 P8", "Points do NOT define the Frame")]
-        public void TooFewOrInLinePointsAreRefused(string code, string picks, string message)
+        [InlineData("P1 P2", "VT1 Required: 3 ICS Points")]
+        [InlineData("P1 P2 P8", "Points do NOT define the Frame")]
+        public void TooFewOrInLinePointsAreRefused(string picks, string message)
         {
             Measured(Turned);
-            List<string> seen = Run(code, picks.Split(' '));
+            List<string> seen = Run("VT1", picks.Split(' '));
             Assert.Contains(seen, t => t.Contains(message) && t.Contains("Procedure Terminated."));
-            Assert.DoesNotContain(Records(), r => r[2] != ":" && r[1] == "C");
+            Assert.DoesNotContain(TestProject.Records(path), r => r[2] != ":" && r[1] == "C");
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -9,7 +11,8 @@ using System.Windows.Forms;
 
 namespace TelreTro.Tests
 {
-    /// <summary>Runs UI code on an STA thread and answers each modal window it opens.</summary>
+    /// <summary>Runs UI code on an STA thread and answers each modal window it opens; shows the main window;
+    /// clicks, picks and types in windows.</summary>
     public static class Dialogs
     {
         /// <summary>
@@ -51,6 +54,79 @@ namespace TelreTro.Tests
             if (!thread.Join(TimeSpan.FromMinutes(2))) throw new TimeoutException("UI body did not finish: " + string.Join(" / ", seen));
             if (error != null) throw new Exception("UI body failed; windows seen: " + string.Join(" / ", seen), error);
             return seen;
+        }
+
+        [DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+
+        /// <summary>
+        /// Runs body in the main window, shown at the given active station and frame (Mono lists a form in
+        /// Application.OpenForms, where the program looks it up, only once shown). Its Load is detached: under
+        /// the test host Assembly.GetEntryAssembly() is null. Some branches write to Form.ActiveForm, which under
+        /// Mono with no window manager is the window holding the X input focus, so it gets the focus, as a click
+        /// on its menu would give it. Modal windows go to answer, as in Run.
+        /// </summary>
+        public static List<string> WithMain(string station, string frame, Action<frmTelreTro> body, Action<Form> answer = null)
+        {
+            return Run(() =>
+            {
+                var main = new frmTelreTro();
+                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main, "frmTelreTro_Load");
+                main.Controls["lblActiveStation"].Text = station;
+                main.Controls["lblActiveFrame"].Text = frame;
+                main.Show();
+                FieldInfo display = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static);
+                XSetInputFocus((IntPtr)display.GetValue(null), main.Handle, 1, IntPtr.Zero);
+                try { body(main); }
+                finally { main.Dispose(); }
+            }, answer);
+        }
+
+        /// <summary>Runs act from the window's own loop once no wait box is open (frmViewExisting fills its tree in
+        /// Shown), so that the windows act opens are answered in turn.</summary>
+        public static void Later(Form f, Action act)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.OfType<frmWait>().Any()) return;
+                t.Stop();
+                t.Dispose();
+                act();
+            };
+            t.Start();
+        }
+
+        /// <summary>The named control of a window, at any depth.</summary>
+        public static Control Find(Control window, string name)
+        {
+            return window.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Clicks the named menu item or button of a window.</summary>
+        public static void Click(Control window, string name)
+        {
+            var item = window.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(window) as ToolStripItem;
+            if (item != null) item.PerformClick(); else ((Button)Find(window, name)).PerformClick();
+        }
+
+        /// <summary>Answers frmPick with the named points, in order.</summary>
+        public static void Pick(Form pick, IEnumerable<string> names)
+        {
+            var available = (ListBox)Find(pick, "lstAvailable");
+            foreach (string n in names)
+            {
+                available.SelectedItem = available.Items.Cast<object>().First(o => o.ToString().Split(',')[0].Split(':').Last().Trim() == n);
+                Click(pick, "btnAdd");
+            }
+            Click(pick, "btnOK");
+        }
+
+        /// <summary>Answers an InputBox with text.</summary>
+        public static void Enter(Form box, string text)
+        {
+            box.Controls.OfType<TextBox>().First().Text = text;
+            box.DialogResult = DialogResult.OK;
         }
 
         static IEnumerable<Form> EnumerateOpenForms()

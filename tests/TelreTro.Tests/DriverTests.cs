@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -14,14 +13,9 @@ namespace TelreTro.Tests
         // The listing reads the working folder, the loader the folder of TelreTro.exe.
         private static readonly string exeDir = Path.GetDirectoryName(typeof(frmInstruments).Assembly.Location);
 
-        private static Control Find(Form f, string name)
-        {
-            return f.Controls.Find(name, true)[0];
-        }
-
         private static ListBox Drivers(frmInstruments f)
         {
-            return (ListBox)Find(f, "lstbxInstruments");
+            return (ListBox)Dialogs.Find(f, "lstbxInstruments");
         }
 
         // Select: both drivers listed under USER:; picking one shows its notes and takes the tolerances from their last line.
@@ -37,7 +31,7 @@ namespace TelreTro.Tests
                 f.Show();
                 items = Drivers(f).Items.Cast<object>().Select(o => o.ToString()).ToList();
                 Drivers(f).SelectedItem = "      USER_XYZ";
-                shown = new[] { Find(f, "rtxtbxDetail").Text, Find(f, "txtAngleAccuracy").Text, Find(f, "txtEDMbaseAccuracy").Text, Find(f, "txtEDMppmAccuracy").Text };
+                shown = new[] { "rtxtbxDetail", "txtAngleAccuracy", "txtEDMbaseAccuracy", "txtEDMppmAccuracy" }.Select(n => Dialogs.Find(f, n).Text).ToArray();
                 f.Close();
             });
             Assert.Empty(seen);
@@ -55,9 +49,9 @@ namespace TelreTro.Tests
                 foreach (string e in entries.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] kv = e.Split('=');
-                    if (kv.Length == 2) Find(f, kv[0]).Text = kv[1]; else ((RadioButton)Find(f, kv[0])).Checked = true;
+                    if (kv.Length == 2) Dialogs.Find(f, kv[0]).Text = kv[1]; else ((RadioButton)Dialogs.Find(f, kv[0])).Checked = true;
                 }
-                ((Button)Find(f, button)).PerformClick();
+                Dialogs.Click(f, button);
             });
             return r;
         }
@@ -84,17 +78,17 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { "0", "86" }, new[] { r[2], r[4] });
         }
 
-        /// <summary>A main window, listed in Application.OpenForms without running its Load, after Project > Open file.</summary>
-        private static frmTelreTro Open()
+        /// <summary>Project > Open file of db in the main window, then body; other windows are answered with OK.</summary>
+        private static void Open(string db, Action<frmTelreTro> body)
         {
-            var main = new frmTelreTro();
-            IntPtr h = main.Handle;
-            if (Application.OpenForms["frmTelreTro"] == null)   // Mono lists a form only once shown, which would run its Load
+            Dialogs.WithMain("", "", main =>
             {
-                typeof(Application).GetMethod("AddForm", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { main });
-            }
-            ((ToolStripMenuItem)typeof(frmTelreTro).GetField("DrpDnMenu_FileOpenFile", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main)).PerformClick();
-            return main;
+                Dialogs.Click(main, "DrpDnMenu_FileOpenFile");
+                body(main);
+            }, f =>
+            {
+                if (f.Text.StartsWith("select  TelreTro  DataBase FILE")) Dialogs.ChooseFile(f, db); else f.DialogResult = DialogResult.OK;
+            });
         }
 
         [Fact]
@@ -106,24 +100,17 @@ namespace TelreTro.Tests
             GlobalVars.origDBfilespec = "";
             try
             {
-                Dialogs.Run(() =>
+                Open(db, main =>        // a new database
                 {
-                    var main = Open();          // a new database
                     var f = new frmInstruments();
                     f.Show();
                     Drivers(f).SelectedItem = "      USER_HVD";
                     f.btnAccept.PerformClick();
                     accepted = main.Controls["lblAccuracy"].Text;
-                    main.Dispose();
-                    GlobalVars.origDBfilespec = "";     // as after a restart
-                    GlobalVars.activeInstrument = "";
-                    main = Open();              // the same database, now existing
-                    reread = main.Controls["lblAccuracy"].Text;
-                    main.Dispose();
-                }, f =>
-                {
-                    if (f.Text.StartsWith("select  TelreTro  DataBase FILE")) Dialogs.ChooseFile(f, db); else f.DialogResult = DialogResult.OK;
                 });
+                GlobalVars.origDBfilespec = "";     // as after a restart
+                GlobalVars.activeInstrument = "";
+                Open(db, main => reread = main.Controls["lblAccuracy"].Text);      // the same database, now existing
             }
             finally
             {

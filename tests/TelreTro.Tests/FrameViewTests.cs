@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using FileDbNs;
 using Xunit;
 
 namespace TelreTro.Tests
@@ -41,23 +39,10 @@ namespace TelreTro.Tests
         private void Stations(int count)
         {
             for (int i = 0; i < Ics1.Length; i++)
-                TestProject.AddPoint(path, 1, "P" + (i + 1), Ics1[i][0], Ics1[i][1], Ics1[i][2]);
+                TestProject.AddPoint(path, 1, "P" + (i + 1), Ics1[i]);
             if (count < 2) return;
-            for (int i = 0; i < Ics1.Length; i++)
-            {
-                double[] p = Turned(Ics1[i], 30, T2);
-                TestProject.AddPoint(path, 2, "P" + (i + 1), p[0], p[1], p[2]);
-            }
+            for (int i = 0; i < Ics1.Length; i++) TestProject.AddPoint(path, 2, "P" + (i + 1), Turned(Ics1[i], 30, T2));
             TestProject.AddPoint(path, 2, "Q6", 5, 6, 7);
-        }
-
-        private List<string[]> Records()
-        {
-            var db = new FileDb();
-            db.Open(path);
-            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(v => v.ToString()).ToArray()).ToList();
-            db.Close();
-            return rows;
         }
 
         private static double[] Xyz(string s)
@@ -65,57 +50,15 @@ namespace TelreTro.Tests
             return s.Split(',', '|').Skip(s.Contains(',') ? 1 : 0).Select(double.Parse).ToArray();
         }
 
-        private static void Near(double[] want, double[] got)
-        {
-            for (int k = 0; k < 3; k++) Assert.Equal(want[k], got[k], 6);
-        }
-
-        private static ToolStripMenuItem Item(frmTelreTro main, string name)
-        {
-            return (ToolStripMenuItem)typeof(frmTelreTro).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-        }
-
-        /// <summary>
-        /// Shows the main window (its Load, with the single-instance check, detached) at the given active station,
-        /// clicks the menu items in turn, then runs after; each modal window goes to answer. Returns the windows seen.
-        /// </summary>
+        /// <summary>Clicks the menu items of the main window in turn at the given active station, then runs after;
+        /// each modal window goes to answer. Returns the windows seen.</summary>
         private static List<string> Menu(string station, Action<Form> answer, Action<frmTelreTro> after, params string[] items)
         {
-            return Dialogs.Run(() =>
+            return Dialogs.WithMain(station, station == "" ? "" : "ICS" + station, main =>
             {
-                var main = new frmTelreTro();
-                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
-                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
-                main.Controls["lblActiveStation"].Text = station;
-                main.Controls["lblActiveFrame"].Text = station == "" ? "" : "ICS" + station;
-                main.Show();
-                try
-                {
-                    foreach (string item in items) Item(main, item).PerformClick();
-                    after?.Invoke(main);
-                }
-                finally { main.Dispose(); }
+                foreach (string item in items) Dialogs.Click(main, item);
+                after?.Invoke(main);
             }, answer);
-        }
-
-        /// <summary>Runs act from the dialog's own loop once no wait box is open (frmViewExisting fills its tree in
-        /// Shown), so that the windows act opens are answered in turn.</summary>
-        private static void Later(Form f, Action act)
-        {
-            var t = new Timer { Interval = 50 };
-            t.Tick += (s, e) =>
-            {
-                if (Application.OpenForms.OfType<frmWait>().Any()) return;
-                t.Stop();
-                t.Dispose();
-                act();
-            };
-            t.Start();
-        }
-
-        private static void Click(Form f, string button)
-        {
-            ((Button)f.Controls.Find(button, true)[0]).PerformClick();
         }
 
         private static string Labels(frmTelreTro main)
@@ -129,12 +72,12 @@ namespace TelreTro.Tests
             return f =>
             {
                 if (!(f is frmActivateFrame)) { f.DialogResult = DialogResult.OK; return; }
-                Later(f, () =>
+                Dialogs.Later(f, () =>
                 {
                     ((ListBox)f.Controls["lstbxAvailableStas"]).SelectedItem = station;
                     if (frame != null) ((ListBox)f.Controls["lstbxAvailableFrams"]).SelectedItem = frame;
                     look?.Invoke(f);
-                    Click(f, "btnAccept");
+                    Dialogs.Click(f, "btnAccept");
                 });
             };
         }
@@ -156,7 +99,7 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { "New_Station", "ICS1" }, stations);
             Assert.Contains(seen, s => s.StartsWith("Warning:: New ACTIVE STATION") && s.Contains("New       ACTIVE Sta#:  2"));
             Assert.Equal("2 ICS2", labels);
-            List<string[]> added = Records().Skip(5).ToList();
+            List<string[]> added = TestProject.Records(path).Skip(5).ToList();
             Assert.Equal(new[] { "ORIGIN_ICS2", "ORIGIN_ICS2+Z" }, added.Select(r => r[2]));
             Assert.All(added, r => Assert.Equal(new[] { "M", "2", "ICS2", "ICS2", "ICS2" }, new[] { r[1], r[3], r[6], r[11], r[12] }));
             Assert.Equal(new[] { "0 | 0 | 0", "0 | 0 | 100" }, added.Select(r => r[9]));
@@ -178,13 +121,13 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, points);
             Assert.Contains(seen, s => s.StartsWith("Fit Statistics for  Frame.Activate"));
             Assert.Equal("2 ICS1", labels);
-            string[] t = Records().Single(r => r[4].StartsWith("TRANSFORM_CALC"));
+            string[] t = TestProject.Records(path).Single(r => r[4].StartsWith("TRANSFORM_CALC"));
             Assert.Equal(new[] { "TRANSFORM_CALC|1", "ICS1", "ICS2" }, new[] { t[4], t[11], t[12] });
             Assert.StartsWith("WORSTFIT=0", t[8]);
             // ICS1 turned 30 deg onto ICS2, with ICS1's origin at P1's place in ICS2
             double[] p = t[13].Split('|').Select(double.Parse).ToArray();
             Assert.Equal(-30, p[2], 6);
-            Near(Turned(Ics1[0], 30, T2), p.Skip(3).ToArray());
+            TestProject.Near(Turned(Ics1[0], 30, T2), p.Skip(3).Take(3));
         }
 
         /// <summary>A frame DESIGN1 of station 1 as Design FILE saves it: turned 45 deg about Z, origin at TDesign.</summary>
@@ -217,21 +160,21 @@ namespace TelreTro.Tests
             {
                 if (f.Text.StartsWith("designate")) { Dialogs.ChooseFile(f, csv); return; }
                 if (!(f is frmViewExisting)) { f.DialogResult = DialogResult.OK; return; }
-                Later(f, () =>
+                Dialogs.Later(f, () =>
                 {
                     var tv = (TreeView)f.Controls["treeView1"];
                     if (views++ == 0)
                     {
                         tree = Tree(tv.Nodes).ToList();
                         tv.SelectedNode = tv.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "frame: DESIGN1");
-                        Click(f, "btnExport");
+                        Dialogs.Click(f, "btnExport");
                     }
                     else
                     {
                         tv.SelectedNode = tv.Nodes[1].Nodes.Cast<TreeNode>().First(n => n.Text == "frame: ICS2");
-                        Click(f, "btnDisplay");
+                        Dialogs.Click(f, "btnDisplay");
                         Form v = Application.OpenForms.OfType<frmTextViewer>().Last();
-                        shown = v.Text + "\n" + v.Controls.Find("txtBox1", true)[0].Text;
+                        shown = v.Text + "\n" + Dialogs.Find(v, "txtBox1").Text;
                         v.Close();
                     }
                     f.Close();
@@ -244,14 +187,14 @@ namespace TelreTro.Tests
             // DESIGN1 holds station 1's points and, through the bundle with station 2, Q6
             string[] lines = File.ReadAllLines(csv + ".csv");
             Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, lines.Select(l => l.Split(',')[0].Trim()));
-            for (int i = 0; i < 5; i++) Near(Turned(Ics1[i], 45, TDesign), Xyz(lines[i]));
+            for (int i = 0; i < 5; i++) TestProject.Near(Turned(Ics1[i], 45, TDesign), Xyz(lines[i]));
             double[] q6 = Turned(new[] { 5.0, 6, 7 }, -30, new double[3]).Zip(T2, (a, b) => a + b).ToArray();
-            Near(Turned(q6, 45, TDesign), Xyz(lines[5]));
+            TestProject.Near(Turned(q6, 45, TDesign), Xyz(lines[5]));
             // Point Data shows station 2's own measurements
             string[] shownLines = shown.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal("Station= 2   frame: ICS2", shownLines[0]);
             Assert.Equal(new[] { "P1", "P2", "P3", "P4", "P5", "Q6" }, shownLines.Skip(1).Select(l => l.Split(',')[0]).OrderBy(n => n));
-            Near(new[] { 5.0, 6, 7 }, Xyz(shownLines.Single(l => l.StartsWith("Q6"))));
+            TestProject.Near(new[] { 5.0, 6, 7 }, Xyz(shownLines.Single(l => l.StartsWith("Q6"))));
         }
 
         [Fact]
@@ -259,37 +202,37 @@ namespace TelreTro.Tests
         {
             // 22 points, so that the question after the 21st is asked; D9 is not measured
             var ics = Ics1.Concat(Enumerable.Range(6, 17).Select(i => new[] { i * 7 % 50.0, i * 11 % 40.0, i % 9 })).ToList();
-            for (int i = 0; i < ics.Count; i++) TestProject.AddPoint(path, 1, "P" + (i + 1), ics[i][0], ics[i][1], ics[i][2]);
+            for (int i = 0; i < ics.Count; i++) TestProject.AddPoint(path, 1, "P" + (i + 1), ics[i]);
             string design = Path.Combine(Path.GetDirectoryName(path), "design.csv");
             File.WriteAllLines(design, ics.Select((p, i) => "P" + (i + 1) + "," + string.Join(",", Turned(p, 45, TDesign)))
                 .Concat(new[] { "", "D9, 1, 2, 3" }));
             List<string> offered = null;
             List<string> seen = Menu("1", f =>
             {
-                if (f is frmOriFromFile) Later(f, () => { Click(f, "btnSelectFile"); Click(f, "btnCalculate"); });
+                if (f is frmOriFromFile) Dialogs.Later(f, () => { Dialogs.Click(f, "btnSelectFile"); Dialogs.Click(f, "btnCalculate"); });
                 else if (f.Text.StartsWith("select the DESIGN")) Dialogs.ChooseFile(f, design);
                 else if (f is frmItemsSelect)
                 {
                     var list = (CheckedListBox)f.Controls["clbItems"];
                     offered = list.Items.Cast<string>().ToList();
                     for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, true);
-                    Click(f, "btnOK");
+                    Dialogs.Click(f, "btnOK");
                 }
-                else if (f.Controls.OfType<TextBox>().Any()) { f.Controls.OfType<TextBox>().First().Text = "DESIGN1"; f.DialogResult = DialogResult.OK; }
+                else if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, "DESIGN1");
                 else f.DialogResult = f.Text == "frmOriFromFile.btnCalculate:" ? DialogResult.Yes : DialogResult.OK;
             }, null, "designFILEToolStripMenuItem");
 
             Assert.Equal(Enumerable.Range(1, 22).Select(i => "P" + i).OrderBy(n => n), offered.OrderBy(n => n));
             Assert.Contains(seen, s => s.Contains("21 points have currently been stored."));
             Assert.Contains(": Frame Save successful.", seen);
-            List<string[]> added = Records().Skip(22).ToList();
+            List<string[]> added = TestProject.Records(path).Skip(22).ToList();
             string[] head = added[0];
             Assert.Equal(new[] { "C", ":", "1", "DESIGN1", "ICS1", "DESIGN1", "CALC_USER_FRAME per: " + design },
                 new[] { head[1], head[2], head[3], head[6], head[11], head[12], head[18] });
             Assert.InRange(double.Parse(head[8].Split('|')[0].Replace("WORSTFIT=", "")), 0, 1e-6);
             double[] p = head[13].Split('|').Select(double.Parse).ToArray();
             Assert.Equal(45, p[2], 6);
-            Near(TDesign, p.Skip(3).ToArray());
+            TestProject.Near(TDesign, p.Skip(3).Take(3));
             Assert.Equal(1, p[6], 6);
             // one construction point per design point, with its ICS and its design coordinates
             Assert.Equal(23, added.Count);
@@ -297,12 +240,12 @@ namespace TelreTro.Tests
             {
                 double[] xyz = ics[int.Parse(r[2].Substring(1)) - 1];
                 Assert.Equal(new[] { "C", "DESIGN1", head[13] }, new[] { r[1], r[6], r[13] });
-                Near(xyz, Xyz(r[7]));
-                Near(Turned(xyz, 45, TDesign), Xyz(r[9]));
+                TestProject.Near(xyz, Xyz(r[7]));
+                TestProject.Near(Turned(xyz, 45, TDesign), Xyz(r[9]));
             }
         }
 
-        /// <summary>A measured point as frmMeasure writes it.</summary>
+        /// <summary>A measured point as frmMeasure writes it (Entities lists a POINT by its frmMeasure note).</summary>
         private void Measured(int station, string name, double[] xyz)
         {
             string v = string.Join(" | ", xyz), ics = "ICS" + station;
@@ -327,7 +270,7 @@ namespace TelreTro.Tests
 
             Assert.Equal(new[] { "RecordID" }.Concat(TestProject.Fields().Skip(1)), cols);
             // each record one row, its values in field order; a comma in a value is shown as ';'
-            Assert.Equal(Records().Select(r => string.Join(" ; ", r.Select(v => v.Replace(",", ";")))), rows.Where(r => r.Trim(' ', ';') != ""));
+            Assert.Equal(TestProject.Records(path).Select(r => string.Join(" ; ", r.Select(v => v.Replace(",", ";")))), rows.Where(r => r.Trim(' ', ';') != ""));
             Assert.EndsWith("2_pts; CAUTION", rows.Last());
         }
 
@@ -343,7 +286,7 @@ namespace TelreTro.Tests
             string text = null;
             List<string> seen = Menu("1", f =>
             {
-                text = f.Controls.Find("txtBox1", true)[0].Text;
+                text = Dialogs.Find(f, "txtBox1").Text;
                 f.Close();
             }, null, "entitiesToolStripMenuItem");
 
@@ -370,12 +313,12 @@ namespace TelreTro.Tests
         {
             return f =>
             {
-                if (f is frmOriFromFile) Later(f, () => { Click(f, "btnSelectFile"); Click(f, "btnCalculate"); f.Close(); });
+                if (f is frmOriFromFile) Dialogs.Later(f, () => { Dialogs.Click(f, "btnSelectFile"); Dialogs.Click(f, "btnCalculate"); f.Close(); });
                 else if (f.Text.StartsWith("select the DESIGN")) Dialogs.ChooseFile(f, design);
                 else if (f is frmItemsSelect)
                 {
                     for (int i = 0; i < picks; i++) ((CheckedListBox)f.Controls["clbItems"]).SetItemChecked(i, true);
-                    Click(f, "btnOK");
+                    Dialogs.Click(f, "btnOK");
                 }
                 else if (!(f is frmActivateFrame || f is frmViewExisting)) f.DialogResult = DialogResult.OK;
             };
@@ -397,7 +340,7 @@ namespace TelreTro.Tests
             Assert.Contains(": No DataBase; Procedure Terminated.", seen);
             Assert.Contains("Warning @ frmOriFromFile:: No ACTIVE Station found; Procedure Terminated.", seen);
             Assert.Equal(new[] { "design.csv", "project.3DB" }, Directory.GetFiles(Path.GetDirectoryName(path)).Select(Path.GetFileName).OrderBy(n => n));
-            Assert.Empty(Records());
+            Assert.Empty(TestProject.Records(path));
         }
 
         [Fact]
@@ -412,7 +355,7 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { "Frame from Design File:", "select the DESIGN file: ",
                 "Warning @ frmOriFromFile:: No ACTIVE Station found; Procedure Terminated.", "TelreTro  Select Station/Frame:" }, seen);
             Assert.Equal("1 ICS1", labels);
-            Assert.Equal(5, Records().Count);
+            Assert.Equal(5, TestProject.Records(path).Count);
         }
 
         [Fact]
@@ -426,10 +369,10 @@ namespace TelreTro.Tests
             {
                 if (f is frmActivateFrame) Activate("ICS1", null)(f);      // a station but no frame
                 else if (f is frmViewExisting)
-                    Later(f, () =>
+                    Dialogs.Later(f, () =>
                     {
                         ((TreeView)f.Controls["treeView1"]).SelectedNode = null;
-                        Click(f, "btnExport");
+                        Dialogs.Click(f, "btnExport");
                         f.Close();
                     });
                 else Design(design, 2)(f);                                 // two of the three points

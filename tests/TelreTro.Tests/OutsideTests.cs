@@ -14,11 +14,10 @@ namespace TelreTro.Tests
     /// <summary>Jobs that hand over to outside programs and files: Help > Update, Help > HowTo, the 3D button of Frame > Existing.</summary>
     public class OutsideTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "OutsideTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TestProject.Folder();
 
         public OutsideTests()
         {
-            Directory.CreateDirectory(dir);
             GlobalVars.origDBfilespec = "";
         }
 
@@ -26,14 +25,6 @@ namespace TelreTro.Tests
         {
             GlobalVars.origDBfilespec = "";
             Directory.Delete(dir, true);
-            if (project != null) Directory.Delete(Path.GetDirectoryName(project), true);
-        }
-
-        private string project;
-
-        private string Project()
-        {
-            return project = TestProject.Create();
         }
 
         /// <summary>Help > Update with the UpdateVersionUrl setting pointed at a version file holding versionLine (null: left as it is);
@@ -50,10 +41,10 @@ namespace TelreTro.Tests
             }
             try
             {
-                return ProjectJobsTests.Menu("updateToolStripMenuItem_Click", answer: f =>
+                return Dialogs.WithMain("", "", main => Dialogs.Click(main, "updateToolStripMenuItem"), f =>
                 {
-                    foreach (TextBox t in f.Controls.OfType<TextBox>()) t.Text = email;
-                    f.DialogResult = f.Text == "INet Connection ?:" ? DialogResult.Yes : DialogResult.OK;
+                    if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, email);
+                    else f.DialogResult = f.Text == "INet Connection ?:" ? DialogResult.Yes : DialogResult.OK;
                 });
             }
             finally { settings["UpdateVersionUrl"] = old; }
@@ -101,14 +92,14 @@ namespace TelreTro.Tests
         // Under the test host Application.StartupPath is the SDK's TestHostNetFramework folder, where the help files are
         // not: the message names the file looked for, which the build must ship beside TelreTro.exe.
         [Theory]
-        [InlineData("scientificNotationToolStripMenuItem_Click")]
-        [InlineData("setupInstrumentToolStripMenuItem_Click")]
-        [InlineData("startProjectToolStripMenuItem_Click")]
-        [InlineData("shaftCLToolStripMenuItem_Click")]
-        [InlineData("fileToolStripMenuItem_Click")]
-        public void HelpHowTo_OpensAHelpFileShippedBesideTheExe(string handler)
+        [InlineData("scientificNotationToolStripMenuItem")]
+        [InlineData("setupInstrumentToolStripMenuItem")]
+        [InlineData("startProjectToolStripMenuItem")]
+        [InlineData("shaftCLToolStripMenuItem")]
+        [InlineData("fileToolStripMenuItem")]
+        public void HelpHowTo_OpensAHelpFileShippedBesideTheExe(string item)
         {
-            string seen = Assert.Single(ProjectJobsTests.Menu(handler));
+            string seen = Assert.Single(Dialogs.WithMain("", "", main => Dialogs.Click(main, item)));
 
             string pdf = Regex.Match(seen, @"HowTo_\w+\.pdf").Value;
             Assert.Contains(Path.Combine(Application.StartupPath, pdf), seen.Replace('\\', '/'));
@@ -120,27 +111,25 @@ namespace TelreTro.Tests
         [Fact]
         public void Existing3D_WritesThePointsOfTheChosenFrameToTheTransferFile()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
             TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
             TestProject.AddPoint(path, 1, "P 2", 4.5, 0, -1);
             string transfer = Path.Combine(Application.StartupPath, "Viewer3DTransferFile.csv");
             List<string> shown = null;
             try
             {
-                var seen = ProjectJobsTests.Menu(null, check: main =>
+                var seen = Dialogs.WithMain("1", "", main => Dialogs.Click(main, "existingToolStripMenuItem"), f =>
                 {
-                    main.Controls["lblActiveStation"].Text = "1";
-                    var viewer = new frmViewExisting();
-                    viewer.Shown += (s, e) => viewer.BeginInvoke((Action)(() =>   // once the tree is filled
+                    if (!(f is frmViewExisting)) { f.DialogResult = DialogResult.OK; return; }
+                    Dialogs.Later(f, () =>
                     {
-                        var tree = (TreeView)viewer.Controls.Find("treeView1", true)[0];
+                        var tree = (TreeView)Dialogs.Find(f, "treeView1");
                         tree.SelectedNode = tree.Nodes[0].Nodes[0];
                         shown = tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
-                        ((Button)viewer.Controls.Find("btn3D", true)[0]).PerformClick();
-                        viewer.Close();
-                    }));
-                    viewer.ShowDialog();
-                }, answer: f => { if (!(f is frmViewExisting)) f.DialogResult = DialogResult.OK; });
+                        Dialogs.Click(f, "btn3D");
+                        f.Close();
+                    });
+                });
 
                 Assert.Contains(seen, s => s.EndsWith("Select  All   frame: ICS1   Points ?"));
                 Assert.Equal(2, shown.Count);

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using FileDbNs;
@@ -15,11 +13,10 @@ namespace TelreTro.Tests
     /// <summary>Project > Open file, SaveAs, Import; Help > HowTo > Export Data, Help > About; the main window's Load, Shown and FormClosing.</summary>
     public class ProjectJobsTests : IDisposable
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "ProjectJobsTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string dir = TestProject.Folder();
 
         public ProjectJobsTests()
         {
-            Directory.CreateDirectory(dir);
             GlobalVars.origDBfilespec = "";
         }
 
@@ -27,57 +24,20 @@ namespace TelreTro.Tests
         {
             GlobalVars.origDBfilespec = "";
             Directory.Delete(dir, true);
-            if (project != null) Directory.Delete(Path.GetDirectoryName(project), true);
         }
 
-        private string project;
-
-        private string Project()
+        /// <summary>Clicks the menu item of the main window, then runs check; a file dialog is answered with file,
+        /// other windows with OK.</summary>
+        private static List<string> Menu(string item, string file = null, Action<frmTelreTro> check = null)
         {
-            return project = TestProject.Create();
-        }
-
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
-        /// <summary>Some branches write to Form.ActiveForm, which under Mono with no window manager is the window holding
-        /// the X input focus: gives it to the main window, as a click on its menu would.</summary>
-        private static void Focus(Form main)
-        {
-            FieldInfo display = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static);
-            XSetInputFocus((IntPtr)display.GetValue(null), main.Handle, 1, IntPtr.Zero);
-        }
-
-        /// <summary>Runs a menu handler (if any) and check in the shown main window (its Load detached: under the test host it has no entry
-        /// assembly); a file dialog is answered with file, other windows with OK, unless answer is given.</summary>
-        internal static List<string> Menu(string handler, string file = null, Action<frmTelreTro> check = null, Action<Form> answer = null)
-        {
-            return Dialogs.Run(() =>
+            return Dialogs.WithMain("", "", main =>
             {
-                var main = new frmTelreTro();
-                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
-                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
-                main.Show();
-                Focus(main);
-                try
-                {
-                    if (handler != null) typeof(frmTelreTro).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, EventArgs.Empty });
-                    check?.Invoke(main);
-                }
-                finally { main.Close(); }
-            }, answer ?? (f =>
+                Dialogs.Click(main, item);
+                check?.Invoke(main);
+            }, f =>
             {
                 if (f.Text.StartsWith("select ")) Dialogs.ChooseFile(f, file); else f.DialogResult = DialogResult.OK;
-            }));
-        }
-
-        private static List<string[]> Records(string path)
-        {
-            var db = new FileDb();
-            db.Open(path);
-            var rows = db.SelectAllRecords().Select(r => r.GetValues().Select(v => v.ToString()).ToArray()).ToList();
-            db.Close();
-            return rows;
+            });
         }
 
         [Fact]
@@ -85,7 +45,7 @@ namespace TelreTro.Tests
         {
             string path = Path.Combine(dir, "job.3DB");
             string title = null;
-            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path, m => title = m.Text);
+            var seen = Menu("DrpDnMenu_FileOpenFile", path, m => title = m.Text);
 
             var db = new FileDb();
             db.Open(path);
@@ -99,13 +59,13 @@ namespace TelreTro.Tests
         [Fact]
         public void OpenFile_ExistingDatabase_RestoresTheLastInstrumentSettingsAndAsksForAStation()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
             TestProject.Add(path, "1", ":", ":", ":", ":", ":", ":", ":", "1| .040| 2| {sec:inch:ppm}", ":", ":", ":", ":", ":", ":",
                 "MANUAL", "1/1/2024", "1:00 PM", "user selected sensor for Measurement");
             TestProject.AddPoint(path, 1, "P1", 1, 2, 3);  // a later record with InstrumentID ":" is stepped over
             GlobalVars.origDBfilespec = "";
             string sensor = null, accuracy = null;
-            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path, m =>
+            var seen = Menu("DrpDnMenu_FileOpenFile", path, m =>
             {
                 sensor = m.Controls["lblSensor"].Text;
                 accuracy = m.Controls["lblAccuracy"].Text;
@@ -126,7 +86,7 @@ namespace TelreTro.Tests
             string path = Path.Combine(dir, "notes.3DB");
             File.WriteAllText(path, "PtName,X,Y,Z\r\nP1,1,2,3\r\n");
 
-            var seen = Menu("DrpDnMenu_FileOpenFile_Click", path);
+            var seen = Menu("DrpDnMenu_FileOpenFile", path);
 
             Assert.Contains(seen, s => s.Contains("_Not a TelreTro project DataBase (.3DB)"));
             Assert.Contains(": LogOn [Canceled]", seen);
@@ -137,11 +97,11 @@ namespace TelreTro.Tests
         [Fact]
         public void SaveAs_CopiesTheDatabaseUnderAnotherName()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
             TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
             string copy = Path.Combine(dir, "copy.3DB");
 
-            var seen = Menu("DrpDnMenu_SaveAs_Click", copy);
+            var seen = Menu("DrpDnMenu_SaveAs", copy);
 
             Assert.Contains(": [SaveAs] procedure appears successful", seen);
             Assert.Equal(File.ReadAllBytes(path), File.ReadAllBytes(copy));
@@ -151,15 +111,15 @@ namespace TelreTro.Tests
         [Fact]
         public void Import_CsvOfPoints_BecomesANewStationOfMeasuredRecords()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
             TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
             string csv = Path.Combine(dir, "fiducials.csv");
-            File.WriteAllText(csv, "F1,10,0,0\r\nF2,0,10,5.5\r\n");
+            File.WriteAllText(csv, "F1,10,0,0\r\n\r\nF2,0,10,5.5\r\n");     // a blank line is skipped
 
-            var seen = Menu("importToolStripMenuItem_Click", csv);
+            var seen = Menu("importToolStripMenuItem", csv);
 
             Assert.Contains(seen, s => s.Contains("# of points imported= 2\r\nPoints imported as Frame: ICS2"));
-            var rows = Records(path);
+            var rows = TestProject.Records(path);
             Assert.Equal(3, rows.Count);
             string[] f2 = rows[2];
             Assert.Equal(new[] { "3", "M", "F2", "2", "gon | gon | inch", "ICS2", "0 | 10 | 5.5", "0 | 10 | 5.5", "ICS2", "ICS2", ":", "imported: " + csv },
@@ -168,39 +128,26 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void Import_BlankLineBetweenPoints_IsSkipped()
-        {
-            string path = Project();
-            string csv = Path.Combine(dir, "gap.csv");
-            File.WriteAllText(csv, "F1,10,0,0\r\n\r\nF2,0,10,5\r\n");
-
-            var seen = Menu("importToolStripMenuItem_Click", csv);
-
-            Assert.Contains(seen, s => s.Contains("# of points imported= 2"));
-            Assert.Equal(new[] { "F1", "F2" }, Records(path).Select(r => r[2]));
-        }
-
-        [Fact]
         public void Import_MalformedLine_IsRefusedAndTheDatabaseLeftAsItWas()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
             TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
             byte[] before = File.ReadAllBytes(path);
             string csv = Path.Combine(dir, "bad.csv");
             File.WriteAllText(csv, "F1,10,0,0\r\nF2,0,ten,5\r\n");
 
-            var seen = Menu("importToolStripMenuItem_Click", csv);
+            var seen = Menu("importToolStripMenuItem", csv);
 
             Assert.Contains(seen, s => s.Contains("Import File Record Format NOT Acceptable:\r\n\r\n       F2,0,ten,5"));
             Assert.Equal(before, File.ReadAllBytes(path));
         }
 
         [Theory]
-        [InlineData("DrpDnMenu_SaveAs_Click", "[SaveAs]:: No DataBase file presently selected/found")]
-        [InlineData("importToolStripMenuItem_Click", ": LogOn to project (Open file) prior to importing.")]
-        public void ProjectJobs_WithoutADatabase_AreRefused(string handler, string message)
+        [InlineData("DrpDnMenu_SaveAs", "[SaveAs]:: No DataBase file presently selected/found")]
+        [InlineData("importToolStripMenuItem", ": LogOn to project (Open file) prior to importing.")]
+        public void ProjectJobs_WithoutADatabase_AreRefused(string item, string message)
         {
-            var seen = Menu(handler);
+            var seen = Menu(item);
 
             Assert.StartsWith(message, Assert.Single(seen));
         }
@@ -208,9 +155,9 @@ namespace TelreTro.Tests
         [Fact]
         public void OpenFile_WhileADatabaseIsLoggedOn_IsRefused()
         {
-            string path = Project();
+            string path = TestProject.Create(dir);
 
-            var seen = Menu("DrpDnMenu_FileOpenFile_Click", Path.Combine(dir, "other.3DB"));
+            var seen = Menu("DrpDnMenu_FileOpenFile", Path.Combine(dir, "other.3DB"));
 
             Assert.StartsWith(": There is an Active DataBase File currently 'LoggedOn'", Assert.Single(seen));
             Assert.Equal(path, GlobalVars.origDBfilespec);
@@ -220,7 +167,7 @@ namespace TelreTro.Tests
         [Fact]
         public void HelpExportData_PointsToTheShaftHelp()
         {
-            var seen = Menu("exportDataToolStripMenuItem_Click");
+            var seen = Menu("exportDataToolStripMenuItem");
 
             Assert.Contains("[Help], [HowTo], [Create Frame], [Shaft CL]", Assert.Single(seen));
         }
@@ -228,7 +175,7 @@ namespace TelreTro.Tests
         [Fact]
         public void HelpAbout_ShowsThisVersion()
         {
-            var seen = Menu("aboutToolStripMenuItem_Click");
+            var seen = Menu("aboutToolStripMenuItem");
 
             Assert.Contains("  this version:  " + Application.ProductVersion + "\r\n", Assert.Single(seen));
         }

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using FileDbNs;
 using Xunit;
 
 namespace TelreTro.Tests
@@ -12,55 +10,21 @@ namespace TelreTro.Tests
     /// <summary>Analysis > Angle > 2 Lines (frmPick, clsANGLEs) and frmItemsSelect.</summary>
     public class SmallFormsTests : IDisposable
     {
-        private readonly string path = Path.Combine(Path.GetTempPath(), "SmallFormsTests_" + Guid.NewGuid().ToString("N") + ".3DB");
-
-        // Station 1 points in ICS1: P1->P2 runs along X, P1->P3 at 45 deg in XY, P4->P5 along Z.
-        private static readonly Dictionary<string, double[]> Points = new Dictionary<string, double[]>
-        {
-            { "P1", new[] { 0.0, 0, 0 } }, { "P2", new[] { 10.0, 0, 0 } }, { "P3", new[] { 7.0, 7, 0 } },
-            { "P4", new[] { 3.0, 4, 1 } }, { "P5", new[] { 3.0, 4, 9 } },
-        };
+        private readonly string path = TestProject.Create();
 
         public SmallFormsTests()
         {
-            string[] names = new string[19];
-            Dialogs.Run(() => typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(new frmTelreTro(), new object[] { names }));
-            var db = new FileDb();
-            db.Create(path, names.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
-            foreach (var p in Points)
-            {
-                // measured records as frmMeasure writes them, frame ICS1
-                string xyz = string.Join(" | ", p.Value);
-                string[] v = { (db.NumRecords + 1).ToString(), "M", p.Key, "1", "100 | 100 | 10", "gon | gon | inch", "ICS1",
-                    xyz, ":", xyz, "INCH", "ICS1", "ICS1", "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", "USER_XYZ", "1/1/2024", "1:00 PM", "frmMeasure" };
-                var values = new FieldValues();
-                for (int i = 0; i < 19; i++) values.Add(names[i], v[i]);
-                db.AddRecord(values);
-            }
-            db.Close();
-            GlobalVars.origDBfilespec = path;
+            // Station 1 points in ICS1: P1->P2 runs along X, P1->P3 at 45 deg in XY, P4->P5 along Z.
+            TestProject.AddPoint(path, 1, "P1", 0, 0, 0);
+            TestProject.AddPoint(path, 1, "P2", 10, 0, 0);
+            TestProject.AddPoint(path, 1, "P3", 7, 7, 0);
+            TestProject.AddPoint(path, 1, "P4", 3, 4, 1);
+            TestProject.AddPoint(path, 1, "P5", 3, 4, 9);
         }
 
         public void Dispose()
         {
-            File.Delete(path);
-        }
-
-        /// <summary>Runs body with the main window shown (its Load, with the update and single-instance checks, detached) at station 1, frame ICS1.</summary>
-        private static List<string> WithMain(Action<frmTelreTro> body, Action<Form> answer)
-        {
-            return Dialogs.Run(() =>
-            {
-                var main = new frmTelreTro();
-                main.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), main,
-                    typeof(frmTelreTro).GetMethod("frmTelreTro_Load", BindingFlags.NonPublic | BindingFlags.Instance));
-                main.Controls["lblActiveStation"].Text = "1";
-                main.Controls["lblActiveFrame"].Text = "ICS1";
-                main.Show();
-                try { body(main); }
-                finally { main.Close(); }
-            }, answer);
+            Directory.Delete(Path.GetDirectoryName(path), true);
         }
 
         /// <summary>Answers frmPick by picking the named points in order (none: Cancel); other windows with No.</summary>
@@ -68,17 +32,9 @@ namespace TelreTro.Tests
         {
             return f =>
             {
-                var pick = f as PickForm.frmPick;
-                if (pick == null) { f.DialogResult = DialogResult.No; return; }
+                if (!(f is PickForm.frmPick)) { f.DialogResult = DialogResult.No; return; }
                 string[] names = picks.Dequeue();
-                if (names.Length == 0) { ((Button)f.Controls["btnCancel"]).PerformClick(); return; }
-                foreach (string n in names)
-                {
-                    pick.lstAvailable.SelectedIndex = pick.lstAvailable.Items.Cast<string>().ToList()
-                        .FindIndex(s => s.Split(',')[0].Trim().EndsWith(n));
-                    ((Button)f.Controls["btnAdd"]).PerformClick();
-                }
-                ((Button)f.Controls["btnOK"]).PerformClick();
+                if (names.Length == 0) Dialogs.Click(f, "btnCancel"); else Dialogs.Pick(f, names);
             };
         }
 
@@ -86,12 +42,10 @@ namespace TelreTro.Tests
         public void Angle2LinesGivesTheAngleBetweenThePickedLines()
         {
             var picks = new Queue<string[]>(new[] { new[] { "P1", "P2", "P1", "P3" }, new[] { "P2", "P1", "P4", "P5" } });
-            List<string> seen = WithMain(main =>
+            List<string> seen = Dialogs.WithMain("1", "ICS1", main =>
             {
-                var item = (ToolStripMenuItem)typeof(frmTelreTro).GetField("linesToolStripMenuItem",
-                    BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-                item.PerformClick();
-                item.PerformClick();
+                Dialogs.Click(main, "linesToolStripMenuItem");
+                Dialogs.Click(main, "linesToolStripMenuItem");
             }, Pick(picks));
 
             // each run: the pick window, then the result offered for saving (answered No)
@@ -108,14 +62,12 @@ namespace TelreTro.Tests
         {
             var picks = new Queue<string[]>(new[] { new[] { "P3", "P1", "P3" }, new string[0] });
             var got = new List<List<string>>();
-            // clsMiscFunction is internal, so EntityPickPoints is called by reflection.
-            Type misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
-            WithMain(main =>
+            Dialogs.WithMain("1", "ICS1", main =>
             {
                 for (int i = 0; i < 2; i++)
                 {
                     var args = new object[] { path, "T", "I", "1", "ICS1", "FRAME", null, null, null };
-                    misc.GetMethod("EntityPickPoints").Invoke(Activator.CreateInstance(misc), args);
+                    TestProject.Misc("EntityPickPoints", args);
                     got.Add((List<string>)args[7]);
                 }
             }, Pick(picks));
@@ -135,7 +87,7 @@ namespace TelreTro.Tests
                 show++;
                 if (show == 1) { list.SetItemChecked(0, true); list.SetItemChecked(2, true); }
                 if (show == 2) { f.DialogResult = DialogResult.Cancel; return; }
-                ((Button)f.Controls["btnOK"]).PerformClick();
+                Dialogs.Click(f, "btnOK");
             };
             Dialogs.Run(() =>
             {

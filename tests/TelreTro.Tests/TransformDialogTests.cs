@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using FileDbNs;
 using TransformDialogForm;
 using Xunit;
 
@@ -18,25 +16,17 @@ namespace TelreTro.Tests
         {
             new[] { 0.0, 0, 0 }, new[] { 100.0, 0, 0 }, new[] { 0.0, 100, 0 }, new[] { 0.0, 0, 50 }, new[] { 60.0, 70, 20 }
         };
-        private readonly string path = Path.Combine(Path.GetTempPath(), "TransformDialogTests_" + Guid.NewGuid().ToString("N") + ".3DB");
-        private static readonly Type Misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
+        private readonly string path = TestProject.Create();
 
         public TransformDialogTests()
         {
-            string[] names = new string[19];
-            Dialogs.Run(() => typeof(frmTelreTro).GetMethod("GetDBFieldNames", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(new frmTelreTro(), new object[] { names }));
-            var db = new FileDb();
-            db.Create(path, names.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
-            db.Close();
-            GlobalVars.origDBfilespec = path;
             GlobalVars.UserSelection = "";
             GlobalVars.DeleteFrames = false;
         }
 
         public void Dispose()
         {
-            File.Delete(path);
+            Directory.Delete(Path.GetDirectoryName(path), true);
             GlobalVars.origDBfilespec = "";
         }
 
@@ -53,31 +43,16 @@ namespace TelreTro.Tests
         {
             for (int i = 0; i < Ics1.Length; i++)
             {
-                AddPoint("P" + (i + 1), 1, Ics1[i]);
-                if (i < common) AddPoint("P" + (i + 1), 2, ToIcs2(Ics1[i]));
+                TestProject.AddPoint(path, 1, "P" + (i + 1), Ics1[i]);
+                if (i < common) TestProject.AddPoint(path, 2, "P" + (i + 1), ToIcs2(Ics1[i]));
             }
-            AddPoint("Q6", 2, new[] { 5.0, 6, 7 });
-        }
-
-        private void AddPoint(string name, int sta, double[] xyz)
-        {
-            var db = new FileDb();
-            db.Open(path);
-            string[] v = { (db.NumRecords + 1).ToString(), "M", name, sta.ToString(), "0 | 0 | 0", "gon | gon | inch", "ICS" + sta,
-                           string.Join(" | ", xyz), ":", string.Join(" | ", xyz), "INCH", ":", ":", ":", ":", "USER_HVD", ":", ":", "frmMeasure" };
-            var r = new FieldValues();
-            for (int i = 0; i < v.Length; i++) r.Add(db.Fields[i].Name, v[i]);
-            db.AddRecord(r);
-            db.Close();
+            TestProject.AddPoint(path, 2, "Q6", 5, 6, 7);
         }
 
         /// <summary>The records' values (schema order) whose H | V | D holds TRANSFORM_CALC, and the record count.</summary>
-        private List<List<string>> Transforms(out int count)
+        private List<string[]> Transforms(out int count)
         {
-            var db = new FileDb();
-            db.Open(path);
-            List<List<string>> all = db.SelectAllRecords().Select(r => r.GetValues().Select(v => v.ToString()).ToList()).ToList();
-            db.Close();
+            List<string[]> all = TestProject.Records(path);
             count = all.Count;
             return all.Where(v => v[4].Contains("TRANSFORM_CALC")).ToList();
         }
@@ -99,24 +74,20 @@ namespace TelreTro.Tests
         {
             AddPoints(5);
             // P6 is off by half an inch at station 2; the user leaves it out and calculates again
-            AddPoint("P6", 1, new[] { 30.0, 30, 30 });
-            AddPoint("P6", 2, ToIcs2(new[] { 30.5, 30, 30 }));
+            TestProject.AddPoint(path, 1, "P6", 30, 30, 30);
+            TestProject.AddPoint(path, 2, "P6", ToIcs2(new[] { 30.5, 30, 30 }));
             int runs = 0;
-            List<string> seen = Dialogs.Run(() =>
+            List<string> seen = Dialogs.WithMain("1", "", main =>
             {
-                var main = new frmTelreTro();
-                main.Controls["lblActiveStation"].Text = "1";
-                MethodInfo menu = typeof(frmTelreTro).GetMethod("DrpDnMenu_CalculateStation_Click", BindingFlags.NonPublic | BindingFlags.Instance);
-                menu.Invoke(main, new object[] { null, EventArgs.Empty });
-                menu.Invoke(main, new object[] { null, EventArgs.Empty });
-                main.Dispose();
+                Dialogs.Click(main, "commonToolStripMenuItem");
+                Dialogs.Click(main, "commonToolStripMenuItem");
             }, f =>
             {
                 var d = f as frmTransformDialog;
                 if (d == null) { f.DialogResult = DialogResult.OK; return; }
                 d.txtSecondaryStaNum.Text = "2";
                 d.btnCalculateTransform_Click(null, EventArgs.Empty);
-                if (runs++ == 0) { ((Button)d.Controls["btnCancel"]).PerformClick(); return; }
+                if (runs++ == 0) { Dialogs.Click(d, "btnCancel"); return; }
                 Assert.True(double.Parse(d.txtWorstFit.Text) > 0.1);
                 var pts = (CheckedListBox)d.Controls["chklstbxPoints"];
                 pts.SetItemChecked(pts.Items.IndexOf("P6"), false);
@@ -131,12 +102,12 @@ namespace TelreTro.Tests
             Assert.Contains("This Ending Transform #:  1", counts[1]);
             Assert.Contains("appears successful", counts[1]);
             int n;
-            List<string> t = Assert.Single(Transforms(out n));
+            string[] t = Assert.Single(Transforms(out n));
             Assert.Equal(new[] { "2", "TRANSFORM_CALC|1", "ICS2", "ICS1" }, new[] { t[3], t[4], t[11], t[12] });
 
             // read back as FindAllAvailPts does: FROM ICS2 TO ICS1, inverse applied to station 2's points
             object[] args = { path, "ICS2", "ICS1", null, null, null, null, null, null, null, null };
-            Misc.GetMethod("GetFrameTransformParams").Invoke(Activator.CreateInstance(Misc), args);
+            TestProject.Misc("GetFrameTransformParams", args);
             Assert.Equal(0, args[10]);
             var c = new TransformEVBERA.Class_Transform
             {
@@ -146,11 +117,7 @@ namespace TelreTro.Tests
                 Frame1PointsCalcd = new string[Ics1.Length]
             };
             c.CalcXYZnFromXYZp();
-            for (int i = 0; i < Ics1.Length; i++)
-            {
-                double[] p = c.Frame1PointsCalcd[i].Split(',').Select(double.Parse).ToArray();
-                for (int k = 0; k < 3; k++) Assert.Equal(Ics1[i][k], p[k], 6);
-            }
+            for (int i = 0; i < Ics1.Length; i++) TestProject.Near(Ics1[i], c.Frame1PointsCalcd[i].Split(',').Select(double.Parse));
         }
 
         [Fact]
@@ -160,15 +127,14 @@ namespace TelreTro.Tests
             int before;
             Transforms(out before);
             object[] args = { path, 1, null, null, null };
-            List<string> seen = Dialogs.Run(() => Misc.GetMethod("FindAllAvailPts").Invoke(Activator.CreateInstance(Misc), args));
+            List<string> seen = Dialogs.Run(() => TestProject.Misc("FindAllAvailPts", args));
 
             Assert.Empty(seen);
             var pts = ((List<string>)args[2]).Select(s => s.Split(',')).ToList();
             Assert.Equal(10, pts.Count);    // P1..P5 of station 1, P1..P4 and Q6 of station 2
             foreach (string[] p in pts.Where(p => p[0].Trim() != "Q6"))
             {
-                double[] truth = Ics1[int.Parse(p[0].Trim().Substring(1)) - 1];
-                for (int k = 0; k < 3; k++) Assert.Equal(truth[k], double.Parse(p[k + 1]), 6);
+                TestProject.Near(Ics1[int.Parse(p[0].Trim().Substring(1)) - 1], p.Skip(1).Select(double.Parse));
             }
             Assert.InRange((double)args[3], 0, 1e-6);
             Assert.True((bool)args[4]);
@@ -211,7 +177,7 @@ namespace TelreTro.Tests
             });
             GlobalVars.DeleteFrames = false;
             int n;
-            List<string> t = Assert.Single(Transforms(out n));
+            string[] t = Assert.Single(Transforms(out n));
             Assert.Equal("TRANSFORM_CALC|3", t[4]);
             Assert.Equal(12, n);    // the eleven points and the last transform
         }

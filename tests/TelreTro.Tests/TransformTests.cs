@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using FileDbNs;
 using GenComSysDLL;
 using Xunit;
 
@@ -11,12 +10,6 @@ namespace TelreTro.Tests
     /// <summary>Station-to-station transforms: GenComSys.CalcStation over CommonPtsDLL and Class_Transform.</summary>
     public class TransformTests : IDisposable
     {
-        private static readonly string[] Schema =
-        {
-            "Record #", "Measured or Calculated", "PointName", "StationNum", "H | V | D", "Hunit | Vunit | Dunit",
-            "FrameName", "Xics | Yics | Zics", "TOL-X | TOL-Y | TOL-Z", "Xfr | Yfr | Zfr", "CMUnits", "Transform FROM",
-            "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale", "Runit | Tunit", "InstrumentID", "Date", "Time", "Notes"
-        };
         // the truth: Scale, Tx, Ty, Tz, Rx, Ry, Rz (deg), with ICS2 = Mt * (ICS1 - T) / Scale
         private static readonly double[] Truth = { 1.0002, 120, -35, 8, 2, -3, 95 };
         private static readonly double[][] Ics1 =
@@ -24,29 +17,27 @@ namespace TelreTro.Tests
             new[] { 10.0, 20, 3 }, new[] { -150.5, 40, 12 }, new[] { 80.0, -220, 60 }, new[] { 300.0, 150, -20 },
             new[] { -40.0, -90, 110 }, new[] { 210.0, -30, 75 }
         };
-        private readonly string db = Path.GetTempFileName();
+        private readonly string db = TestProject.Create();
 
         public TransformTests()
         {
-            var d = new FileDb();
-            d.Create(db, Schema.Select(n => new Field(n, DataTypeEnum.String)).ToArray());
-            d.Close();
             for (int i = 0; i < Ics1.Length; i++)
             {
                 // station 2 sees every point, with a little measuring noise; station 3 only P1 and P2
                 double[] q = ToIcs2(Ics1[i]).Select((v, k) => v + 0.002 * Math.Sin(3 * i + k)).ToArray();
-                AddRecord("M", "P" + (i + 1), 1, Ics1[i]);
-                AddRecord("M", "P" + (i + 1), 2, q);
-                if (i < 2) AddRecord("M", "P" + (i + 1), 3, q);
+                TestProject.AddPoint(db, 1, "P" + (i + 1), Ics1[i]);
+                TestProject.AddPoint(db, 2, "P" + (i + 1), q);
+                if (i < 2) TestProject.AddPoint(db, 3, "P" + (i + 1), q);
             }
             // a calculated point counts as common only when bundling
-            AddRecord("C", "P7", 1, new[] { 1.0, 2, 3 });
-            AddRecord("M", "P7", 3, new[] { 4.0, 5, 6 });
+            TestProject.Add(db, "0", "C", "P7", "1", ": | : | :", "gon | gon | inch", "ICS1", "1 | 2 | 3", ":", "1 | 2 | 3", "INCH", "ICS1", "ICS1",
+                "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "12:00 PM", "imported: test");
+            TestProject.AddPoint(db, 3, "P7", 4, 5, 6);
         }
 
         public void Dispose()
         {
-            File.Delete(db);
+            Directory.Delete(Path.GetDirectoryName(db), true);
         }
 
         private static double[] ToIcs2(double[] p)
@@ -60,21 +51,6 @@ namespace TelreTro.Tests
                 { Math.Sin(y), -Math.Sin(x) * Math.Cos(y), Math.Cos(x) * Math.Cos(y) }
             };
             return Enumerable.Range(0, 3).Select(c => Enumerable.Range(0, 3).Sum(r => M[r, c] * (p[r] - Truth[1 + r])) / s).ToArray();
-        }
-
-        // one record as frmTelreTro's Import writes it
-        private void AddRecord(string mc, string name, int sta, double[] xyz)
-        {
-            var d = new FileDb();
-            d.Open(db);
-            List<Field> f = d.Fields;
-            string xyzText = xyz[0] + " | " + xyz[1] + " | " + xyz[2];
-            string[] v = { (d.NumRecords + 1).ToString(), mc, name, sta.ToString(), ": | : | :", "gon | gon | inch", "ICS" + sta, xyzText, ":",
-                xyzText, "INCH", "ICS" + sta, "ICS" + sta, "0 | 0 | 0 | 0 | 0 | 0 | 1", "DEG | INCH", ":", "1/1/2024", "12:00 PM", "imported: test" };
-            var values = new FieldValues();
-            for (int i = 0; i < f.Count; i++) values.Add(f[i].Name, v[i]);
-            d.AddRecord(values);
-            d.Close();
         }
 
         private string CalcStation(int staB, List<string> inOut, out List<string> vars, out List<string> fits, out string useThis)
