@@ -755,7 +755,7 @@ namespace TelreTro
             // limit user selection to Frame level only; user chooses Station, Frame levels
             //
             Cursor.Current = Cursors.WaitCursor;
-            string oldString = treeView1.SelectedNode?.FullPath ?? "";
+            string oldString = treeView1.SelectedNode.FullPath;
             UserSelectedStation = "";
             UserSelectedFrame = "";
             // TreeView FullPath uses '\' by default. [0] is the station node text and [1] is the
@@ -777,7 +777,7 @@ namespace TelreTro
             {
                 string msg = "Selection MUST be a 'frame:' node\r\n";
                 msg += "\r\n";
-                msg += "      present selected:  " + treeView1.SelectedNode?.ToString().Trim() + "\r\n";
+                msg += "      present selected:  " + treeView1.SelectedNode.ToString().Trim() + "\r\n";
                 msg += "\r\n";
                 msg += "Re-Select a FRAME\r\n";
                 MessageBox.Show(msg);

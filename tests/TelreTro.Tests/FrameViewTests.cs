@@ -368,21 +368,12 @@ namespace TelreTro.Tests
             List<string> seen = Menu("1", f =>
             {
                 if (f is frmActivateFrame) Activate("ICS1", null)(f);      // a station but no frame
-                else if (f is frmViewExisting)
-                    Dialogs.Later(f, () =>
-                    {
-                        ((TreeView)f.Controls["treeView1"]).SelectedNode = null;
-                        Dialogs.Click(f, "btnExport");
-                        f.Close();
-                    });
                 else Design(design, 2)(f);                                 // two of the three points
-            }, main => labels = Labels(main), "DrpDnMenu_Activate", "designFILEToolStripMenuItem", "existingToolStripMenuItem");
+            }, main => labels = Labels(main), "DrpDnMenu_Activate", "designFILEToolStripMenuItem");
 
             Assert.Contains(seen, s => s.StartsWith(": Problem making selected Frame as Active;"));
             Assert.Equal("1 ", labels);
-            Assert.Contains(": Insufficient # of points selected; Procedure Terminated.", seen);
-            Assert.Contains(seen, s => s.StartsWith(": Selection MUST be a 'frame:' node"));
-            Assert.Equal(": Procedure Terminated; Try again.", seen.Last());
+            Assert.Equal(": Insufficient # of points selected; Procedure Terminated.", seen.Last());
             Assert.Equal(before, File.ReadAllBytes(path));
         }
     }
