@@ -301,8 +301,7 @@ namespace TransformDialogForm
         /// <summary>
         /// Saves the calculated transforms, one record per station FROM ICS&lt;n&gt; TO ICS&lt;base&gt;
         /// in the layout Combine2Transforms writes, numbered "TRANSFORM_CALC|&lt;N&gt;" with N one more
-        /// than the highest already stored. With GlobalVars.DeleteFrames set, earlier transforms of
-        /// the same stations to the base are deleted first.
+        /// than the highest already stored.
         /// </summary>
         public void btnAccept_Click(object sender, EventArgs e)
         {
@@ -331,7 +330,6 @@ namespace TransformDialogForm
                 foreach (StaTransform aTransform in CalcdTransforms)
                 {
                     string FromName = "ICS" + aTransform.StaNum;
-                    if (GlobalVars.DeleteFrames) DeleteOldTransforms(aDB, AllRecs, FromName, BaseName);
                     string StatusTxt = "WORSTFIT=" + aTransform.WorstFit.ToString("0.0####") + " | " +
                                        "RMSFIT=" + aTransform.RMSFit.ToString("0.0####") + " | " +
                                        "STATUS=" + aTransform.Status;
@@ -354,26 +352,6 @@ namespace TransformDialogForm
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
-        }
-
-        /// <summary>
-        /// Deletes the transform records FROM FromName TO ToName found in AllRecs.
-        /// </summary>
-        void DeleteOldTransforms(FileDb aDB, Table AllRecs, string FromName, string ToName)
-        {
-            FilterExpressionGroup OldHVDs = new FilterExpressionGroup();
-            List<string> HVDs = AllRecs.Select(r => r.GetValues().Select(v => v.ToString().Trim().ToUpper()).ToList())
-                .Where(v => v[4].Contains("TRANSFORM_CALC") && v[11] == FromName && v[12] == ToName).Select(v => v[4]).Distinct().ToList();
-            if (HVDs.Count == 0) return;
-            foreach (string HVD in HVDs)
-            {
-                OldHVDs.Add(BoolOpEnum.Or, new FilterExpression("H | V | D", HVD, ComparisonOperatorEnum.Equal, MatchTypeEnum.IgnoreCase));
-            }
-            FilterExpressionGroup OldTransforms = new FilterExpressionGroup();
-            OldTransforms.Add(BoolOpEnum.And, new FilterExpression("Transform FROM", FromName, ComparisonOperatorEnum.Equal, MatchTypeEnum.IgnoreCase));
-            OldTransforms.Add(BoolOpEnum.And, new FilterExpression("Transform TO", ToName, ComparisonOperatorEnum.Equal, MatchTypeEnum.IgnoreCase));
-            OldTransforms.Add(BoolOpEnum.And, OldHVDs);
-            aDB.DeleteRecords(OldTransforms);
         }
 
         /// <summary>

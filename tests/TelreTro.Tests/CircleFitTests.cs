@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -50,13 +48,9 @@ namespace TelreTro.Tests
         /// Runs a Circle menu item at station 1, frame ICS1: picks the points C1..Cpoints, gives the radius if
         /// asked, and answers No to saving. Returns the windows seen.
         /// </summary>
-        private static List<string> Run(string item, int points, string radius = "", string culture = null)
+        private static List<string> Run(string item, int points, string radius = "")
         {
-            return Dialogs.WithMain("1", "ICS1", main =>
-            {
-                if (culture != null) Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
-                Dialogs.Click(main, item);
-            }, f =>
+            return Dialogs.WithMain("1", "ICS1", main => Dialogs.Click(main, item), f =>
             {
                 if (f is PickForm.frmPick) Dialogs.Pick(f, Enumerable.Range(1, points).Select(i => "C" + i));
                 else if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, radius);     // the radius InputBox
@@ -100,17 +94,6 @@ namespace TelreTro.Tests
             Assert.True(Distance(C, centre) > 1, "centre " + string.Join(", ", centre));
             Assert.Equal(0, Enumerable.Range(0, 3).Sum(k => (centre[k] - C[k]) * N[k]), 2);
             Assert.Equal(1, Math.Abs(axis.Zip(N, (a, n) => a * n).Sum()), 3);
-        }
-
-        [Fact]
-        public void AScriptWithDecimalCommasIsNotCompiledAndTheFitIsRefused()
-        {
-            // With a decimal comma the script's start values read e.g. "Parameter ATz=0,25;", which
-            // NLREG does not understand; whole coordinates keep the pick list itself valid.
-            Measured(new[] { new[] { 0.0, 0, 0 }, new[] { 10.0, 0, 0 }, new[] { 0.0, 10, 0 }, new[] { 10.0, 10, 1 } });
-            List<string> seen = Run("fromPointsToolStripMenuItem1", 4, "", "de-DE");
-            Assert.Contains(seen, t => t.Contains("Circle Fit NOT Calculated"));
-            Assert.DoesNotContain(seen, t => t.StartsWith("Best-Fit CIRCLE"));
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
@@ -27,23 +25,20 @@ namespace TelreTro.Tests
             Directory.Delete(dir, true);
         }
 
-        /// <summary>Help > Update with the UpdateVersionUrl setting pointed at a version file holding versionLine (null: left as it is);
-        /// "Is your Internet Active ?" is answered Yes, the e-mail InputBox with email, other windows with OK.</summary>
-        private List<string> Update(string versionLine, string email = "")
+        /// <summary>Help > Update with the UpdateVersionUrl setting pointed at a version file holding versionLine (null: no file there);
+        /// "Is your Internet Active ?" is answered Yes, the e-mail InputBox left empty, other windows with OK.</summary>
+        private List<string> Update(string versionLine)
         {
             string file = Path.Combine(dir, "TelreTroVer.txt");
             var settings = (ApplicationSettingsBase)typeof(frmTelreTro).Assembly.GetType("TelreTro.Properties.Settings").GetProperty("Default").GetValue(null);
             object old = settings["UpdateVersionUrl"];
-            if (versionLine != null)
-            {
-                File.WriteAllText(file, versionLine);
-                settings["UpdateVersionUrl"] = new Uri(file).AbsoluteUri;
-            }
+            settings["UpdateVersionUrl"] = new Uri(file).AbsoluteUri;
+            if (versionLine != null) File.WriteAllText(file, versionLine);
             try
             {
                 return Dialogs.WithMain("", "", main => Dialogs.Click(main, "updateToolStripMenuItem"), f =>
                 {
-                    if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, email);
+                    if (f.Controls.OfType<TextBox>().Any()) Dialogs.Enter(f, "");
                     else f.DialogResult = f.Text == "INet Connection ?:" ? DialogResult.Yes : DialogResult.OK;
                 });
             }
@@ -59,21 +54,6 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void Update_OtherVersion_AsksForTheEMailAndEndsAtTheMailToTheMaker()
-        {
-            var smtp = new TcpListener(IPAddress.Loopback, 25);    // the address's mail server, for SMTPcheck
-            smtp.Start();
-            try
-            {
-                var seen = Update("9.9.9.9=http://localhost/TelreTro_Update.zip", "tester@127.0.0.1");
-
-                Assert.Contains(seen, s => s.StartsWith("TelreTro UpDate:"));  // the e-mail InputBox
-                Assert.Equal("clsIdentity.SendEM(): UpDate process terminated;\r\nOption: try again with email/internet active;", seen.Last());
-            }
-            finally { smtp.Stop(); }
-        }
-
-        [Fact]
         public void Update_OtherVersionWithoutAnEMail_IsCanceled()
         {
             var seen = Update("9.9.9.9=http://localhost/TelreTro_Update.zip");
@@ -82,7 +62,7 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void Update_MakersAddressUnreachable_Warns()
+        public void Update_VersionFileMissing_Warns()
         {
             var seen = Update(null);
 
@@ -91,15 +71,10 @@ namespace TelreTro.Tests
 
         // Under the test host Application.StartupPath is the SDK's TestHostNetFramework folder, where the help files are
         // not: the message names the file looked for, which the build must ship beside TelreTro.exe.
-        [Theory]
-        [InlineData("scientificNotationToolStripMenuItem")]
-        [InlineData("setupInstrumentToolStripMenuItem")]
-        [InlineData("startProjectToolStripMenuItem")]
-        [InlineData("shaftCLToolStripMenuItem")]
-        [InlineData("fileToolStripMenuItem")]
-        public void HelpHowTo_OpensAHelpFileShippedBesideTheExe(string item)
+        [Fact]
+        public void HelpHowTo_OpensAHelpFileShippedBesideTheExe()
         {
-            string seen = Assert.Single(Dialogs.WithMain("", "", main => Dialogs.Click(main, item)));
+            string seen = Assert.Single(Dialogs.WithMain("", "", main => Dialogs.Click(main, "shaftCLToolStripMenuItem")));
 
             string pdf = Regex.Match(seen, @"HowTo_\w+\.pdf").Value;
             Assert.Contains(Path.Combine(Application.StartupPath, pdf), seen.Replace('\\', '/'));

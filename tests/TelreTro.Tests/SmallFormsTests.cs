@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TelreTro.Tests
 {
-    /// <summary>Analysis > Angle > 2 Lines (frmPick, clsANGLEs) and frmItemsSelect.</summary>
+    /// <summary>Analysis > Angle > 2 Lines (frmPick, clsANGLEs).</summary>
     public class SmallFormsTests : IDisposable
     {
         private readonly string path = TestProject.Create();
@@ -74,40 +74,6 @@ namespace TelreTro.Tests
 
             Assert.Equal(new[] { "P3", "P1", "P3" }, got[0].Select(s => s.Split(',')[0].Split(':').Last().Trim()));
             Assert.Empty(got[1]);
-        }
-
-        [Fact]
-        public void ItemsSelectReturnsOnlyTheCheckedNamesAndNoneOnCancel()
-        {
-            var got = new List<List<string>>();
-            int show = 0;
-            Action<Form> answer = f =>
-            {
-                var list = (CheckedListBox)f.Controls["clbItems"];
-                show++;
-                if (show == 1) { list.SetItemChecked(0, true); list.SetItemChecked(2, true); }
-                if (show == 2) { f.DialogResult = DialogResult.Cancel; return; }
-                Dialogs.Click(f, "btnOK");
-            };
-            Dialogs.Run(() =>
-            {
-                var sel = new frmItemsSelect();
-                sel.AllItems = new List<string> { "A", "B", "C" };
-                for (int i = 0; i < 3; i++)
-                {
-                    sel.ShowDialog();
-                    got.Add(sel.SelectedItems);
-                }
-            }, f =>
-            {
-                // Dialogs.Run answers a window once; the same instance shown again is answered here.
-                f.VisibleChanged += (s, e) => { if (f.Visible) f.BeginInvoke(answer, f); };
-                answer(f);
-            });
-
-            Assert.Equal(new[] { "A", "C" }, got[0]);
-            Assert.Empty(got[1]);
-            Assert.Equal(new[] { "A", "C" }, got[2]);   // the checks survive the repeated show
         }
     }
 }

@@ -21,7 +21,6 @@ namespace TelreTro.Tests
         public TransformDialogTests()
         {
             GlobalVars.UserSelection = "";
-            GlobalVars.DeleteFrames = false;
         }
 
         public void Dispose()
@@ -159,27 +158,6 @@ namespace TelreTro.Tests
             Assert.Empty(seen);
             int n;
             Assert.Empty(Transforms(out n));
-        }
-
-        [Fact]
-        public void HiddenAcceptAppendsAndWithDeleteFramesReplacesTheEarlierTransform()
-        {
-            AddPoints(5);
-            Dialogs.Run(() =>
-            {
-                foreach (bool delete in new[] { false, false, true })
-                {
-                    frmTransformDialog d = Hidden(path, true);
-                    GlobalVars.DeleteFrames = delete;
-                    d.btnAccept_Click(null, EventArgs.Empty);
-                    d.Dispose();
-                }
-            });
-            GlobalVars.DeleteFrames = false;
-            int n;
-            string[] t = Assert.Single(Transforms(out n));
-            Assert.Equal("TRANSFORM_CALC|3", t[4]);
-            Assert.Equal(12, n);    // the eleven points and the last transform
         }
     }
 }
