@@ -133,7 +133,7 @@ namespace TelreTro
                         {
                             GlobalVars.origDBfilespec = "";
                             MessageBox.Show("LogOn [Canceled] by user");
-                            Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                            this.Text = " TelreTro: no databse selected.";
                             theFileDb.Dispose();
                             return;
                         }
@@ -188,7 +188,7 @@ namespace TelreTro
 
                                 GlobalVars.origDBfilespec = "";
                                 MessageBox.Show("LogOn [Canceled]");
-                                Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                                this.Text = " TelreTro: no databse selected.";
                                 theFileDb.Close();
                                 theFileDb.Dispose();
                                 return;
@@ -217,7 +217,7 @@ namespace TelreTro
                         {
                             GlobalVars.origDBfilespec = "";
                             MessageBox.Show("LogOn [Canceled] by user");
-                            Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                            this.Text = " TelreTro: no databse selected.";
                             theFileDb.Close();
                             theFileDb.Dispose();
                             return;
@@ -349,7 +349,7 @@ namespace TelreTro
                             MessageBox.Show("user has selected DB:  \r\n" + GlobalVars.origDBfilespec + "\r\nThis can NOT be used.");
                             GlobalVars.origDBfilespec = "";
                             MessageBox.Show("LogOn [Canceled]");
-                            Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                            this.Text = " TelreTro: no databse selected.";
                             theFileDb.Close();
                             theFileDb.Dispose();
                             return;
@@ -362,7 +362,7 @@ namespace TelreTro
                         {
                             GlobalVars.origDBfilespec = "";
                             MessageBox.Show("LogOn [Canceled]");
-                            Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                            this.Text = " TelreTro: no databse selected.";
                             theFileDb.Close();
                             theFileDb.Dispose();
                             return;
@@ -425,7 +425,7 @@ namespace TelreTro
                     Msg = Msg + "  " + ex.Message + "\r\n";
                     Msg += " Procedure Terminated.";
                     MessageBox.Show(Msg);
-                    Form.ActiveForm.Text = " TelreTro: no databse selected.";
+                    this.Text = " TelreTro: no databse selected.";
                     if (theFileDb.IsOpen) theFileDb.Close();
                 }
                 if (theFileDb.IsOpen) theFileDb.Close();
@@ -826,6 +826,8 @@ namespace TelreTro
             }
             else
             {
+                // The saved location is kept: with CenterScreen the form would be centred after Load.
+                StartPosition = FormStartPosition.Manual;
                 WindowState = Properties.Settings.Default.F1State;
                 // A saved minimized state is opened as Normal so the application does not start
                 // hidden.
@@ -1621,7 +1623,8 @@ namespace TelreTro
             // get largest sta rec num in orig db
             int theInt;
             // Imported points go to a new station one above the largest in the database. For
-            // example, largest station 3 gives station "4" and frame "ICS4".
+            // example, largest station 3 gives station "4" and frame "ICS4"; with no station yet
+            // (-1) the import is station "1", as stations are 1 based.
             sb.GetDBlargestStaNum(GlobalVars.origDBfilespec, out theInt);
 
             // use a dup DB;  in case populate goes awry
@@ -1659,7 +1662,7 @@ namespace TelreTro
                 {
                     hdrs.Add(flds[i].Name);
                 }
-                string stn3D = (Convert.ToInt32(theInt) + 1).ToString().Trim();
+                string stn3D = (Math.Max(Convert.ToInt32(theInt), 0) + 1).ToString().Trim();
                 int cnt = 0;
                 StreamReader reader = File.OpenText(loiginDb2beUpdtd);
                 reader = File.OpenText(loiginDb2beUpdtd);

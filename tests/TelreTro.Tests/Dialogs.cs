@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -56,15 +55,10 @@ namespace TelreTro.Tests
             return seen;
         }
 
-        [DllImport("libX11")]
-        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-
         /// <summary>
         /// Runs body in the main window, shown at the given active station and frame (Mono lists a form in
         /// Application.OpenForms, where the program looks it up, only once shown). Its Load is detached: under
-        /// the test host Assembly.GetEntryAssembly() is null. Some branches write to Form.ActiveForm, which under
-        /// Mono with no window manager is the window holding the X input focus, so it gets the focus, as a click
-        /// on its menu would give it. Modal windows go to answer, as in Run.
+        /// the test host Assembly.GetEntryAssembly() is null. Modal windows go to answer, as in Run.
         /// </summary>
         public static List<string> WithMain(string station, string frame, Action<frmTelreTro> body, Action<Form> answer = null)
         {
@@ -75,8 +69,6 @@ namespace TelreTro.Tests
                 main.Controls["lblActiveStation"].Text = station;
                 main.Controls["lblActiveFrame"].Text = frame;
                 main.Show();
-                FieldInfo display = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("DisplayHandle", BindingFlags.NonPublic | BindingFlags.Static);
-                XSetInputFocus((IntPtr)display.GetValue(null), main.Handle, 1, IntPtr.Zero);
                 try { body(main); }
                 finally { main.Dispose(); }
             }, answer);

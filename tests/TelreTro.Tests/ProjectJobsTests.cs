@@ -81,15 +81,17 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void OpenFile_FileThatIsNotAProjectDatabase_IsRefused()
+        public void OpenFile_FileThatIsNotAProjectDatabase_IsRefusedAndTheProgramGoesOn()
         {
             string path = Path.Combine(dir, "notes.3DB");
             File.WriteAllText(path, "PtName,X,Y,Z\r\nP1,1,2,3\r\n");
+            string title = null;
 
-            var seen = Menu("DrpDnMenu_FileOpenFile", path);
+            var seen = Menu("DrpDnMenu_FileOpenFile", path, m => title = m.Text);
 
             Assert.Contains(seen, s => s.Contains("_Not a TelreTro project DataBase (.3DB)"));
-            Assert.Contains(": LogOn [Canceled]", seen);
+            Assert.Equal(": LogOn [Canceled]", seen.Last());
+            Assert.Equal(" TelreTro: no databse selected.", title);
             Assert.Equal("", GlobalVars.origDBfilespec);
             Assert.Equal("PtName,X,Y,Z\r\nP1,1,2,3\r\n", File.ReadAllText(path));
         }
@@ -109,20 +111,20 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void Import_CsvOfPoints_BecomesANewStationOfMeasuredRecords()
+        public void Import_CsvOfPoints_BecomesStation1OfANewProjectThenTheNextStation()
         {
             string path = TestProject.Create(dir);
-            TestProject.AddPoint(path, 1, "P1", 1, 2, 3);
             string csv = Path.Combine(dir, "fiducials.csv");
             File.WriteAllText(csv, "F1,10,0,0\r\n\r\nF2,0,10,5.5\r\n");     // a blank line is skipped
 
-            var seen = Menu("importToolStripMenuItem", csv);
+            var seen = Menu("importToolStripMenuItem", csv).Concat(Menu("importToolStripMenuItem", csv));
 
+            Assert.Contains(seen, s => s.Contains("# of points imported= 2\r\nPoints imported as Frame: ICS1"));
             Assert.Contains(seen, s => s.Contains("# of points imported= 2\r\nPoints imported as Frame: ICS2"));
             var rows = TestProject.Records(path);
-            Assert.Equal(3, rows.Count);
-            string[] f2 = rows[2];
-            Assert.Equal(new[] { "3", "M", "F2", "2", "gon | gon | inch", "ICS2", "0 | 10 | 5.5", "0 | 10 | 5.5", "ICS2", "ICS2", ":", "imported: " + csv },
+            Assert.Equal(new[] { "1", "1", "2", "2" }, rows.Select(r => r[3]));
+            string[] f2 = rows[3];
+            Assert.Equal(new[] { "4", "M", "F2", "2", "gon | gon | inch", "ICS2", "0 | 10 | 5.5", "0 | 10 | 5.5", "ICS2", "ICS2", ":", "imported: " + csv },
                 new[] { f2[0], f2[1], f2[2], f2[3], f2[5], f2[6], f2[7], f2[9], f2[11], f2[12], f2[15], f2[18] });
             Assert.Equal(3, f2[4].Split('|').Length);
         }
@@ -181,7 +183,8 @@ namespace TelreTro.Tests
         }
 
         // A start of the program as Program.Main runs it, in its own AppDomain (so that Load finds TelreTro.exe as
-        // the entry assembly); once the window shows, Closer reads it back, sets the size and COM# when asked, closes it.
+        // the entry assembly); once the window shows, Closer reads it back, sets the size, location and COM# when asked,
+        // closes it.
         private static void Closer()
         {
             new Thread(() =>
@@ -192,10 +195,11 @@ namespace TelreTro.Tests
                 f.Invoke((Action)(() =>
                 {
                     var d = AppDomain.CurrentDomain;
-                    d.SetData("seen", f.Size + " " + f.Controls["lblComNum"].Text + " " + GlobalVars.InstCOMnum);
+                    d.SetData("seen", f.Size + " " + f.Controls["lblComNum"].Text + " " + GlobalVars.InstCOMnum + " " + f.Location);
                     if (d.GetData("set") != null)
                     {
                         f.Size = new Size(700, 300);
+                        f.Location = new Point(100, 60);
                         f.Controls["lblComNum"].Text = "COM7";
                     }
                     f.Close();
@@ -222,14 +226,14 @@ namespace TelreTro.Tests
         }
 
         [Fact]
-        public void Start_WindowSizeAndComNumberSavedAtClosing_ComeBackAtTheNextStart()
+        public void Start_WindowSizeLocationAndComNumberSavedAtClosing_ComeBackAtTheNextStart()
         {
             string old = Environment.GetEnvironmentVariable("XDG_DATA_HOME");  // where Mono keeps user.config
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", dir);
             try
             {
-                Assert.Equal("{Width=650, Height=250}  ", Start(true));  // nothing saved yet
-                Assert.Equal("{Width=700, Height=300} COM7 COM7", Start(false));
+                Assert.StartsWith("{Width=650, Height=250}   ", Start(true));  // nothing saved yet
+                Assert.Equal("{Width=700, Height=300} COM7 COM7 {X=100,Y=60}", Start(false));
             }
             finally { Environment.SetEnvironmentVariable("XDG_DATA_HOME", old); }
         }
