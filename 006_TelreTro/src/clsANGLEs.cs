@@ -98,6 +98,7 @@ namespace TelreTro
                 {
                     double ang = Math.Atan2(u[a] * v[b] - u[b] * v[a], u[a] * v[a] + u[b] * v[b]) * 180.0 / Math.PI;
                     if (ang < 0) ang += 360.0;
+                    ang = Math.Round(ang, 4) % 360.0;   // a hair below 0 wraps to 360, which shows as 0
                     s360 = ang.ToString("0.0000");
                     s180 = (ang > 180.0 ? 360.0 - ang : ang).ToString("0.0000");
                 }

@@ -98,7 +98,7 @@ namespace TelreTro
             {
                 for (int i = 0; i < nPts; i++)
                 {
-                    string typed = Microsoft.VisualBasic.Interaction.InputBox("Enter the object coordinates  x', y', z'  of point  " + names[i] + ":", title + ":", "");
+                    string typed = Microsoft.VisualBasic.Interaction.InputBox("Point  " + names[i] + ":  enter the object coordinates  x', y', z'", title + ":", "");
                     // a blank answer (or Cancel) ends the procedure
                     if (typed.Trim() == "") return;
 

@@ -33,6 +33,7 @@ namespace PickForm
             this.lblInstructions.Name = "lblInstructions";
             this.lblInstructions.Size = new System.Drawing.Size(936, 130);
             this.lblInstructions.TabIndex = 0;
+            this.lblInstructions.UseMnemonic = false;
             // 
             // lblAvailable
             // 

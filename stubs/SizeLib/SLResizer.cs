@@ -1,6 +1,6 @@
 // Stand-in for the commercial Klik SizeLib v3 resizer: only the members the forms' designer code
-// uses. When the form is resized it rescales the bounds of every control in proportion to
-// MainContainerStartSize.
+// uses. When the form is resized it rescales the bounds of every control in proportion to the
+// client size it had when its window was made, after the font autoscaling of its constructor.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -16,6 +16,7 @@ namespace Klik.Windows.Forms.SizeLib.v3
     public class SLResizer : Component, ISupportInitialize
     {
         private readonly Dictionary<Control, Rectangle> startBounds = new Dictionary<Control, Rectangle>();
+        private Size start;
 
         public SLResizer(IContainer container)
         {
@@ -30,11 +31,17 @@ namespace Klik.Windows.Forms.SizeLib.v3
 
         public void BeginInit() { }
 
-        /// <summary>The designer code has set MainContainer and added its controls: their bounds now are the start bounds.</summary>
+        /// <summary>The designer code has set MainContainer and added its controls. The autoscaling that follows
+        /// in the constructor resizes the form and places the controls itself, so the start bounds are taken
+        /// when the window is made, and resizes before that are left alone.</summary>
         public void EndInit()
         {
+            MainContainer.HandleCreated += (s, e) =>
+            {
+                start = MainContainer.ClientSize;
+                Remember(MainContainer);
+            };
             MainContainer.Resize += MainContainer_Resize;
-            Remember(MainContainer);
         }
 
         private void Remember(Control parent)
@@ -48,7 +55,7 @@ namespace Klik.Windows.Forms.SizeLib.v3
 
         private void MainContainer_Resize(object sender, System.EventArgs e)
         {
-            Size start = MainContainerStartSize;
+            if (start.IsEmpty) return;
             Size now = MainContainer.ClientSize;
             double fx = (double)now.Width / start.Width;
             double fy = (double)now.Height / start.Height;

@@ -93,10 +93,15 @@ namespace TelreTro.Tests
             Stations(1);
             string labels = null;
             List<string> stations = null;
-            List<string> seen = Menu("1", Activate("New_Station", null, f => stations = Items(f, "lstbxAvailableStas")),
-                main => labels = Labels(main), "DrpDnMenu_Activate");
+            bool buttonsInside = false;
+            List<string> seen = Menu("1", Activate("New_Station", null, f =>
+            {
+                stations = Items(f, "lstbxAvailableStas");
+                buttonsInside = new[] { "btnAccept", "btnCancel" }.All(b => f.ClientRectangle.Contains(f.Controls[b].Bounds));
+            }), main => labels = Labels(main), "DrpDnMenu_Activate");
 
             Assert.Equal(new[] { "New_Station", "ICS1" }, stations);
+            Assert.True(buttonsInside);
             Assert.Contains(seen, s => s.StartsWith("Warning:: New ACTIVE STATION") && s.Contains("New       ACTIVE Sta#:  2"));
             Assert.Equal("2 ICS2", labels);
             List<string[]> added = TestProject.Records(path).Skip(5).ToList();
