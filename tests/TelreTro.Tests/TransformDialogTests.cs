@@ -56,13 +56,13 @@ namespace TelreTro.Tests
             return all.Where(v => v[4].Contains("TRANSFORM_CALC")).ToList();
         }
 
-        private static frmTransformDialog Hidden(string db, bool bundle)
+        private static frmTransformDialog Hidden(string db)
         {
             var d = new frmTransformDialog();
             d.lblDataBaseFilespec.Text = db;
             d.txtBaseStaNum.Text = "1";
-            if (bundle) d.rbBundle.Checked = true;
-            else { d.rbSecondaryStation.Checked = true; d.txtSecondaryStaNum.Text = "2"; }
+            d.rbSecondaryStation.Checked = true;
+            d.txtSecondaryStaNum.Text = "2";
             d.txtFixScaleValue.Text = "1";
             d.btnCalculateTransform_Click(null, EventArgs.Empty);
             return d;
@@ -149,7 +149,7 @@ namespace TelreTro.Tests
             AddPoints(2);
             List<string> seen = Dialogs.Run(() =>
             {
-                frmTransformDialog d = Hidden(path, false);
+                frmTransformDialog d = Hidden(path);
                 double fit;
                 Assert.False(double.TryParse(d.txtWorstFit.Text, out fit));
                 d.btnAccept_Click(null, EventArgs.Empty);
