@@ -25,6 +25,7 @@ namespace DRV_USER_HVD
                 cStatus = "86";
             }
             P.Close();
+            P.Dispose();
 
         }
     }

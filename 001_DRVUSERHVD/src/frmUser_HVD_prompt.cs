@@ -76,24 +76,33 @@ namespace DRV_USER_HVD
                 if (txtV.Text.Count(x => x == ':') != 2) { ERR_OCCURED_HDE = true; }
 
 
-                //VALIDATE - Degrees and Minutes should be integer data type
-                String[] Proc1 = txtH.Text.Split(':');
-                Int32 TestINT = -1;
-                // The length test short-circuits before indexing, so text with fewer than two
-                // colons cannot throw here.
-                if (Proc1.Length < 3 ||
-                    !Int32.TryParse(Proc1[0], out TestINT) ||
-                    TestINT.ToString().Contains('.'))
+                //VALIDATE - Degrees and Minutes should be integer data type, Seconds a number; in H and in V
+                foreach (String field in new[] { txtH.Text, txtV.Text })
                 {
-                    ERR_OCCURED_HDE = true;
-                }
+                    String[] Proc1 = field.Split(':');
+                    Int32 TestINT = -1;
+                    // The length test short-circuits before indexing, so text with fewer than two
+                    // colons cannot throw here.
+                    if (Proc1.Length < 3 ||
+                        !Int32.TryParse(Proc1[0], out TestINT) ||
+                        TestINT.ToString().Contains('.'))
+                    {
+                        ERR_OCCURED_HDE = true;
+                    }
 
-                TestINT = -1;
-                if (Proc1.Length < 3 ||
-                    !int.TryParse(Proc1[1], out TestINT) ||
-                    TestINT.ToString().Contains('.'))
-                {
-                    ERR_OCCURED_HDE = true;
+                    TestINT = -1;
+                    if (Proc1.Length < 3 ||
+                        !int.TryParse(Proc1[1], out TestINT) ||
+                        TestINT.ToString().Contains('.'))
+                    {
+                        ERR_OCCURED_HDE = true;
+                    }
+
+                    double TestSEC;
+                    if (Proc1.Length < 3 || !double.TryParse(Proc1[2], out TestSEC))
+                    {
+                        ERR_OCCURED_HDE = true;
+                    }
                 }
 
                 ////////////////////////////////////////////////////////////

@@ -376,6 +376,7 @@ namespace DRV_USER_XYZ
                     if (strArray2.Length < 4)
                     {
                         int num3 = (int)MessageBox.Show("Unexpected format at Pick File; Procedure Terminated.");
+                        frmPickPoint.Dispose();
                         return;
                     }
                     this.txtX.Text = strArray2[1].Trim();
@@ -383,6 +384,7 @@ namespace DRV_USER_XYZ
                     this.txtZ.Text = strArray2[3].Trim();
                 }
             }
+            frmPickPoint.Dispose();
         }
 
         protected override void Dispose(bool disposing)

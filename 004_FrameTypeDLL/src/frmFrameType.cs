@@ -149,6 +149,7 @@ namespace FrameTypeDLL
                 }
             }
             frmZoom.ShowDialog();
+            frmZoom.Dispose();
         }
 
         private void picbxPL1_Click(object sender, EventArgs e)
@@ -164,6 +165,7 @@ namespace FrameTypeDLL
                 }
             }
             frmZoom.ShowDialog();
+            frmZoom.Dispose();
         }
 
         private void picbxSC2_Click(object sender, EventArgs e)
@@ -179,6 +181,7 @@ namespace FrameTypeDLL
                 }
             }
             frmZoom.ShowDialog();
+            frmZoom.Dispose();
         }
 
         private void picbxPLP_Click(object sender, EventArgs e)
@@ -194,6 +197,7 @@ namespace FrameTypeDLL
                 }
             }
             frmZoom.ShowDialog();
+            frmZoom.Dispose();
         }
 
         private void picbxOBJ_Click(object sender, EventArgs e)
@@ -209,6 +213,7 @@ namespace FrameTypeDLL
                 }
             }
             frmZoom.ShowDialog();
+            frmZoom.Dispose();
         }
 
         /// <summary>

@@ -218,11 +218,11 @@ namespace GenComSysDLL
         {
             txtResults_Text = "";
 
-            // An empty or unreadable input file ends the calculation silently, leaving the results
-            // text empty and the status as it was.
-            try { if (new System.IO.FileInfo(StaAFilespec).Length == 0) return; }
+            // An empty input file, where no selected point was matched, ends the calculation with
+            // a status; an unreadable one ends it silently, leaving the results text empty.
+            try { if (new System.IO.FileInfo(StaAFilespec).Length == 0) { aStatusDLL = "DLL problem: 3 or more Common Points Required"; return; } }
             catch { return; }
-            try { if (new System.IO.FileInfo(StaBFilespec).Length == 0) return; }
+            try { if (new System.IO.FileInfo(StaBFilespec).Length == 0) { aStatusDLL = "DLL problem: 3 or more Common Points Required"; return; } }
             catch { return; }
             System.IO.StreamReader Frame1 = File.OpenText(StaAFilespec);
             System.IO.StreamReader Frame2 = File.OpenText(StaBFilespec);
@@ -1445,9 +1445,7 @@ namespace GenComSysDLL
 
             listPtNames = listPtNames.ConvertAll(d => d.Replace(ColName_PtNames.ToUpper() + ":", "").ToUpper().Trim());
             XYZs = XYZs.ConvertAll(d => d.Replace(ColName_XYZ.ToUpper() + ":", "").ToUpper().Trim());
-            // The tolerance prefix is stripped using the coordinate column's name, so any "TOL-X |
-            // TOL-Y | TOL-Z:" prefix stays in the values.
-            XYZts = XYZts.ConvertAll(d => d.Replace(ColName_XYZ.ToUpper() + ":", "").ToUpper().Trim());
+            XYZts = XYZts.ConvertAll(d => d.Replace(ColName_XYZTolerance.ToUpper() + ":", "").ToUpper().Trim());
 
             lstICS_PtName_XYZtXtYtZ = new List<string>();
             if (listPtNames.Count != XYZs.Count) return;
@@ -1515,7 +1513,7 @@ namespace GenComSysDLL
 
             listPtNames = listPtNames.ConvertAll(d => d.Replace(ColName_PtNames.ToUpper() + ":", "").ToUpper().Trim());
             XYZs = XYZs.ConvertAll(d => d.Replace(ColName_XYZ.ToUpper() + ":", "").ToUpper().Trim());
-            XYZts = XYZts.ConvertAll(d => d.Replace(ColName_XYZ.ToUpper() + ":", "").ToUpper().Trim());
+            XYZts = XYZts.ConvertAll(d => d.Replace(ColName_XYZTolerance.ToUpper() + ":", "").ToUpper().Trim());
 
             lstICS_PtName_XYZtXtYtZ = new List<string>();
             if (listPtNames.Count != XYZs.Count) return;
@@ -1647,9 +1645,9 @@ namespace GenComSysDLL
             while (true)
             {
                 PassNum = PassNum + 1;
+                NumberOfPts = lstNamesOfPoints.Count();
                 for (var i = 0; i < MaxStaNum; i++)
                 {
-                    NumberOfPts = lstNamesOfPoints.Count();
                     NewStaNum = i + 1;
                     lstInstrs_Common_Pts = "";
                     newCommonPts.Clear();

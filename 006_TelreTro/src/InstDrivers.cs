@@ -51,14 +51,15 @@ namespace TelreTro
             bool mismatched = false;
             for (int ls = 0; ls < outList.Count; ls++)
             {
-                // A name holding any lower-case letter is set to "" rather than removed, so it
-                // still takes a slot in the list.
+                // A name holding any lower-case letter is set to "", and the blanks are removed
+                // after the loop.
                 if (outList[ls].ToUpper() != outList[ls])
                 {
                     mismatched = true;
                     outList[ls] = "";
                 }
             }
+            outList.RemoveAll(n => n == "");
 
 
             // add after verifying validity
@@ -89,8 +90,8 @@ namespace TelreTro
             // indent the actual drivers for better hierarchical display
             for (int ow = 0; ow < outList.Count(); ow++)
             {
-                // Headings end with ":" and stay flush left; every other entry, blanked ones
-                // included, gets the six-space indent.
+                // Headings end with ":" and stay flush left; every other entry gets the
+                // six-space indent.
                 if (outList[ow].Trim().EndsWith(":"))
                 {
                     continue;

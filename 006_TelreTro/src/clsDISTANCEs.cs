@@ -240,10 +240,8 @@ namespace TelreTro
                 {
                     RejectedPicks.Add(theSelectedPts[i]);
 
-                    // Only a parse failure on record 2 stops the run. A parse failure on record 0
-                    // or 1 is rejected and skipped, so the plane is then built from whatever
-                    // values the variables still hold.
-                    if (i == 2)
+                    // A parse failure on records 0 to 2 stops the run, as a short record does.
+                    if (i < 3)
                     {
                         Status = "86";
 
@@ -430,7 +428,7 @@ namespace TelreTro
                 {
                     RejectedPicks.Add(theSelectedPts[i]);
 
-                    if (i == 2)
+                    if (i < 3)
                     {
                         Status = "86";
 

@@ -41,16 +41,16 @@ namespace TelreTro
 				string[] ptArr = theSelectedPts[i].Split(',');
 
                 bool gotX = false;
-                double UnX;
-                gotX = double.TryParse(ptArr[1], out UnX);
+                double UnX = 0;
+                gotX = ptArr.Length > 3 && double.TryParse(ptArr[1], out UnX);
 
                 bool gotY = false;
-                double UnY;
-                gotY = double.TryParse(ptArr[2], out UnY);
+                double UnY = 0;
+                gotY = ptArr.Length > 3 && double.TryParse(ptArr[2], out UnY);
 
                 bool gotZ = false;
-                double UnZ;
-                gotZ = double.TryParse(ptArr[3], out UnZ);
+                double UnZ = 0;
+                gotZ = ptArr.Length > 3 && double.TryParse(ptArr[3], out UnZ);
                                 
                 if(!gotX | !gotY | !gotZ)  OkPt = false;
 
@@ -121,16 +121,16 @@ namespace TelreTro
                 string[] ptArr = theSelectedPts[i].Split(',');
 
                 bool gotX = false;
-                double UnX;
-                gotX = double.TryParse(ptArr[1], out UnX);
+                double UnX = 0;
+                gotX = ptArr.Length > 3 && double.TryParse(ptArr[1], out UnX);
 
                 bool gotY = false;
-                double UnY;
-                gotY = double.TryParse(ptArr[2], out UnY);
+                double UnY = 0;
+                gotY = ptArr.Length > 3 && double.TryParse(ptArr[2], out UnY);
 
                 bool gotZ = false;
-                double UnZ;
-                gotZ = double.TryParse(ptArr[3], out UnZ);
+                double UnZ = 0;
+                gotZ = ptArr.Length > 3 && double.TryParse(ptArr[3], out UnZ);
 
                 if (!gotX | !gotY | !gotZ) OkPt = false;
 
@@ -192,10 +192,16 @@ namespace TelreTro
                 }
 
                 Names.Add(wArr[0]);
-                
-                X.Add(Convert.ToDouble(wArr[1]));
-                Y.Add(Convert.ToDouble(wArr[2]));
-                Z.Add(Convert.ToDouble(wArr[3]));
+
+                double wX, wY, wZ;
+                if (!double.TryParse(wArr[1], out wX) | !double.TryParse(wArr[2], out wY) | !double.TryParse(wArr[3], out wZ))
+                {
+                    theRejectedRecs.Add(theSelectedPts[i]);
+                    Status = "86"; return;
+                }
+                X.Add(wX);
+                Y.Add(wY);
+                Z.Add(wZ);
             }
 
             double direcx = X[1] - X[0];

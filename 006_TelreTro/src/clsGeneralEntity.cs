@@ -254,7 +254,7 @@ namespace TelreTro
                         string[] AllData2 = DistCalcdPointList[x1].Split(',');
                         st2 = st2 + AllData2[0] + ":";
                     }
-                    Save_Pref = " | Line= " + theLPt[0] + ":" + theLPt2[0] + " | Pt= " +EntityPoints;
+                    Save_Pref = " | Line= " + theLPt[0] + ":" + theLPt2[0] + " | Pt= " + st2;
                     needToSaveToDB = true;
 
                     #endregion
@@ -328,7 +328,7 @@ namespace TelreTro
                         string[] AllData2 = DistCalcdPointList[x1].Split(',');
                         st2 = st2 + AllData2[0] + ":";
                     }
-                    Save_Pref = " | Line= " + theLPt[0] + ":" + theLPt2[0] + " | Pt= " + EntityPoints;
+                    Save_Pref = " | Plane= " + theLPt[0] + ":" + theLPt2[0] + " | Pt= " + st2;
                     needToSaveToDB = true;
 
                     #endregion

@@ -99,6 +99,7 @@ namespace TelreTro
                         else
                         {
                             s.Disconnect(true);
+                            s.Close();
                             Status = "OK";
                             return;
                         }

@@ -274,8 +274,8 @@ namespace TelreTro
                     string Record1 = "";
                     string Record2 = "";
                     DoesTransformAlreadyExist(TheBaseSta, FrameName, out boolTransAlreadyExists, out Record1, out Record2);
-                    // A single missing tie abandons the whole loop. Any points gathered so far are
-                    // discarded at the reset after the loop.
+                    // A missing tie, or one whose parameters cannot be read, abandons the whole
+                    // loop. Any points gathered so far are discarded at the reset after the loop.
                     if (!boolTransAlreadyExists)
                     {
                         AllTransformsExist = false;
@@ -297,6 +297,11 @@ namespace TelreTro
                     string aScale;
                     int aStatus;
                     GetFrameTransformParams(DBfilespec, FrameName, TheBaseSta, out aRx, out aRy, out aRz, out aTx, out aTy, out aTz, out aScale, out aStatus);
+                    if (aStatus != 0)
+                    {
+                        AllTransformsExist = false;
+                        break;
+                    }
 
                     // Get ICS points from this station
 
@@ -3029,9 +3034,9 @@ namespace TelreTro
                 string aTy = "";
                 string aTz = "";
                 string aScale = "";
-                // Equal records, including both empty, are treated as a usable direct transform,
-                // so no combine is attempted. With both empty the parameters stay blank.
-                if (Record1.Trim().ToUpper() == Record2.Trim().ToUpper()) goodTransform = true;
+                // Equal records are treated as a usable direct transform, so no combine is
+                // attempted. Both empty is no transform and goes to the combine, which fails.
+                if (Record1.Trim() != "" & Record1.Trim().ToUpper() == Record2.Trim().ToUpper()) goodTransform = true;
 
                 if (Record1.Trim() != "")
                 {
@@ -3571,7 +3576,7 @@ namespace TelreTro
 
             STATIONS = STATIONS.Replace("|", "");
             List<string> theStaNums = new List<string>();
-            string[] STATIONSx = STATIONS.Split(',');
+            string[] STATIONSx = STATIONS.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < STATIONSx.Length; i++)
             {
                 theStaNums.Add(STATIONSx[i].Trim());

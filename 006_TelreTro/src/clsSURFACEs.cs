@@ -271,7 +271,7 @@ namespace TelreTro
                     double TotSum = 0;
                     double Dist1 = 0;
                     int iCnt = 0;
-                    for (int i = 0; i < iRecs; i++)
+                    for (int i = 0; i < XP.Count; i++)
                     {
                         iCnt += 1;
                         Dist1 = Math.Sqrt(Math.Pow(dXav - XP[i], 2) + Math.Pow(dYav - YP[i], 2) + Math.Pow(dZav - ZP[i], 2));
@@ -384,8 +384,8 @@ namespace TelreTro
                 int iSuccess = 0; long iErr = objNLREG.Initialize(0);
                 iSuccess = Convert.ToInt32(objNLREG.CompileFile(sFile));
                 iErr = objNLREG.Compute();
-                // Only the CompileFile result decides success.
-                if (iSuccess >= 1)
+                // The script must compile and the computation succeed.
+                if (iSuccess >= 1 & iErr == 0)
                 {
                     if (Math.Abs(CirRadi) > 0)
                     {
@@ -543,10 +543,11 @@ namespace TelreTro
                             }
                             else
                             {
-                                Double dist2 = Math.Sqrt(Math.Pow((AllSpaceX - CenX), 2) + Math.Pow((AllSpaceY - CenY), 2) + Math.Pow((AllSpaceZ - CenZ), 2));
-                                // The sign depends on whether the point is nearer to or farther
-                                // from the centre than the radius. Points at or beyond the radius
-                                // get a positive distance and points inside get a negative one.
+                                Double dist2 = Math.Sqrt(Math.Pow((XX - CenX), 2) + Math.Pow((YY - CenY), 2) + Math.Pow((ZZ - CenZ), 2));
+                                // The sign depends on whether the point, projected onto the
+                                // circle plane, is nearer to or farther from the centre than the
+                                // radius. Points at or beyond the radius get a positive distance
+                                // and points inside get a negative one.
                                 if (dist2 >= Math.Abs(RPlane1))
                                 {
                                     Distances.Insert(i, Math.Abs(Distances[i]));
@@ -633,6 +634,8 @@ namespace TelreTro
                     // Sample standard deviation of the signed deviations. Unlike the plane fit,
                     // there is no lower bound on the number of points.
                     SD = Math.Sqrt(((Double)iCnt * SUM2Dist2 - SUMDist * SUMDist) / ((Double)iCnt * ((Double)iCnt - 1))); //STDEV
+                    // A point that did not project holds the marker, so SD is the marker too.
+                    if (iOnPlane != 0) SD = 9191.1919;
                     for (int i = 0; i < Fits.Count; i++)
                     {
                         // The separator here is "," with no space, unlike the ", " used in the

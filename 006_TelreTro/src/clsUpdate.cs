@@ -38,7 +38,7 @@ namespace TelreTro
             {
                 if (File.Exists(saveToPath))
                 {
-                    var online_version_content = File.ReadAllText(saveToPath).Split('='); //Separate version and download link from online file 
+                    var online_version_content = File.ReadAllText(saveToPath).Split(new[] { '=' }, 2); //Separate version and download link from online file 
 
                     string v = "";
                     if (online_version_content.Length == 2)
@@ -182,8 +182,8 @@ namespace TelreTro
                         string Server = "smtp.gmail.com";
                         int aPort = 587;
 
-                        string un = "<smtp-user>";
-                        string pw = "<smtp-app-password>";
+                        string un = Properties.Settings.Default.SmtpUser;
+                        string pw = Properties.Settings.Default.SmtpPassword;
                         if (String.IsNullOrEmpty(UserID)) UserID = "ComputerName_UnSpecified";
                         string FromName = UserID;
                         string FromEMaddress = UserEM;

@@ -648,6 +648,7 @@ namespace TelreTro
                         {
                             System.Windows.Forms.MessageBox.Show("Problem allocating selected Frame as Active, Procedure Terminated.");
                             dummyLabel5.Text = "";
+                            dlgTransFunc1.Dispose();
                             goto CleanUpAndBypassAssignmentOutCancel;
                         }
                         double comSysAccuracyCheck = 0.09;
@@ -688,6 +689,7 @@ namespace TelreTro
                             {
                                 System.Windows.Forms.MessageBox.Show("Procedure Terminated.");
                                 dummyLabel5.Text = "";
+                                dlgTransFunc1.Dispose();
                                 goto CleanUpAndBypassAssignmentOutCancel;
                             }
                         }
@@ -780,7 +782,7 @@ namespace TelreTro
                 // calls made since then. It is cleared before display so it is shown only once.
                 if (GlobalVars.globalMsg.Trim() != "")
                 {
-                    frmTextViewer txtViewUnknowns = new frmTextViewer();
+                    using (frmTextViewer txtViewUnknowns = new frmTextViewer())
                     {
                         txtViewUnknowns.button1.Visible = false;
                         txtViewUnknowns.button2.Visible = false;
@@ -955,9 +957,13 @@ namespace TelreTro
 
                 if (tmpString.Trim().ToUpper() == "NEW_STATION")
                 {
-                    int newStationNum = -1;
-                    bool intResult = int.TryParse(selectedStation, out newStationNum);
-                    if (!intResult) newStationNum = -1;
+                    // As at Accept, the new station is the highest listed station number plus one.
+                    int newStationNum = 1;
+                    foreach (object listedSta in lstbxAvailableStas.Items)
+                    {
+                        int listedNum;
+                        if (int.TryParse(listedSta.ToString().Trim().ToUpper().Replace("ICS", ""), out listedNum) && listedNum >= newStationNum) newStationNum = listedNum + 1;
+                    }
 
                     // The warning starts above MaxStationsNum minus 5. Exactly the maximum is
                     // flagged as the last station, and anything above it is refused.
@@ -977,6 +983,7 @@ namespace TelreTro
                             System.Windows.Forms.MessageBox.Show(msg);
                             tmpString = "";
                             selectedStation = "-1";
+                            lstbxAvailableStas.ClearSelected();
                             goto CleanUpAndExit;
                         }
                     }

@@ -420,12 +420,13 @@ namespace TelreTro
 								fileDb.AddRecord(fieldValues);
 								fileDb.Close();
 							}
-							catch
+							catch (Exception ex)
 							{
 								if (fileDb.IsOpen)
 								{
 									fileDb.Close();
 								}
+								MessageBox.Show("Sensor change NOT logged to DataBase:\r\n" + ex.Message);
 							}
 						}
 						else
@@ -489,8 +490,7 @@ namespace TelreTro
 			}
 			if (!(text2 == "") && !this.lstbxInstruments.SelectedItem.ToString().Trim().EndsWith(":"))
 			{
-				// This number is only checked and shown. PollInstrument passes
-				// GlobalVars.InstCOMnum to the driver, which changes only on Accept.
+				// This number is checked here, and PollInstrument passes it to the driver.
 				int.TryParse(this.txtComNum.Text, out int num);
 				bool flag = true;
 				if (text2.Trim().ToUpper() == "USER_HVD".ToUpper())
@@ -772,7 +772,9 @@ namespace TelreTro
 						object obj = Activator.CreateInstance(types[num]);
 						object[] array = new object[7];
 						array[0] = InstName;
-						string text7 = GlobalVars.InstCOMnum.Trim();
+						// The shown dialog tests the number typed in it; a hidden instance, as
+						// frmMeasure makes, polls the accepted one.
+						string text7 = (this.Visible ? this.txtComNum.Text : GlobalVars.InstCOMnum).Trim();
 						array[1] = text7;
 						array[2] = text2;
 						array[3] = text3;

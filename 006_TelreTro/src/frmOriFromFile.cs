@@ -58,6 +58,7 @@ namespace TelreTro
 		        errors = "File Does NOT Exist:" + "\r\n";
 		        errors = errors + " " + fileSpec + "\r\n";
 		        errors += " Re-Select";
+		        System.Windows.Forms.MessageBox.Show(errors);
 	        }
 	        else
             {
@@ -121,6 +122,7 @@ namespace TelreTro
 			            System.Windows.Forms.MessageBox.Show(s1);
 			            desgnFile = new List<string>();
 			            mReader.Close();
+                        this.UseWaitCursor = false;
                         return ;
                     }
                 }
@@ -197,6 +199,7 @@ namespace TelreTro
 				        s = s + "Procedure Terminated.";
 				        System.Windows.Forms.MessageBox.Show(s,"Warning @ frmOriFromFile.btnCalculate:");
 				        desgnFile = new List<string>();
+                        this.UseWaitCursor = false;
                         return ;
                     }
 		        }
@@ -220,6 +223,7 @@ namespace TelreTro
                 this.Cursor = Cursors.Default;
 		        System.Windows.Forms.MessageBox.Show("No ACTIVE Station found; Procedure Terminated.","Warning @ frmOriFromFile:");
 		        desgnFile = new List<string>();
+                this.UseWaitCursor = false;
                 return ;
             }
 
@@ -367,10 +371,11 @@ namespace TelreTro
 
 				        File.Copy(tempFile, dbPoints, true);
 				        File.Delete(tempFile);
+				        this.UseWaitCursor = false;
 				        return ;
                     }
 
-			        if (CalcFrame == UerFrame)
+			        if (CalcFrame.SequenceEqual(UerFrame))
                     {
                         this.Cursor = Cursors.Default;
 
@@ -379,6 +384,7 @@ namespace TelreTro
 
 				        File.Copy(tempFile, dbPoints, true);
 				        File.Delete(tempFile);
+				        this.UseWaitCursor = false;
 				        return ;
                     }
 			
@@ -413,6 +419,7 @@ namespace TelreTro
 					        desgnFile = new List<string>();
 					        File.Copy(tempFile, dbPoints, true);
 					        File.Delete(tempFile);
+					        this.UseWaitCursor = false;
 					        return ;
                         }
                     }

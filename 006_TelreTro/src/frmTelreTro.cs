@@ -285,7 +285,10 @@ namespace TelreTro
 
                             indexForLastRec -= 1;
                             if (indexForLastRec < 0)
+                            {
+                                noRecordFound = true;   // no record qualifies
                                 break;
+                            }
                             theMostRecentRecord = thTbl[indexForLastRec].ToString();
                         }
                         if (!noRecordFound)
@@ -1518,9 +1521,9 @@ namespace TelreTro
                 return;
             }
             clsMiscFunction sb = new clsMiscFunction();
+            StreamReader reader = null;
             if (File.Exists(loiginDb2beUpdtd))
             {
-                StreamReader reader = File.OpenText(loiginDb2beUpdtd);
                 try
                 {
                     reader = File.OpenText(loiginDb2beUpdtd);
@@ -1565,6 +1568,7 @@ namespace TelreTro
                                 theMessage += "           field order:     PtName, Xn, Yn, Zn\r\n";
                                 theMessage += "           ex:         Pt1, -2.0, .00000091, 1.6789E-17\r\n";
                                 MessageBox.Show(theMessage);
+                                reader.Close();
                                 MessageBox.Show("Edit your Import File\r\nProcedure Terminated.");
                                 return;
                             }
@@ -1597,6 +1601,7 @@ namespace TelreTro
                                         theMessage += "   Note, Not Allowed:\r\n";
                                         theMessage += "       " + extraMsg + "\r\n";
                                         MessageBox.Show(theMessage);
+                                        reader.Close();
                                         MessageBox.Show("Edit your Import File\r\nProcedure Terminated.");
                                         return;
                                     }
@@ -1607,7 +1612,7 @@ namespace TelreTro
                 }
                 catch(Exception Ex)
                 {
-                    reader.Close();
+                    reader?.Close();
                     MessageBox.Show(Ex.Message + "\r\nProcedure Terminated.");
                     return;
                 }
@@ -1664,7 +1669,6 @@ namespace TelreTro
                 }
                 string stn3D = (Math.Max(Convert.ToInt32(theInt), 0) + 1).ToString().Trim();
                 int cnt = 0;
-                StreamReader reader = File.OpenText(loiginDb2beUpdtd);
                 reader = File.OpenText(loiginDb2beUpdtd);
                 // Second pass: the validated lines are read again and each becomes one new record.
                 string line = reader.ReadLine();
@@ -1739,6 +1743,7 @@ namespace TelreTro
             }
             catch (Exception Ex)
             {
+                reader?.Close();
                 MessageBox.Show("Problem @ Import:\r\n" + Ex.Message);
                 yikes = true;           // don't delete Bkp
             }

@@ -148,14 +148,14 @@ namespace TelreTro
 
 
             Cursor.Current = Cursors.WaitCursor;
-            StreamWriter outFPs;
-            outFPs = File.CreateText(theSaveFileName);
+            StreamWriter outFPs = null;
 
             int numLinesWritten = 0;
-            // Only the writes are inside the try. On failure, the count of lines already written
-            // is reported, and the partial file stays on disk.
+            // The file is opened and written inside the try. On failure, the count of lines
+            // already written is reported, and the partial file stays on disk.
             try
             {
+                outFPs = File.CreateText(theSaveFileName);
                 for (int i = 0; i < theFramePoints2.Count; i++)
                 {
                     outFPs.WriteLine(theFramePoints2[i]);
@@ -165,7 +165,7 @@ namespace TelreTro
             catch (Exception exc)   // file in use by other program, empty array, etc
             {
 
-                outFPs.Close();
+                outFPs?.Close();
                 Cursor.Current = Cursors.Default;
 
                 string theMsg = "Problem Saving Export Data:\r\n";
@@ -671,8 +671,8 @@ namespace TelreTro
                 {
             
                     // The viewer's buttons are hidden so that it only shows text. It is shown only
-                    // when the clipboard text is not blank, and the saved clipboard is restored
-                    // afterwards.
+                    // when the clipboard text is not blank; the saved clipboard is restored after
+                    // the tree is built.
                     frmTextViewer frm = new frmTextViewer();
                     frm.button1.Visible = false;
                     frm.button2.Visible = false;
@@ -698,8 +698,6 @@ namespace TelreTro
                         frm.Show();
                     }
                     Clipboard.Clear();
-                    if (theSaveClip.Trim() != "")
-                        Clipboard.SetText(theSaveClip);
                 }
                 theDB.Close();
             }
@@ -710,7 +708,8 @@ namespace TelreTro
                 MessageBox.Show("No Data Found");
                 this.Close();
             }
-
+            if (theSaveClip.Trim() != "")
+                Clipboard.SetText(theSaveClip);
 
 
             fw.Close();
@@ -755,7 +754,7 @@ namespace TelreTro
             // limit user selection to Frame level only; user chooses Station, Frame levels
             //
             Cursor.Current = Cursors.WaitCursor;
-            string oldString = treeView1.SelectedNode.FullPath;
+            string oldString = treeView1.SelectedNode?.FullPath ?? "";
             UserSelectedStation = "";
             UserSelectedFrame = "";
             // TreeView FullPath uses '\' by default. [0] is the station node text and [1] is the
@@ -777,7 +776,7 @@ namespace TelreTro
             {
                 string msg = "Selection MUST be a 'frame:' node\r\n";
                 msg += "\r\n";
-                msg += "      present selected:  " + treeView1.SelectedNode.ToString().Trim() + "\r\n";
+                msg += "      present selected:  " + treeView1.SelectedNode?.ToString().Trim() + "\r\n";
                 msg += "\r\n";
                 msg += "Re-Select a FRAME\r\n";
                 MessageBox.Show(msg);
@@ -1157,7 +1156,7 @@ namespace TelreTro
             // The arguments are tab-separated: file path, handedness, then the X, Y and Z column
             // names.
             string argu = csvFilePath + tab + "RH" + tab + "X" + tab + "Y" + tab + "Z";  // filespec, Handedness, X col, Y col, z col
-            Process.Start("Viewer3D.exe", argu);
+            Process.Start(Path.Combine(drive, "Viewer3D.exe"), argu);
 
         }
 

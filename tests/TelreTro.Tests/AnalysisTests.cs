@@ -85,6 +85,24 @@ namespace TelreTro.Tests
             Assert.Equal(distance, Math.Abs(double.Parse(saved[4].Split('|').Last())), 6);
         }
 
+        // a short or unreadable pick is rejected; among the picks that define the line or plane it ends the run
+        [Theory]
+        [InlineData("clsDISTANCEs", "DistPointsToPlane", "PO,0,0,x PZ5,0,0,5 PQ,3,4,5", "86")]
+        [InlineData("clsDISTANCEs", "DistPointsToLine", "PO,0,0,x PX10,10,0,0 PQ,3,4,5", "86")]
+        [InlineData("clsEntityPOINT", "EntityIntersectionLineToPlane", "PQ,3,4,5 PR,3,4,x PO,0,0,0 PZ5,0,0,5", "86")]
+        [InlineData("clsEntityPOINT", "EntityPOINT_Average", "PO,0,0,0 PX10,10,0,0 PQ", null)]
+        public void ABadPickIsRejected(string cls, string method, string picks, string status)
+        {
+            var parameters = typeof(frmTelreTro).Assembly.GetType("TelreTro." + cls).GetMethod(method).GetParameters();
+            object[] args = new object[parameters.Length];
+            args[0] = picks.Split(' ').ToList();
+            Dialogs.Run(() => TestProject.Call(cls, method, args));
+
+            string bad = picks.Split(' ').Single(p => p.Contains("x") || p.Split(',').Length < 4);
+            Assert.Contains(bad, (List<string>)args[Array.FindIndex(parameters, p => p.Name.Contains("Rejected"))]);
+            if (status != null) Assert.Equal(status, args[parameters.Length - 1]);
+        }
+
         [Fact]
         public void AReservedEntityNameIsRefusedAndAskedAgain()
         {

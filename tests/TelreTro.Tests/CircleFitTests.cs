@@ -84,6 +84,18 @@ namespace TelreTro.Tests
             Assert.Equal(1, Math.Abs(axis.Zip(N, (a, n) => a * n).Sum()), 5);
         }
 
+        // a record that is not name,x,y,z is left out of the fit, also when the radius is estimated
+        [Fact]
+        public void ARecordThatIsNotNameXyzIsLeftOut()
+        {
+            MeasuredArc();
+            List<string> picks = TestProject.Records(path).Select(r => r[2] + "," + r[7].Replace(" | ", ",")).Concat(new[] { "C7" }).ToList();
+            object[] args = { picks, null, null, "", null, null, null };
+            Dialogs.Run(() => TestProject.Call("clsSURFACEs", "BestFitCircleTo3Dpoints", args));
+            Assert.Equal("", args[6]);
+            Assert.Equal(50, double.Parse((string)args[3]), 2);
+        }
+
         [Fact]
         public void FromPointsWithRadiusKeepsTheRadiusAndMovesTheCentre()
         {

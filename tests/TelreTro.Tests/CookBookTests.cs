@@ -107,6 +107,15 @@ namespace TelreTro.Tests
             }
         }
 
+        [Fact]
+        public void ConvertICStoFrame_AFrameWithNoTie_Fails()
+        {
+            object[] args = { path, "NOFRAME", "1", new List<string> { "P1 | 1 | 2 | 3" }, null, null, null };
+            Dialogs.Run(() => TestProject.Misc("Convert_ICStoFrame", args));
+            Assert.Equal("86", args[6]);
+            Assert.Empty((List<string>)args[5]);
+        }
+
         [Theory]
         [InlineData("P1 P2", "VT1 Required: 3 ICS Points")]
         [InlineData("P1 P2 P8", "Points do NOT define the Frame")]

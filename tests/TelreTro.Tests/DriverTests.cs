@@ -40,18 +40,24 @@ namespace TelreTro.Tests
             Assert.Equal(new[] { "1", ".040", "2" }, shown.Skip(1));
         }
 
-        /// <summary>Polls once with the prompt answered by entries: "name=text" fills a box, a bare name checks a radio button.</summary>
+        /// <summary>Polls once with the prompt answered by entries: "name=text" fills a box, a bare name checks a radio button;
+        /// a prompt left open after button is cancelled. Message boxes are answered with OK.</summary>
         private static string[] Poll(string driver, string entries, string button, out List<string> seen)
         {
             string[] r = new string[5];
             seen = Dialogs.Run(() => new frmInstruments().PollInstrument(driver, out r[0], out r[1], out r[2], out r[3], out r[4]), f =>
             {
+                if (f.Controls.Find("btnCancel", true).Length == 0) { f.DialogResult = DialogResult.OK; return; }
                 foreach (string e in entries.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] kv = e.Split('=');
                     if (kv.Length == 2) Dialogs.Find(f, kv[0]).Text = kv[1]; else ((RadioButton)Dialogs.Find(f, kv[0])).Checked = true;
                 }
-                Dialogs.Click(f, button);
+                Dialogs.Later(f, () =>
+                {
+                    Dialogs.Click(f, button);
+                    if (f.Visible) Dialogs.Click(f, "btnCancel");
+                });
             });
             return r;
         }
@@ -66,6 +72,17 @@ namespace TelreTro.Tests
             Assert.Single(seen);
             Assert.Equal(new[] { h, v, d }, r.Take(3).Select(x => Math.Round(double.Parse(x), 9)));
             Assert.Equal("", r[4]);
+        }
+
+        // d:m:s needs whole degrees and minutes and a number of seconds, in V as in H
+        [Theory]
+        [InlineData("txtH=90:0:5.4|txtV=4x:0:0")]
+        [InlineData("txtH=90:0:x|txtV=45:0:0")]
+        public void TestCom_HvdDmsEntryThatIsNotANumberIsRefused(string angles)
+        {
+            string[] r = Poll("USER_HVD", "rbANG_DMS|rbCMU_Inch|txtD=10|" + angles, "btnOK", out List<string> seen);
+            Assert.Contains(seen, s => s.Contains("Data entry ERROR or NOT complete"));
+            Assert.Equal(new[] { "0", "86" }, new[] { r[2], r[4] });
         }
 
         [Theory]

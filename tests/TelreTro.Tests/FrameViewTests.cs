@@ -250,6 +250,14 @@ namespace TelreTro.Tests
             }
         }
 
+        [Fact]
+        public void EntityInventory_OfADatabaseWithNoStation_IsEmpty()
+        {
+            object[] args = { path, null };
+            TestProject.Misc("EntityInventory", args);
+            Assert.Empty((List<List<string>>)args[1]);
+        }
+
         /// <summary>A measured point as frmMeasure writes it (Entities lists a POINT by its frmMeasure note).</summary>
         private void Measured(int station, string name, double[] xyz)
         {

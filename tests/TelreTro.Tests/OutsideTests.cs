@@ -91,14 +91,22 @@ namespace TelreTro.Tests
             TestProject.AddPoint(path, 1, "P 2", 4.5, 0, -1);
             string transfer = Path.Combine(Application.StartupPath, "Viewer3DTransferFile.csv");
             List<string> shown = null;
+            string clip = null;
             try
             {
-                var seen = Dialogs.WithMain("1", "", main => Dialogs.Click(main, "existingToolStripMenuItem"), f =>
+                var seen = Dialogs.WithMain("1", "", main =>
+                {
+                    Clipboard.SetText("the user's text");
+                    Dialogs.Click(main, "existingToolStripMenuItem");
+                    clip = Clipboard.GetText();
+                }, f =>
                 {
                     if (!(f is frmViewExisting)) { f.DialogResult = DialogResult.OK; return; }
                     Dialogs.Later(f, () =>
                     {
                         var tree = (TreeView)Dialogs.Find(f, "treeView1");
+                        tree.SelectedNode = null;
+                        Dialogs.Click(f, "btnExport");      // nothing selected yet
                         tree.SelectedNode = tree.Nodes[0].Nodes[0];
                         shown = tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
                         Dialogs.Click(f, "btn3D");
@@ -106,7 +114,9 @@ namespace TelreTro.Tests
                     });
                 });
 
+                Assert.Contains(seen, s => s.Contains("Selection MUST be a 'frame:' node"));
                 Assert.Contains(seen, s => s.EndsWith("Select  All   frame: ICS1   Points ?"));
+                Assert.Equal("the user's text", clip);
                 Assert.Equal(2, shown.Count);
                 Assert.Equal(new[] { "P2,4.5,0,-1", "P1,1,2,3" }, File.ReadAllLines(transfer));
             }

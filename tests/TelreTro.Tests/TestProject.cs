@@ -73,11 +73,17 @@ namespace TelreTro.Tests
             return rows;
         }
 
-        /// <summary>Calls a method of the program's internal clsMiscFunction; ref and out values come back in args.</summary>
+        /// <summary>Calls a method of one of the program's internal classes; ref and out values come back in args.</summary>
+        public static void Call(string cls, string method, params object[] args)
+        {
+            Type type = typeof(frmTelreTro).Assembly.GetType("TelreTro." + cls);
+            type.GetMethod(method).Invoke(Activator.CreateInstance(type, true), args);
+        }
+
+        /// <summary>Calls a method of the program's internal clsMiscFunction.</summary>
         public static void Misc(string method, params object[] args)
         {
-            Type misc = typeof(frmTelreTro).Assembly.GetType("TelreTro.clsMiscFunction");
-            misc.GetMethod(method).Invoke(Activator.CreateInstance(misc, true), args);
+            Call("clsMiscFunction", method, args);
         }
 
         /// <summary>Asserts that got holds the values of want, each within tolerance.</summary>

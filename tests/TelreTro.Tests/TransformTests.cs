@@ -109,6 +109,35 @@ namespace TelreTro.Tests
             for (int i = 4; i < 7; i++) Assert.Equal(Truth[i], double.Parse(vars[i]), 0.02);
         }
 
+        // each entry is name, coordinates and tolerances, without the column labels
+        [Fact]
+        public void PointListsWithTolerances_HoldNoColumnLabels()
+        {
+            var g = new GenComSys();
+            g.GetICS_PtnameXYZtXtYtZ(false, db, 1, false, out List<string> ics);
+            g.Get_Sta_PtnameXYZs(db, 1, out List<string> sta);
+            Assert.NotEmpty(ics);
+            Assert.NotEmpty(sta);
+            Assert.All(ics.Concat(sta), s => Assert.DoesNotContain("TOL", s));
+        }
+
+        // names reach station 1 only through station 2, which reaches the primary station 4 through station 3
+        [Fact]
+        public void GenAComSys_FollowsTheCommonPointsAlongAChainOfStations()
+        {
+            string chain = TestProject.Create();
+            try
+            {
+                string[][] names = { new[] { "J", "K", "L", "G", "H", "I" }, new[] { "G", "H", "I", "D", "E", "F" },
+                    new[] { "D", "E", "F", "A", "B", "C" }, new[] { "A", "B", "C" } };
+                for (int s = 0; s < names.Length; s++)
+                    for (int i = 0; i < names[s].Length; i++) TestProject.AddPoint(chain, s + 1, names[s][i], s, i, i * i);
+                new GenComSys().GenAComSysBP(false, chain, 4, 99, out int passes, out string stations, out List<string> common);
+                Assert.Equal(new[] { "1", "2", "3", "4" }, stations.Split(',', ':').Where(n => n != "").OrderBy(n => n));
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(chain), true); }
+        }
+
         [Fact]
         public void CalcStation_FewerThanThreeMeasuredCommonPoints_Refused()
         {
