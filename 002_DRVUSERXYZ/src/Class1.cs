@@ -20,6 +20,7 @@ namespace DRV_USER_XYZ
                 cStatus = "86";
             }
             P.Close();
+            P.Dispose();
         }
     }
 }
