@@ -89,7 +89,7 @@ namespace DRV_USER_XYZ
             this.lstvPickPoint.ShowGroups = false;
             this.lstvPickPoint.Size = new Size(740, 373);
             this.lstvPickPoint.TabIndex = 0;
-            this.toolTip1.SetToolTip((Control)this.lstvPickPoint, "Select (check) ONE record");
+            this.toolTip1.SetToolTip(this.lstvPickPoint, "Select (check) ONE record");
             this.lstvPickPoint.UseCompatibleStateImageBehavior = false;
             this.lstvPickPoint.View = View.List;
             this.lstvPickPoint.ItemCheck += new ItemCheckEventHandler(this.lstvPickPoint_ItemCheck);
@@ -102,7 +102,7 @@ namespace DRV_USER_XYZ
             this.btnOK.Size = new Size(96, 30);
             this.btnOK.TabIndex = 1;
             this.btnOK.Text = "OK";
-            this.toolTip1.SetToolTip((Control)this.btnOK, "Accept the picked record");
+            this.toolTip1.SetToolTip(this.btnOK, "Accept the picked record");
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             //
@@ -120,9 +120,9 @@ namespace DRV_USER_XYZ
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(800, 460);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.btnOK);
-            this.Controls.Add((Control)this.lstvPickPoint);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.lstvPickPoint);
             this.Name = "frmPickPoint";
             this.Text = "Pick Point:";
             this.Load += new EventHandler(this.frmPickPoint_Load);

@@ -84,7 +84,7 @@ namespace DRV_USER_XYZ
                 this.NH = "0";
                 this.NV = "0";
                 this.SD = "0";
-                int num4 = (int)MessageBox.Show(str, "DRV_USER_XYZ:");
+                MessageBox.Show(str, "DRV_USER_XYZ:");
             }
             else
             {
@@ -101,7 +101,7 @@ namespace DRV_USER_XYZ
                 // Status 86 still saves the unit and closes, with all results "0".
                 if (aStatus == "86")
                 {
-                    int num4 = (int)MessageBox.Show("Problem with data;\r\n" +
+                    MessageBox.Show("Problem with data;\r\n" +
                         "Procedure Terminated.", "DRV_USER_XYZ:");
                     this.NH = "0";
                     this.NV = "0";
@@ -315,7 +315,7 @@ namespace DRV_USER_XYZ
             // Spreads a pasted "X,Y,Z" line in X across the three boxes when focus moves to Y.
             // Fields are not trimmed, "1,2" leaves Z as it was, and fields past the third are
             // dropped.
-            if (!this.txtX.Text.Contains<char>(','))
+            if (!this.txtX.Text.Contains(','))
                 return;
             string[] strArray = this.txtX.Text.Split(',');
             if (strArray.Length >= 1)
@@ -341,7 +341,7 @@ namespace DRV_USER_XYZ
             }
             else
             {
-                int num = (int)MessageBox.Show("Problem selecting pick file; Procedure Terminated.", "USER_XYZ:");
+                MessageBox.Show("Problem selecting pick file; Procedure Terminated.", "USER_XYZ:");
             }
         }
 
@@ -357,7 +357,7 @@ namespace DRV_USER_XYZ
             }
             else
             {
-                int num1 = (int)MessageBox.Show("File Not Found");
+                MessageBox.Show("File Not Found");
                 return;
             }
             frmPickPoint frmPickPoint = new frmPickPoint();
@@ -365,7 +365,7 @@ namespace DRV_USER_XYZ
             frmPickPoint.lstvPickPoint.MultiSelect = false;
             for (int index = 0; (long)index < length2; ++index)
                 frmPickPoint.lstvPickPoint.Items.Add(strArray[index]);
-            int num2 = (int)frmPickPoint.ShowDialog();
+            frmPickPoint.ShowDialog();
             for (int index = 0; index < frmPickPoint.lstvPickPoint.Items.Count; ++index)
             {
                 if (frmPickPoint.lstvPickPoint.Items[index].Checked)
@@ -375,7 +375,7 @@ namespace DRV_USER_XYZ
                     string[] strArray2 = frmPickPoint.lstvPickPoint.Items[index].Text.Trim().Split(',');
                     if (strArray2.Length < 4)
                     {
-                        int num3 = (int)MessageBox.Show("Unexpected format at Pick File; Procedure Terminated.");
+                        MessageBox.Show("Unexpected format at Pick File; Procedure Terminated.");
                         frmPickPoint.Dispose();
                         return;
                     }
@@ -398,7 +398,7 @@ namespace DRV_USER_XYZ
 
         private void InitializeComponent()
         {
-            this.components = (IContainer)new Container();
+            this.components = new Container();
             ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(frmUser_XYZ_prompt));
             this.groupBox1 = new GroupBox();
             this.rbCMU_Meter = new RadioButton();
@@ -424,18 +424,18 @@ namespace DRV_USER_XYZ
             ((ISupportInitialize)this.slResizer1).BeginInit();
             ((ISupportInitialize)this.pictureBox1).BeginInit();
             this.SuspendLayout();
-            this.groupBox1.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
-            this.groupBox1.Controls.Add((Control)this.rbCMU_Meter);
-            this.groupBox1.Controls.Add((Control)this.rbCMU_MM);
-            this.groupBox1.Controls.Add((Control)this.rbCMU_Foot);
-            this.groupBox1.Controls.Add((Control)this.rbCMU_Inch);
+            this.groupBox1.BackColor = Color.FromArgb(255, 255, 192);
+            this.groupBox1.Controls.Add(this.rbCMU_Meter);
+            this.groupBox1.Controls.Add(this.rbCMU_MM);
+            this.groupBox1.Controls.Add(this.rbCMU_Foot);
+            this.groupBox1.Controls.Add(this.rbCMU_Inch);
             this.groupBox1.Location = new Point(19, 12);
             this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new Size(225, 88);
             this.groupBox1.TabIndex = 4;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "Coordinate Measurement Unit:";
-            this.toolTip1.SetToolTip((Control)this.groupBox1, "Units of the axes coordinates");
+            this.toolTip1.SetToolTip(this.groupBox1, "Units of the axes coordinates");
             this.rbCMU_Meter.AutoSize = true;
             this.rbCMU_Meter.Location = new Point(151, 59);
             this.rbCMU_Meter.Name = "rbCMU_Meter";
@@ -452,7 +452,7 @@ namespace DRV_USER_XYZ
             this.rbCMU_MM.TabIndex = 2;
             this.rbCMU_MM.TabStop = true;
             this.rbCMU_MM.Text = "MM";
-            this.toolTip1.SetToolTip((Control)this.rbCMU_MM, "Millimeter");
+            this.toolTip1.SetToolTip(this.rbCMU_MM, "Millimeter");
             this.rbCMU_MM.UseVisualStyleBackColor = true;
             this.rbCMU_MM.CheckedChanged += new EventHandler(this.rbCMU_MM_CheckedChanged);
             this.rbCMU_Foot.AutoSize = true;
@@ -480,20 +480,20 @@ namespace DRV_USER_XYZ
             this.label1.Size = new Size(41, 20);
             this.label1.TabIndex = 2;
             this.label1.Text = "X = ";
-            this.txtX.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtX.BackColor = Color.FromArgb(255, 255, 192);
             this.txtX.Location = new Point(63, 124);
             this.txtX.Name = "txtX";
             this.txtX.Size = new Size(171, 20);
             this.txtX.TabIndex = 0;
-            this.toolTip1.SetToolTip((Control)this.txtX, "Enter X value using selected Unit. \r\nIF paste comma delimited text @ X, \r\nfirst 3 fields will be placed @ X,Y,Z respectively @ [Tab].");
+            this.toolTip1.SetToolTip(this.txtX, "Enter X value using selected Unit. \r\nIF paste comma delimited text @ X, \r\nfirst 3 fields will be placed @ X,Y,Z respectively @ [Tab].");
             this.txtX.TextChanged += new EventHandler(this.txtX_TextChanged);
             this.txtX.Validated += new EventHandler(this.txtX_Validated);
-            this.txtY.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtY.BackColor = Color.FromArgb(255, 255, 192);
             this.txtY.Location = new Point(63, 166);
             this.txtY.Name = "txtY";
             this.txtY.Size = new Size(171, 20);
             this.txtY.TabIndex = 1;
-            this.toolTip1.SetToolTip((Control)this.txtY, "Enter Y value using selected Unit.\r\n");
+            this.toolTip1.SetToolTip(this.txtY, "Enter Y value using selected Unit.\r\n");
             this.txtY.Enter += new EventHandler(this.txtY_Enter);
             this.label2.AutoSize = true;
             this.label2.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
@@ -502,12 +502,12 @@ namespace DRV_USER_XYZ
             this.label2.Size = new Size(41, 20);
             this.label2.TabIndex = 4;
             this.label2.Text = "Y = ";
-            this.txtZ.BackColor = Color.FromArgb((int)byte.MaxValue, (int)byte.MaxValue, 192);
+            this.txtZ.BackColor = Color.FromArgb(255, 255, 192);
             this.txtZ.Location = new Point(63, 207);
             this.txtZ.Name = "txtZ";
             this.txtZ.Size = new Size(171, 20);
             this.txtZ.TabIndex = 2;
-            this.toolTip1.SetToolTip((Control)this.txtZ, "Enter Z value using selected Unit.\r\n\r\n");
+            this.toolTip1.SetToolTip(this.txtZ, "Enter Z value using selected Unit.\r\n\r\n");
             this.lblD.AutoSize = true;
             this.lblD.Font = new Font("Microsoft Sans Serif", 12f, FontStyle.Bold, GraphicsUnit.Point, (byte)0);
             this.lblD.Location = new Point(15, 207);
@@ -520,7 +520,7 @@ namespace DRV_USER_XYZ
             this.btnPickFromFile.Size = new Size(102, 27);
             this.btnPickFromFile.TabIndex = 11;
             this.btnPickFromFile.Text = "Pick From File";
-            this.toolTip1.SetToolTip((Control)this.btnPickFromFile, "selecting will show file and allow a point selection.");
+            this.toolTip1.SetToolTip(this.btnPickFromFile, "selecting will show file and allow a point selection.");
             this.btnPickFromFile.UseVisualStyleBackColor = true;
             this.btnPickFromFile.Click += new EventHandler(this.btnPickFromFile_Click);
             this.btnSelectFilespec.Location = new Point(276, 256);
@@ -528,7 +528,7 @@ namespace DRV_USER_XYZ
             this.btnSelectFilespec.Size = new Size(102, 27);
             this.btnSelectFilespec.TabIndex = 13;
             this.btnSelectFilespec.Text = "select file";
-            this.toolTip1.SetToolTip((Control)this.btnSelectFilespec, "optional:  select a text file of form:\r\nPtName,Xn,Yn,Zn<cr>");
+            this.toolTip1.SetToolTip(this.btnSelectFilespec, "optional:  select a text file of form:\r\nPtName,Xn,Yn,Zn<cr>");
             this.btnSelectFilespec.UseVisualStyleBackColor = true;
             this.btnSelectFilespec.Click += new EventHandler(this.btnSelectFilespec_Click);
             this.btnOK.BackColor = Color.LawnGreen;
@@ -548,7 +548,7 @@ namespace DRV_USER_XYZ
             this.btnCancel.Text = "&Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            this.slResizer1.MainContainer = (Control)this;
+            this.slResizer1.MainContainer = this;
             this.slResizer1.MainContainerStartSize = new Size(390, 315);
             this.pictureBox1.Image = (Image)componentResourceManager.GetObject("pictureBox1.Image");
             this.pictureBox1.InitialImage = (Image)componentResourceManager.GetObject("pictureBox1.InitialImage");
@@ -569,19 +569,19 @@ namespace DRV_USER_XYZ
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(390, 315);
             this.ControlBox = false;
-            this.Controls.Add((Control)this.btnSelectFilespec);
-            this.Controls.Add((Control)this.lblFilespec);
-            this.Controls.Add((Control)this.btnPickFromFile);
-            this.Controls.Add((Control)this.pictureBox1);
-            this.Controls.Add((Control)this.btnCancel);
-            this.Controls.Add((Control)this.btnOK);
-            this.Controls.Add((Control)this.txtZ);
-            this.Controls.Add((Control)this.lblD);
-            this.Controls.Add((Control)this.txtY);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.txtX);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.groupBox1);
+            this.Controls.Add(this.btnSelectFilespec);
+            this.Controls.Add(this.lblFilespec);
+            this.Controls.Add(this.btnPickFromFile);
+            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtZ);
+            this.Controls.Add(this.lblD);
+            this.Controls.Add(this.txtY);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtX);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.groupBox1);
             this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
             this.Name = "frmUser_XYZ_prompt";
             this.Text = "USER_XYZ:";
