@@ -59,32 +59,31 @@ namespace DRV_USER_XYZ
             this.SD = "0";
             // True only if a unit is checked. With no saved unit none is, and OK is refused until
             // one is picked.
-            bool flag = false;
+            bool unitSelected = false;
             if (this.rbCMU_Inch.Checked)
-                flag = true;
+                unitSelected = true;
             if (this.rbCMU_Foot.Checked)
-                flag = true;
+                unitSelected = true;
             if (this.rbCMU_MM.Checked)
-                flag = true;
+                unitSelected = true;
             if (this.rbCMU_Meter.Checked)
-                flag = true;
-            double num1 = 0.0;
+                unitSelected = true;
+            double x = 0.0;
             // Parsing uses the current culture, so the decimal separator follows the Windows
             // region setting.
-            bool flag2 = double.TryParse(this.txtX.Text, out num1);
-            double num2 = 0.0;
-            bool flag3 = double.TryParse(this.txtY.Text, out num2);
-            double num3 = 0.0;
-            bool flag4 = double.TryParse(this.txtZ.Text, out num3);
+            bool xParsed = double.TryParse(this.txtX.Text, out x);
+            double y = 0.0;
+            bool yParsed = double.TryParse(this.txtY.Text, out y);
+            double z = 0.0;
+            bool zParsed = double.TryParse(this.txtZ.Text, out z);
             // Bad input shows a message but does not close, so the user can correct and retry.
-            if (!flag2 | !flag3 | !flag4 | !flag)
+            if (!xParsed | !yParsed | !zParsed | !unitSelected)
             {
-                string str = "Problem with your data entry;\r\n" +
-                    "Procedure Terminated.";
                 this.NH = "0";
                 this.NV = "0";
                 this.SD = "0";
-                MessageBox.Show(str, "DRV_USER_XYZ:");
+                MessageBox.Show("Problem with your data entry;\r\n" +
+                    "Procedure Terminated.", "DRV_USER_XYZ:");
             }
             else
             {
@@ -97,7 +96,7 @@ namespace DRV_USER_XYZ
                 // Coordinates become inches, the unit the caller expects of SD, as the HVD
                 // prompt converts: a foot is 12 in, 25.4 mm make an inch, a meter is 1000/25.4 in.
                 double toInch = this.rbCMU_Foot.Checked ? 12d : this.rbCMU_MM.Checked ? 1d / 25.4 : this.rbCMU_Meter.Checked ? 39.37007874015748 : 1d;
-                this.CalcHVD(num1 * toInch, num2 * toInch, num3 * toInch, out strD, out strH1, out strV1, out strH2, out strV2, out aStatus);
+                this.CalcHVD(x * toInch, y * toInch, z * toInch, out strD, out strH1, out strV1, out strH2, out strV2, out aStatus);
                 // Status 86 still saves the unit and closes, with all results "0".
                 if (aStatus == "86")
                 {
@@ -145,66 +144,66 @@ namespace DRV_USER_XYZ
             strV2 = "0";
             // Atan2 gives (-π, π], so 2π minus it lies in [π, 3π). The horizontal angle turns
             // clockwise from +X and can reach 600 gons before wrapping.
-            double num1 = Math.Atan2(Yn, Xn);
-            double num2 = 6.283185307179586 - num1;
-            double num3 = Xn * Xn + Yn * Yn + Zn * Zn;
+            double atan2Rad = Math.Atan2(Yn, Xn);
+            double hRad = (2.0 * Math.PI) - atan2Rad;
+            double sumOfSquares = Xn * Xn + Yn * Yn + Zn * Zn;
             // A zero point returns "0" for every value with an empty status, which the caller
             // accepts as a result.
-            if (num3 <= 0.0)
+            if (sumOfSquares <= 0.0)
                 return;
-            double num4 = Math.Acos(Zn / Math.Sqrt(num3));
-            double num5 = Math.Sqrt(num3);
-            // 63.66197723675813 is 200/π, turning radians into gons. Acos gives 0..π, so V is 0
+            double vRad = Math.Acos(Zn / Math.Sqrt(sumOfSquares));
+            double distance = Math.Sqrt(sumOfSquares);
+            // Multiplying by 200/π turns radians into gons. Acos gives 0..π, so V is 0
             // along +Z and 200 along -Z.
-            double num6 = num4 * 63.66197723675813;
-            double num7 = num2 * 63.66197723675813;
-            double num8 = 9191.1919;
-            double num9 = 9191.1919;
-            double num10 = 9191.1919;
-            double num11 = 9191.1919;
+            double vGons = vRad * (200.0 / Math.PI);
+            double hGons = hRad * (200.0 / Math.PI);
+            double h1Gons = 9191.1919;
+            double h2Gons = 9191.1919;
+            double v1Gons = 9191.1919;
+            double v2Gons = 9191.1919;
             // Straight up or down: H comes from X and Y alone, and both vertical values equal V.
-            if (num6 == 0.0 || num6 == 400.0 || num6 == 200.0)
+            if (vGons == 0.0 || vGons == 400.0 || vGons == 200.0)
             {
-                if (num6 == 400.0)
-                    num6 = 0.0;
-                num10 = num6;
-                num11 = num10;
-                num8 = num7;
-                if (num8 == 400.0)
-                    num8 = 0.0;
-                num9 = num7 + 200.0;
-                if (num9 > 400.0)
-                    num9 -= 400.0;
-                if (num9 == 0.0)
-                    num9 = 400.0;
+                if (vGons == 400.0)
+                    vGons = 0.0;
+                v1Gons = vGons;
+                v2Gons = v1Gons;
+                h1Gons = hGons;
+                if (h1Gons == 400.0)
+                    h1Gons = 0.0;
+                h2Gons = hGons + 200.0;
+                if (h2Gons > 400.0)
+                    h2Gons -= 400.0;
+                if (h2Gons == 0.0)
+                    h2Gons = 400.0;
             }
-            else if (num6 > 200.0 && num6 < 400.0)
+            else if (vGons > 200.0 && vGons < 400.0)
             {
-                num9 = num2 * 63.66197723675813;
-                num11 = num4 * 63.66197723675813;
-                if (num11 == 400.0)
-                    num11 = 0.0;
-                num8 = num9 > 200.0 ? num9 - 200.0 : num9 + 200.0;
-                if (num8 == 400.0)
-                    num8 = 0.0;
-                num10 = 400.0 - num11;
+                h2Gons = hRad * (200.0 / Math.PI);
+                v2Gons = vRad * (200.0 / Math.PI);
+                if (v2Gons == 400.0)
+                    v2Gons = 0.0;
+                h1Gons = h2Gons > 200.0 ? h2Gons - 200.0 : h2Gons + 200.0;
+                if (h1Gons == 400.0)
+                    h1Gons = 0.0;
+                v1Gons = 400.0 - v2Gons;
             }
-            else if (num6 < 200.0 && num6 > 0.0)
+            else if (vGons < 200.0 && vGons > 0.0)
             {
-                // num7 lies in [200, 600), so one 400 subtraction brings H1 into [0, 400); 350
+                // hGons lies in [200, 600), so one 400 subtraction brings H1 into [0, 400); 350
                 // stays 350, and H2 = 550 − 400 = 150.
-                num8 = num7;
-                if (num8 == 400.0)
-                    num8 = 0.0;
-                if (num8 > 400.0)
-                    num8 -= 400.0;
-                num9 = num7 + 200.0;
-                if (num9 > 400.0)
-                    num9 -= 400.0;
-                num10 = num6;
+                h1Gons = hGons;
+                if (h1Gons == 400.0)
+                    h1Gons = 0.0;
+                if (h1Gons > 400.0)
+                    h1Gons -= 400.0;
+                h2Gons = hGons + 200.0;
+                if (h2Gons > 400.0)
+                    h2Gons -= 400.0;
+                v1Gons = vGons;
                 // The second set turns H by 200 gons and mirrors V as 400 − V. The caller keeps
                 // only the first set.
-                num11 = 400.0 - num10;
+                v2Gons = 400.0 - v1Gons;
             }
             else
             {
@@ -212,32 +211,32 @@ namespace DRV_USER_XYZ
                 aStatus = "86";
                 return;
             }
-            strD = num5.ToString();
-            strH1 = num8.ToString();
-            strV1 = num10.ToString();
-            strH2 = num9.ToString();
-            strV2 = num11.ToString();
+            strD = distance.ToString();
+            strH1 = h1Gons.ToString();
+            strV1 = v1Gons.ToString();
+            strH2 = h2Gons.ToString();
+            strV2 = v2Gons.ToString();
         }
 
         private void NormalizeAngle(double AngIn_gons, out double AngOut_gons)
         {
             AngOut_gons = 0.0;
-            double num = AngIn_gons;
+            double angle = AngIn_gons;
             if (AngIn_gons < 0.0)
             {
                 do
                 {
-                    num += 400.0;
+                    angle += 400.0;
                 }
-                while (num < 0.0);
+                while (angle < 0.0);
             }
             if (AngIn_gons <= 400.0)
                 return;
             do
             {
-                num -= 400.0;
+                angle -= 400.0;
             }
-            while (num > 400.0);
+            while (angle > 400.0);
         }
 
         private void rbCMU_Inch_CheckedChanged(object sender, EventArgs e)
@@ -268,7 +267,7 @@ namespace DRV_USER_XYZ
              this.DistanceMeasurementUnit = "METER";
         }
 
-        private void frmUser_HVD_prompt_Load(object sender, EventArgs e)
+        private void frmUser_XYZ_prompt_Load(object sender, EventArgs e)
         {
             // An unknown or empty saved unit matches no case and leaves every radio unchecked.
             // Setting Checked fires the handler that sets DistanceMeasurementUnit.
@@ -317,14 +316,14 @@ namespace DRV_USER_XYZ
             // dropped.
             if (!this.txtX.Text.Contains(','))
                 return;
-            string[] strArray = this.txtX.Text.Split(',');
-            if (strArray.Length >= 1)
-                this.txtX.Text = strArray[0];
-            if (strArray.Length >= 2)
-                this.txtY.Text = strArray[1];
-            if (strArray.Length < 3)
+            string[] fields = this.txtX.Text.Split(',');
+            if (fields.Length >= 1)
+                this.txtX.Text = fields[0];
+            if (fields.Length >= 2)
+                this.txtY.Text = fields[1];
+            if (fields.Length < 3)
                 return;
-            this.txtZ.Text = strArray[2];
+            this.txtZ.Text = fields[2];
         }
 
         private void btnSelectFilespec_Click(object sender, EventArgs e)
@@ -348,43 +347,41 @@ namespace DRV_USER_XYZ
         private void btnPickFromFile_Click(object sender, EventArgs e)
         {
             string path = this.lblFilespec.Text.Trim();
-            string[] strArray = new string[0];
-            long length2;
+            string[] lines = new string[0];
             if (File.Exists(path))
             {
-                strArray = File.ReadAllLines(path);
-                length2 = (long)strArray.Length;
+                lines = File.ReadAllLines(path);
             }
             else
             {
                 MessageBox.Show("File Not Found");
                 return;
             }
-            frmPickPoint frmPickPoint = new frmPickPoint();
-            frmPickPoint.Text = frmPickPoint.Text + "  " + path;
-            frmPickPoint.lstvPickPoint.MultiSelect = false;
-            for (int index = 0; (long)index < length2; ++index)
-                frmPickPoint.lstvPickPoint.Items.Add(strArray[index]);
-            frmPickPoint.ShowDialog();
-            for (int index = 0; index < frmPickPoint.lstvPickPoint.Items.Count; ++index)
+            frmPickPoint pickPoint = new frmPickPoint();
+            pickPoint.Text = pickPoint.Text + "  " + path;
+            pickPoint.lstvPickPoint.MultiSelect = false;
+            for (int index = 0; index < lines.Length; ++index)
+                pickPoint.lstvPickPoint.Items.Add(lines[index]);
+            pickPoint.ShowDialog();
+            for (int index = 0; index < pickPoint.lstvPickPoint.Items.Count; ++index)
             {
-                if (frmPickPoint.lstvPickPoint.Items[index].Checked)
+                if (pickPoint.lstvPickPoint.Items[index].Checked)
                 {
                     // Expects PtName,X,Y,Z and drops the name. Each checked line overwrites X, Y,
                     // Z, so the last one wins; with nothing checked the boxes keep their values.
-                    string[] strArray2 = frmPickPoint.lstvPickPoint.Items[index].Text.Trim().Split(',');
-                    if (strArray2.Length < 4)
+                    string[] fields = pickPoint.lstvPickPoint.Items[index].Text.Trim().Split(',');
+                    if (fields.Length < 4)
                     {
                         MessageBox.Show("Unexpected format at Pick File; Procedure Terminated.");
-                        frmPickPoint.Dispose();
+                        pickPoint.Dispose();
                         return;
                     }
-                    this.txtX.Text = strArray2[1].Trim();
-                    this.txtY.Text = strArray2[2].Trim();
-                    this.txtZ.Text = strArray2[3].Trim();
+                    this.txtX.Text = fields[1].Trim();
+                    this.txtY.Text = fields[2].Trim();
+                    this.txtZ.Text = fields[3].Trim();
                 }
             }
-            frmPickPoint.Dispose();
+            pickPoint.Dispose();
         }
 
         protected override void Dispose(bool disposing)
@@ -585,7 +582,7 @@ namespace DRV_USER_XYZ
             this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
             this.Name = "frmUser_XYZ_prompt";
             this.Text = "USER_XYZ:";
-            this.Load += new EventHandler(this.frmUser_HVD_prompt_Load);
+            this.Load += new EventHandler(this.frmUser_XYZ_prompt_Load);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             ((ISupportInitialize)this.slResizer1).EndInit();
