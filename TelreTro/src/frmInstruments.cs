@@ -75,27 +75,27 @@ namespace TelreTro
 					return;
 				}
 				string text = this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper();
-				string[] array = new string[20];
-				List<string> list = new List<string>();
-				bool flag = true;
+				string[] detailLines = new string[20];
+				List<string> driverNotes = new List<string>();
+				bool isDriver = true;
 				if (string.IsNullOrEmpty(text))
 				{
-					flag = false;
+					isDriver = false;
 				}
-				if (flag)
+				if (isDriver)
 				{
 					// Entries ending in ":" are manufacturer headings, not drivers, and get the
 					// contact text instead of driver details.
 					if (text.Trim().EndsWith(":"))
 					{
-						flag = false;
+						isDriver = false;
 					}
 					if (text.Trim() == "")
 					{
-						flag = false;
+						isDriver = false;
 					}
 				}
-				if (flag)
+				if (isDriver)
 				{
 					if (text == "Test_Drvr".ToUpper())
 					{
@@ -108,43 +108,43 @@ namespace TelreTro
 					}
 					else
 					{
-						list = new List<string>();
+						driverNotes = new List<string>();
 						string location = Assembly.GetExecutingAssembly().Location;
 						string directoryName = Path.GetDirectoryName(location);
 						// Driver assemblies sit beside the executable as "DRV_<name>.dll". When
 						// both spellings test true, the lowercase check runs last and wins. If
 						// neither exists, the path stays empty and LoadFile throws, which the
 						// catch below reports.
-						string text3 = directoryName + "\\DRV_" + text;
-						bool flag2 = false;
-						bool flag3 = false;
-						if (File.Exists(text3 + ".dll"))
+						string driverPathStem = directoryName + "\\DRV_" + text;
+						bool lowerCaseFound = false;
+						bool upperCaseFound = false;
+						if (File.Exists(driverPathStem + ".dll"))
 						{
-							flag2 = true;
+							lowerCaseFound = true;
 						}
-						if (File.Exists(text3 + ".DLL"))
+						if (File.Exists(driverPathStem + ".DLL"))
 						{
-							flag3 = true;
+							upperCaseFound = true;
 						}
-						string text4 = "";
-						if (flag3)
+						string driverPath = "";
+						if (upperCaseFound)
 						{
-							text4 = directoryName + "\\" + ("DRV_" + text + ".DLL").ToUpper();
+							driverPath = directoryName + "\\" + ("DRV_" + text + ".DLL").ToUpper();
 						}
-						if (flag2)
+						if (lowerCaseFound)
 						{
-							text4 = directoryName + "\\" + ("DRV_" + text + ".dll").ToUpper();
+							driverPath = directoryName + "\\" + ("DRV_" + text + ".dll").ToUpper();
 						}
-						Assembly assembly = Assembly.LoadFile(text4);
+						Assembly assembly = Assembly.LoadFile(driverPath);
 						string fullName = assembly.FullName;
-						string[] array2 = fullName.Split(new char[]
+						string[] fullNameParts = fullName.Split(new char[]
 						{
 							','
 						});
 						// FullName is "Name, Version=..., Culture=..., PublicKeyToken=...", so
 						// element 1 holds the version. Drivers versioned 86.x can be viewed and
 						// tested but not accepted.
-						if (array2[1].Trim().StartsWith("Version=86."))
+						if (fullNameParts[1].Trim().StartsWith("Version=86."))
 						{
 							this.btnAccept.Enabled = false;
 						}
@@ -160,40 +160,40 @@ namespace TelreTro
 						{
 							using (StreamReader streamReader = new StreamReader(manifestResourceStream))
 							{
-								string text5 = "";
+								string line = "";
 								// The loop stops only after ReadLine returns null, so the last
 								// entry in the list is always null.
-								while (text5 != null)
+								while (line != null)
 								{
-									text5 = streamReader.ReadLine();
-									list.Add(text5);
+									line = streamReader.ReadLine();
+									driverNotes.Add(line);
 								}
 							}
 						}
-						array = list.ToArray();
-						int num = 0;
+						detailLines = driverNotes.ToArray();
+						int linesScanned = 0;
 						// Scans at most the last five entries, counting the trailing null, from
 						// the end. The first line with exactly seven comma fields supplies angle,
 						// EDM base and EDM ppm from fields 3, 4 and 5.
-						for (int i = list.Count - 1; i >= 0; i--)
+						for (int i = driverNotes.Count - 1; i >= 0; i--)
 						{
-							num++;
-							string text6 = list[i];
-							if (!string.IsNullOrEmpty(text6))
+							linesScanned++;
+							string noteLine = driverNotes[i];
+							if (!string.IsNullOrEmpty(noteLine))
 							{
-								string[] array3 = text6.Split(new char[]
+								string[] fields = noteLine.Split(new char[]
 								{
 									','
 								});
-								if (array3.Length == 7)
+								if (fields.Length == 7)
 								{
-									this.txtAngleAccuracy.Text = array3[3];
-									this.txtEDMbaseAccuracy.Text = array3[4];
-									this.txtEDMppmAccuracy.Text = array3[5];
+									this.txtAngleAccuracy.Text = fields[3];
+									this.txtEDMbaseAccuracy.Text = fields[4];
+									this.txtEDMppmAccuracy.Text = fields[5];
 									break;
 								}
 							}
-							if (num >= 5)
+							if (linesScanned >= 5)
 							{
 								break;
 							}
@@ -202,15 +202,15 @@ namespace TelreTro
 				}
 				else
 				{
-					array[0] = "Contact Northwind Metrology to obtain a Driver for your instrument;";
-					array[1] = "   www.northwind-metrology.example ";
-					array[2] = "   support@northwind-metrology.example ";
+					detailLines[0] = "Contact Northwind Metrology to obtain a Driver for your instrument;";
+					detailLines[1] = "   www.northwind-metrology.example ";
+					detailLines[2] = "   support@northwind-metrology.example ";
 				}
 				this.rtxtbxDetail.Clear();
-				if (array.Count<string>() > 0)
+				if (detailLines.Count<string>() > 0)
 				{
 					// Unfilled (null) entries show as blank lines; Mono's Lines setter throws on them.
-					this.rtxtbxDetail.Lines = Array.ConvertAll(array, l => l ?? "");
+					this.rtxtbxDetail.Lines = Array.ConvertAll(detailLines, l => l ?? "");
 				}
 			}
 			catch (Exception ex)
@@ -261,60 +261,60 @@ namespace TelreTro
 				}
 				else
 				{
-					bool flag = false;
+					bool incomplete = false;
 					if (this.lstbxInstruments.SelectedItem == null)
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.lstbxInstruments.SelectedItem != null && this.lstbxInstruments.SelectedItem.ToString().Trim().EndsWith(":"))
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.txtAngleAccuracy.Text.Trim() == "")
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.txtEDMbaseAccuracy.Text.Trim() == "")
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.txtEDMppmAccuracy.Text.Trim() == "")
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.lstbxInstruments.SelectedItem != null && string.IsNullOrEmpty(this.lstbxInstruments.SelectedItem.ToString().Trim()))
 					{
-						flag = true;
+						incomplete = true;
 					}
-					int num = 0;
+					int comNum = 0;
 					// A missing or non-numeric COM number parses to 0 and fails the check below,
 					// except for USER_HVD and USER_XYZ, which need no port.
-					int.TryParse(this.txtComNum.Text.Trim(), out num);
-					if (num < 1 | this.txtComNum.Text.Trim() == "")
+					int.TryParse(this.txtComNum.Text.Trim(), out comNum);
+					if (comNum < 1 | this.txtComNum.Text.Trim() == "")
 					{
-						bool flag2 = false;
+						bool noPortNeeded = false;
 						if (this.lstbxInstruments.SelectedItem != null && this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper() == "USER_HVD")
 						{
-							flag2 = true;
+							noPortNeeded = true;
 						}
 						if (this.lstbxInstruments.SelectedItem != null && this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper() == "USER_XYZ")
 						{
-							flag2 = true;
+							noPortNeeded = true;
 						}
-						if (!flag2)
+						if (!noPortNeeded)
 						{
-							flag = true;
+							incomplete = true;
 						}
 					}
 					if (this.txtAngleAccuracy.Text.Trim() == "")
 					{
-						flag = true;
+						incomplete = true;
 					}
 					if (this.txtEDMbaseAccuracy.Text.Trim() == "")
 					{
-						flag = true;
+						incomplete = true;
 					}
-					if (!flag)
+					if (!incomplete)
 					{
 						// The globals are written before the installed-driver check, so a rejected
 						// driver still becomes the active instrument.
@@ -326,34 +326,34 @@ namespace TelreTro
 						if (this.lstbxInstruments.SelectedItem.ToString().Trim() != "")
 						{
 							InstDrivers instDrivers = new InstDrivers();
-							List<string> list = new List<string>();
-							instDrivers.GetDriversListing(out list);
-							List<string> list2 = new List<string>();
-							for (int i = 0; i < list.Count; i++)
+							List<string> driverListing = new List<string>();
+							instDrivers.GetDriversListing(out driverListing);
+							List<string> driverNames = new List<string>();
+							for (int i = 0; i < driverListing.Count; i++)
 							{
 								// Headings are removed before the installed-driver match: first
 								// "_...:" entries, then any entry ending in ":".
-								if (!(list[i].Trim().StartsWith("_") & list[i].Trim().EndsWith(":")))
+								if (!(driverListing[i].Trim().StartsWith("_") & driverListing[i].Trim().EndsWith(":")))
 								{
-									list2.Add(list[i].Trim());
+									driverNames.Add(driverListing[i].Trim());
 								}
 							}
-							List<string> list3 = new List<string>();
-							for (int j = 0; j < list2.Count; j++)
+							List<string> driversOnly = new List<string>();
+							for (int j = 0; j < driverNames.Count; j++)
 							{
-								if (!list2[j].Trim().EndsWith(":"))
+								if (!driverNames[j].Trim().EndsWith(":"))
 								{
-									list3.Add(list2[j].Trim());
+									driversOnly.Add(driverNames[j].Trim());
 								}
 							}
-							list2 = list3;
-							bool flag3 = false;
-							list2 = list2.ConvertAll<string>((string n) => n.Trim().ToUpper());
-							if (list2.Contains(this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper()))
+							driverNames = driversOnly;
+							bool installed = false;
+							driverNames = driverNames.ConvertAll<string>((string n) => n.Trim().ToUpper());
+							if (driverNames.Contains(this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper()))
 							{
-								flag3 = true;
+								installed = true;
 							}
-							if (!flag3)
+							if (!installed)
 							{
 								MessageBox.Show("Selected Driver NOT Currently Installed; Contact Northwind Metrology.");
 								return;
@@ -361,29 +361,21 @@ namespace TelreTro
 							// Finds the main window and its labels by name. If the window is not
 							// open, the cast yields null, the next line throws, the outer catch
 							// reports it, and the dialog still closes.
-							frmTelreTro frmTelreTro = (frmTelreTro)Application.OpenForms["frmTelreTro"];
-							Label label = (Label)frmTelreTro.Controls["lblSensor"];
-							label.Text = this.lstbxInstruments.SelectedItem.ToString();
-							label.Text = label.Text.Trim();
-							Label label2 = (Label)frmTelreTro.Controls["lblAccuracy"];
-							label2.Text = string.Concat(new string[]
-							{
-								this.txtAngleAccuracy.Text,
-								", ",
-								this.txtEDMbaseAccuracy.Text,
-								", ",
-								this.txtEDMppmAccuracy.Text,
-								", {sec:inch:ppm}"
-							});
+							frmTelreTro mainForm = (frmTelreTro)Application.OpenForms["frmTelreTro"];
+							Label lblSensor = (Label)mainForm.Controls["lblSensor"];
+							lblSensor.Text = this.lstbxInstruments.SelectedItem.ToString();
+							lblSensor.Text = lblSensor.Text.Trim();
+							Label lblAccuracy = (Label)mainForm.Controls["lblAccuracy"];
+							lblAccuracy.Text = this.txtAngleAccuracy.Text + ", " + this.txtEDMbaseAccuracy.Text + ", " + this.txtEDMppmAccuracy.Text + ", {sec:inch:ppm}";
 							if (this.txtEDMppmAccuracy.Text.Trim() == "")
 							{
-								label2.Text = this.txtAngleAccuracy.Text + ", " + this.txtEDMbaseAccuracy.Text + ", ---, {sec:inch:ppm}";
+								lblAccuracy.Text = this.txtAngleAccuracy.Text + ", " + this.txtEDMbaseAccuracy.Text + ", ---, {sec:inch:ppm}";
 							}
 							// Shown as Project > Open file shows it, "1 | .040 | 2 | {sec:inch:ppm}", which
 							// frmActivateFrame splits on '|'.
-							label2.Text = label2.Text.Replace(",", " |");
-							Label label3 = (Label)frmTelreTro.Controls["lblComNum"];
-							label3.Text = this.txtComNum.Text.Trim();
+							lblAccuracy.Text = lblAccuracy.Text.Replace(",", " |");
+							Label lblComNum = (Label)mainForm.Controls["lblComNum"];
+							lblComNum.Text = this.txtComNum.Text.Trim();
 							Application.DoEvents();
 							FileDb fileDb = new FileDb();
 							try
@@ -403,15 +395,15 @@ namespace TelreTro
 								fieldValues.Add("Xics | Yics | Zics", ":");
 								// The accuracy label is stored without the space before "|", e.g. "1 |
 								// .040 | 2 | {sec:inch:ppm}" becomes "1| .040| 2| {sec:inch:ppm}".
-								string value = label2.Text.Replace(" |", "|");
-								fieldValues.Add("TOL-X | TOL-Y | TOL-Z", value);
+								string accuracy = lblAccuracy.Text.Replace(" |", "|");
+								fieldValues.Add("TOL-X | TOL-Y | TOL-Z", accuracy);
 								fieldValues.Add("Xfr | Yfr | Zfr", ":");
 								fieldValues.Add("CMUnits", ":");
 								fieldValues.Add("Transform FROM", ":");
 								fieldValues.Add("Transform TO", ":");
 								fieldValues.Add("Rx|Ry|Rz|Tx|Ty|Tz|Scale", ":");
 								fieldValues.Add("Runit | Tunit", ":");
-								fieldValues.Add("InstrumentID", label.Text);
+								fieldValues.Add("InstrumentID", lblSensor.Text);
 								DateTime dateTime = DateTime.UtcNow;
 								dateTime = dateTime.ToLocalTime();
 								fieldValues.Add("Date", dateTime.ToShortDateString());
@@ -439,28 +431,28 @@ namespace TelreTro
 					{
 						// Validation failures return before Close, so the dialog stays open for
 						// correction.
-						string text = "Unable to [Accept] Driver;\r\n";
-						text += "Additional information required;\r\n";
+						string message = "Unable to [Accept] Driver;\r\n";
+						message += "Additional information required;\r\n";
 						if (this.txtComNum.Text.Trim() == "")
 						{
-							text += "\r\n";
-							text += "_Did you forget to enter COM # ?\r\n";
-							text += "_Sensor Manufacturer 'HEADINGs:' are Not Drivers.";
+							message += "\r\n";
+							message += "_Did you forget to enter COM # ?\r\n";
+							message += "_Sensor Manufacturer 'HEADINGs:' are Not Drivers.";
 						}
-						MessageBox.Show(text, "[Accept] @ frmInstruments");
+						MessageBox.Show(message, "[Accept] @ frmInstruments");
 						return;
 					}
 				}
 			}
 			catch (Exception ex)
 			{
-				string text2 = "Problem @ [Accept]:\r\n";
-				text2 += "\r\n";
-				text2 = text2 + " " + ex.Message + "\r\n";
-				MessageBox.Show(text2, "Error @ frmInstruments.btnAccept_Click():");
+				string message = "Problem @ [Accept]:\r\n";
+				message += "\r\n";
+				message = message + " " + ex.Message + "\r\n";
+				MessageBox.Show(message, "Error @ frmInstruments.btnAccept_Click():");
 			}
 			// Reached after a successful accept and also after any exception caught above.
-			base.Close();
+			this.Close();
 		}
 
 		private void btnTestInstCom_Click(object sender, EventArgs e)
@@ -476,60 +468,60 @@ namespace TelreTro
 			this.btnTestInstCom.BackColor = Color.Gray;
 			this.lstbxInstruments.Enabled = false;
 			this.txtComNum.Enabled = false;
-			string text = "";
-			string text2 = "";
+			string message = "";
+			string sensor = "";
 			if (this.lstbxInstruments.SelectedItem != null)
 			{
-				text2 = this.lstbxInstruments.SelectedItem.ToString().Trim();
+				sensor = this.lstbxInstruments.SelectedItem.ToString().Trim();
 			}
 			else
 			{
-				// Selects the first item but leaves text2 empty, so this path still ends in "No
+				// Selects the first item but leaves sensor empty, so this path still ends in "No
 				// Sensor Selected".
 				this.lstbxInstruments.SelectedItem = this.lstbxInstruments.Items[0];
 			}
-			if (!(text2 == "") && !this.lstbxInstruments.SelectedItem.ToString().Trim().EndsWith(":"))
+			if (!(sensor == "") && !this.lstbxInstruments.SelectedItem.ToString().Trim().EndsWith(":"))
 			{
 				// This number is checked here, and PollInstrument passes it to the driver.
-				int.TryParse(this.txtComNum.Text, out int num);
-				bool flag = true;
-				if (text2.Trim().ToUpper() == "USER_HVD".ToUpper())
+				int.TryParse(this.txtComNum.Text, out int comNum);
+				bool portNeeded = true;
+				if (sensor.Trim().ToUpper() == "USER_HVD".ToUpper())
 				{
-					flag = false;
+					portNeeded = false;
 				}
-				if (text2.Trim().ToUpper() == "USER_XYZ".ToUpper())
+				if (sensor.Trim().ToUpper() == "USER_XYZ".ToUpper())
 				{
-					flag = false;
+					portNeeded = false;
 				}
-				if (num == 0 & flag)
+				if (comNum == 0 & portNeeded)
 				{
-					text = "Bad COM Port:\r\n";
-					text += "Port is   UnSelected or Incorrect or NotFound.\r\n";
-					text += "Procedure Terminated.";
-					MessageBox.Show(text, "Test Instrument Com:");
+					message = "Bad COM Port:\r\n";
+					message += "Port is   UnSelected or Incorrect or NotFound.\r\n";
+					message += "Procedure Terminated.";
+					MessageBox.Show(message, "Test Instrument Com:");
 					frmInstruments.InHere = false;
 					this.btnTestInstCom.BackColor = backColor;
 					this.lstbxInstruments.Enabled = true;
 					this.txtComNum.Enabled = true;
 					return;
 				}
-				if (text2.Length > 0)
+				if (sensor.Length > 0)
 				{
-					bool flag2 = true;
-					if (text2.Trim().ToUpper() == "USER_HVD".ToUpper())
+					bool isInstrument = true;
+					if (sensor.Trim().ToUpper() == "USER_HVD".ToUpper())
 					{
-						flag2 = false;
+						isInstrument = false;
 					}
-					if (text2.Trim().ToUpper() == "USER_XYZ".ToUpper())
+					if (sensor.Trim().ToUpper() == "USER_XYZ".ToUpper())
 					{
-						flag2 = false;
+						isInstrument = false;
 					}
-					if (flag2)
+					if (isInstrument)
 					{
-						text = "Insure Sensor  <" + text2 + ">  :\r\n";
-						text += "   _Correctly Configured per 'Detail';\r\n";
-						text = text + "   _Properly Connected to Com port  <" + num.ToString() + ">  ;\r\n";
-						if (MessageBox.Show(text, "Test Sensor Communication:", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
+						message = "Insure Sensor  <" + sensor + ">  :\r\n";
+						message += "   _Correctly Configured per 'Detail';\r\n";
+						message = message + "   _Properly Connected to Com port  <" + comNum.ToString() + ">  ;\r\n";
+						if (MessageBox.Show(message, "Test Sensor Communication:", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
 						{
 							MessageBox.Show("Procedure Terminated by User", "Test Sensor Communication:");
 							frmInstruments.InHere = false;
@@ -539,11 +531,11 @@ namespace TelreTro
 							return;
 						}
 					}
-					if (flag2)
+					if (isInstrument)
 					{
-						text = "AIM sensor for an appropriate Target;\r\n";
-						text += "Insure sensor is in correct Measure mode.";
-						if (MessageBox.Show(text, "Test Sensor Com:", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
+						message = "AIM sensor for an appropriate Target;\r\n";
+						message += "Insure sensor is in correct Measure mode.";
+						if (MessageBox.Show(message, "Test Sensor Com:", MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Cancel)
 						{
 							MessageBox.Show("Procedure Terminated by User", "Test Sensor Communication:");
 							frmInstruments.InHere = false;
@@ -554,12 +546,12 @@ namespace TelreTro
 						}
 					}
 					this.Cursor = Cursors.WaitCursor;
-					string text3 = "";
-					string text4 = "";
-					string text5 = "";
-					string text6 = "";
+					string strH = "";
+					string strV = "";
+					string strD = "";
+					string otherStuff = "";
 					string text7 = "";
-					this.PollInstrument(text2, out text3, out text4, out text5, out text6, out text7);
+					this.PollInstrument(sensor, out strH, out strV, out strD, out otherStuff, out text7);
 					this.Cursor = Cursors.Default;
 					// A driver status of "0" counts as success. "13" also proceeds, followed by
 					// the test-driver notice after the results.
@@ -569,99 +561,89 @@ namespace TelreTro
 					}
 					if (text7 == "" | text7 == "13")
 					{
-						double.TryParse(text3, out double num2);
-						double.TryParse(text4, out double num3);
-						double.TryParse(text5, out double num4);
-						double num5 = 0.0;
-						double num6 = 0.0;
-						double num7 = 0.0;
-						string text8 = "";
-						this.GenPntICS_1Inst(num2, num3, num4, out num5, out num6, out num7, out text8);
+						double.TryParse(strH, out double h);
+						double.TryParse(strV, out double v);
+						double.TryParse(strD, out double d);
+						double x = 0.0;
+						double y = 0.0;
+						double z = 0.0;
+						string icsStatus = "";
+						this.GenPntICS_1Inst(h, v, d, out x, out y, out z, out icsStatus);
 						// A zero, negative or unparseable distance ends the test.
-						if (num4 > 0.0)
+						if (d > 0.0)
 						{
-							text = "Sensor:  " + text2 + "\r\n";
-							text += "\r\n";
-							text = text + "H= " + num2.ToString() + "  (gon)\r\n";
-							text = text + "V= " + num3.ToString() + "  (gon)\r\n";
-							text = text + "D= " + num4.ToString() + "  (inch)\r\n";
-							text += "\r\n";
-							text += "Values may vary from sensor readout depending upon sensor:\r\n";
-							text += "   _Compensation\r\n";
-							text += "   _Settings\r\n";
-							text += "   _Stability/Movement\r\n";
-							text += "\r\n";
-							text += "Following should aprox match rounded instrument parameters:\r\n";
-							text = string.Concat(new string[]
+							message = "Sensor:  " + sensor + "\r\n";
+							message += "\r\n";
+							message = message + "H= " + h.ToString() + "  (gon)\r\n";
+							message = message + "V= " + v.ToString() + "  (gon)\r\n";
+							message = message + "D= " + d.ToString() + "  (inch)\r\n";
+							message += "\r\n";
+							message += "Values may vary from sensor readout depending upon sensor:\r\n";
+							message += "   _Compensation\r\n";
+							message += "   _Settings\r\n";
+							message += "   _Stability/Movement\r\n";
+							message += "\r\n";
+							message += "Following should aprox match rounded instrument parameters:\r\n";
+							message = message + "   H= ~" + h.ToString("###0.0") + ",  V= ~" + v.ToString("###0.0") + ",  D= ~" + d.ToString("####0.0") + "\r\n";
+							message += "\r\n";
+							if (icsStatus.Trim() == "")
 							{
-								text,
-								"   H= ~",
-								num2.ToString("###0.0"),
-								",  V= ~",
-								num3.ToString("###0.0"),
-								",  D= ~",
-								num4.ToString("####0.0"),
-								"\r\n"
-							});
-							text += "\r\n";
-							if (text8.Trim() == "")
-							{
-								text += "Calculated local (ICS) Coordinate (RH, Inch):\r\n";
-								text = text + "  X= " + num5.ToString() + "\r\n";
-								text = text + "  Y= " + num6.ToString() + "\r\n";
-								text = text + "  Z= " + num7.ToString() + "\r\n";
-								text += "\r\n";
+								message += "Calculated local (ICS) Coordinate (RH, Inch):\r\n";
+								message = message + "  X= " + x.ToString() + "\r\n";
+								message = message + "  Y= " + y.ToString() + "\r\n";
+								message = message + "  Z= " + z.ToString() + "\r\n";
+								message += "\r\n";
 								// Straight-line distance to the previous test's point, in inches.
-								double num8 = Math.Sqrt(Math.Pow(frmInstruments.lastX - num5, 2.0) + Math.Pow(frmInstruments.lastY - num6, 2.0) + Math.Pow(frmInstruments.lastZ - num7, 2.0));
-								double.TryParse(this.txtEDMbaseAccuracy.Text, out double num9);
+								double distanceToLast = Math.Sqrt(Math.Pow(frmInstruments.lastX - x, 2.0) + Math.Pow(frmInstruments.lastY - y, 2.0) + Math.Pow(frmInstruments.lastZ - z, 2.0));
+								double.TryParse(this.txtEDMbaseAccuracy.Text, out double edmBaseAccuracy);
 								// The per-axis difference is shown only when the two points agree
 								// within twice the EDM base accuracy, e.g. .040 gives 0.08 inch.
 								// On the first test after opening, the last point is the origin.
-								if (num8 < num9 * 2.0)
+								if (distanceToLast < edmBaseAccuracy * 2.0)
 								{
-									text += "Coordinate Difference {last - present} (Inch):\r\n";
-									text += "  Dx= ~ ";
-									text += (frmInstruments.lastX - num5).ToString("#0.0000##");
-									text += "\r\n";
-									text += "  Dy= ~ ";
-									text += (frmInstruments.lastY - num6).ToString("#0.0000##");
-									text += "\r\n";
-									text += "  Dz= ~ ";
-									text += (frmInstruments.lastZ - num7).ToString("#0.0000##");
-									text += "\r\n";
-									text = text + "       Dp= " + num8.ToString() + "\r\n";
-									text += "\r\n";
+									message += "Coordinate Difference {last - present} (Inch):\r\n";
+									message += "  Dx= ~ ";
+									message += (frmInstruments.lastX - x).ToString("#0.0000##");
+									message += "\r\n";
+									message += "  Dy= ~ ";
+									message += (frmInstruments.lastY - y).ToString("#0.0000##");
+									message += "\r\n";
+									message += "  Dz= ~ ";
+									message += (frmInstruments.lastZ - z).ToString("#0.0000##");
+									message += "\r\n";
+									message = message + "       Dp= " + distanceToLast.ToString() + "\r\n";
+									message += "\r\n";
 								}
 							}
-							if (text6.Trim().Length > 0)
+							if (otherStuff.Trim().Length > 0)
 							{
-								string[] array = text6.Split(new char[]
+								string[] noteLines = otherStuff.Split(new char[]
 								{
 									'|'
 								});
-								text += "Notes: \r\n";
-								if (array.Count<string>() > 0)
+								message += "Notes: \r\n";
+								if (noteLines.Count<string>() > 0)
 								{
-									for (int i = 0; i < array.Count<string>(); i++)
+									for (int i = 0; i < noteLines.Count<string>(); i++)
 									{
-										text = text + "  " + array[i] + "\r\n";
+										message = message + "  " + noteLines[i] + "\r\n";
 									}
 								}
 								else
 								{
-									text = text + "  " + text6 + "\r\n";
+									message = message + "  " + otherStuff + "\r\n";
 								}
-								text += "\r\n";
+								message += "\r\n";
 							}
-							text += "User is responsible for insuring correct settings.\r\n";
-							text += "Application 'URTest1.exe' available if to test your RS232.\r\n";
-							text += "Contact your supplier if you desire assistance.";
-							MessageBox.Show(text, "Results: Sensor Communications Check:");
-							text = "";
+							message += "User is responsible for insuring correct settings.\r\n";
+							message += "Application 'URTest1.exe' available if to test your RS232.\r\n";
+							message += "Contact your supplier if you desire assistance.";
+							MessageBox.Show(message, "Results: Sensor Communications Check:");
+							message = "";
 							// Only a test with a positive distance updates the reference point.
-							frmInstruments.lastX = num5;
-							frmInstruments.lastY = num6;
-							frmInstruments.lastZ = num7;
+							frmInstruments.lastX = x;
+							frmInstruments.lastY = y;
+							frmInstruments.lastZ = z;
 						}
 						else
 						{
@@ -675,10 +657,10 @@ namespace TelreTro
 					}
 					else
 					{
-						text = "Problem @ Instrument Polling;\r\n";
-						text = text + "Status=  " + text7 + "\r\n";
-						text += "Procedure Terminated.";
-						MessageBox.Show(text, "Test Instrument Communication:");
+						message = "Problem @ Instrument Polling;\r\n";
+						message = message + "Status=  " + text7 + "\r\n";
+						message += "Procedure Terminated.";
+						MessageBox.Show(message, "Test Instrument Communication:");
 						frmInstruments.InHere = false;
 						this.btnTestInstCom.BackColor = backColor;
 						this.lstbxInstruments.Enabled = true;
@@ -714,16 +696,16 @@ namespace TelreTro
 		/// </summary>
 		public void PollInstrument(string InstName, out string angH, out string angV, out string distD, out string OtherStuff, out string aStatusMsg)
 		{
-			string text = "";
+			string message = "";
 			angH = "";
 			angV = "";
 			distD = "";
 			OtherStuff = "";
-			string text2 = "";
-			string text3 = "";
-			string text4 = "";
+			string h = "";
+			string v = "";
+			string d = "";
 			aStatusMsg = "";
-			string instGonD = "";
+			string driverStatus = "";
 			try
 			{
 				if (InstName.Trim() != "")
@@ -733,91 +715,91 @@ namespace TelreTro
 						this.Cursor = Cursors.WaitCursor;
 						string location = Assembly.GetExecutingAssembly().Location;
 						string directoryName = Path.GetDirectoryName(location);
-						string text5 = directoryName + "\\DRV_" + InstName;
-						bool flag = false;
-						bool flag2 = false;
-						if (File.Exists(text5 + ".dll"))
+						string driverPathStem = directoryName + "\\DRV_" + InstName;
+						bool lowerCaseFound = false;
+						bool upperCaseFound = false;
+						if (File.Exists(driverPathStem + ".dll"))
 						{
-							flag = true;
+							lowerCaseFound = true;
 						}
-						if (File.Exists(text5 + ".DLL"))
+						if (File.Exists(driverPathStem + ".DLL"))
 						{
-							flag2 = true;
+							upperCaseFound = true;
 						}
-						string text6 = "";
-						if (flag2)
+						string driverPath = "";
+						if (upperCaseFound)
 						{
-							text6 = directoryName + "\\" + ("DRV_" + InstName + ".DLL").ToUpper();
+							driverPath = directoryName + "\\" + ("DRV_" + InstName + ".DLL").ToUpper();
 						}
-						if (flag)
+						if (lowerCaseFound)
 						{
-							text6 = directoryName + "\\" + ("DRV_" + InstName + ".dll").ToUpper();
+							driverPath = directoryName + "\\" + ("DRV_" + InstName + ".dll").ToUpper();
 						}
-						Assembly assembly = Assembly.LoadFile(text6);
+						Assembly assembly = Assembly.LoadFile(driverPath);
 						Type[] types = assembly.GetTypes();
 						// Uses the type named CLASS1 in any case; if none exists, index 0 (the
 						// first type) is used.
-						int num = 0;
+						int classIndex = 0;
 						for (int i = 0; i < types.Length; i++)
 						{
 							if (types[i].Name.ToString().Trim().ToUpper() == "CLASS1")
 							{
-								num = i;
+								classIndex = i;
 								break;
 							}
 						}
 						// The driver method is named after the instrument in upper case and takes
 						// seven arguments: name, COM number, H, V, D, notes and status.
-						MethodInfo method = types[num].GetMethod(InstName.Trim().ToUpper());
-						object obj = Activator.CreateInstance(types[num]);
-						object[] array = new object[7];
-						array[0] = InstName;
+						MethodInfo method = types[classIndex].GetMethod(InstName.Trim().ToUpper());
+						object driver = Activator.CreateInstance(types[classIndex]);
+						object[] arguments = new object[7];
+						arguments[0] = InstName;
 						// The shown dialog tests the number typed in it; a hidden instance, as
 						// frmMeasure makes, polls the accepted one.
-						string text7 = (this.Visible ? this.txtComNum.Text : GlobalVars.InstCOMnum).Trim();
-						array[1] = text7;
-						array[2] = text2;
-						array[3] = text3;
-						array[4] = text4;
-						array[5] = OtherStuff;
-						array[6] = instGonD;
-						method.Invoke(obj, array);
+						string comNum = (this.Visible ? this.txtComNum.Text : GlobalVars.InstCOMnum).Trim();
+						arguments[1] = comNum;
+						arguments[2] = h;
+						arguments[3] = v;
+						arguments[4] = d;
+						arguments[5] = OtherStuff;
+						arguments[6] = driverStatus;
+						method.Invoke(driver, arguments);
 						// The reflection call writes by-ref results back into the argument array,
 						// so the readings are read from the array and not from the local strings.
-						text2 = array[2].ToString();
-						text3 = array[3].ToString();
-						text4 = array[4].ToString();
-						OtherStuff = array[5].ToString();
-						instGonD = array[6].ToString();
-						aStatusMsg = instGonD;
+						h = arguments[2].ToString();
+						v = arguments[3].ToString();
+						d = arguments[4].ToString();
+						OtherStuff = arguments[5].ToString();
+						driverStatus = arguments[6].ToString();
+						aStatusMsg = driverStatus;
 						this.Cursor = Cursors.Default;
 					}
 				}
 				else
 				{
 					// Runs only when the instrument name is blank.
-					text = "Your selected COM driver:\r\n";
-					text = text + "   " + InstName.Trim() + "\r\n";
-					text += "Presently not included for this COM Test;\r\n";
-					text += "Contact your TelreTro supplier for this addition.";
-					MessageBox.Show(text);
+					message = "Your selected COM driver:\r\n";
+					message = message + "   " + InstName.Trim() + "\r\n";
+					message += "Presently not included for this COM Test;\r\n";
+					message += "Contact your TelreTro supplier for this addition.";
+					MessageBox.Show(message);
 					aStatusMsg = "86";
-					text2 = "";
-					text3 = "";
-					text4 = "";
+					h = "";
+					v = "";
+					d = "";
 					OtherStuff = "Driver NOT Available";
 				}
-				angH = text2;
-				angV = text3;
-				distD = text4;
+				angH = h;
+				angV = v;
+				distD = d;
 			}
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "frmInstruments.PollInstrument");
 				aStatusMsg = "86";
-				text2 = "";
-				text3 = "";
-				text4 = "";
+				h = "";
+				v = "";
+				d = "";
 				OtherStuff = "Exception: " + ex.Message;
 			}
 		}
@@ -835,14 +817,14 @@ namespace TelreTro
 				Axis1ics = 0.0;
 				Axis2ics = 0.0;
 				Axis3ics = 0.0;
-				double num = AangV;
-				double num2 = Math.Abs(400.0 - AangH);
-				// 0.015707963267948967 is π/200, which converts gon to radians; 400 gon = 2π.
-				num *= 0.015707963267948967;
-				num2 *= 0.015707963267948967;
-				Axis1ics = AdistD * Math.Cos(num2) * Math.Sin(num);
-				Axis2ics = AdistD * Math.Sin(num2) * Math.Sin(num);
-				Axis3ics = AdistD * Math.Cos(num);
+				double vRad = AangV;
+				double hRad = Math.Abs(400.0 - AangH);
+				// Multiplying by π/200 converts gon to radians; 400 gon = 2π.
+				vRad *= (Math.PI / 200.0);
+				hRad *= (Math.PI / 200.0);
+				Axis1ics = AdistD * Math.Cos(hRad) * Math.Sin(vRad);
+				Axis2ics = AdistD * Math.Sin(hRad) * Math.Sin(vRad);
+				Axis3ics = AdistD * Math.Cos(vRad);
 			}
 			catch
 			{
