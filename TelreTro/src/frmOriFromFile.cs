@@ -668,8 +668,7 @@ namespace TelreTro
                         newValues1.Add(colNa[14], "DEG | INCH");
                         newValues1.Add(colNa[15], ":");
 
-                        DateTime utcNow = DateTime.UtcNow;
-                        var timeOrder = utcNow.ToLocalTime();
+                        var timeOrder = DateTime.UtcNow.ToLocalTime();
                         newValues1.Add(colNa[16], timeOrder.ToShortDateString());
                         newValues1.Add(colNa[17], timeOrder.ToShortTimeString());
                         newValues1.Add(colNa[18], "CALC_USER_FRAME per: " + fileSpec);
