@@ -44,8 +44,7 @@ namespace TelreTro
             // entry; an empty entry or Cancel ends it without writing anything.
             while(true)
             {
-                string orig = sTmp;
-                sTmp = Interaction.InputBox("Enter Note\r\n(separate single DB record)\r\n(50chars max):", "Data Base Note:", orig);
+                sTmp = Interaction.InputBox("Enter Note\r\n(separate single DB record)\r\n(50chars max):", "Data Base Note:", sTmp);
                 if (string.IsNullOrEmpty(sTmp))
                 {
                     MessageBox.Show("No Entry found, 'User Note' terminated.");
