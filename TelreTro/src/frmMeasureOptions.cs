@@ -75,7 +75,7 @@ namespace TelreTro
                 frmMeasure fmTmp = (frmMeasure)Application.OpenForms["frmMeasure"];
                 Label stationNum = (Label)fmTmp.Controls["lblStation"];
                 string sStationNum = stationNum.Text.Trim();
-                Label fileName = (Label)fmTmp.Controls["lblFrameName"];
+                Label frameName = (Label)fmTmp.Controls["lblFrameName"];
 
                 FieldValues fieldValues = new FieldValues();
                 // The new record number is the current count plus one, e.g. 12 records gives "13".
@@ -89,7 +89,7 @@ namespace TelreTro
                 fieldValues.Add(fieldNames[3], sStationNum);
                 fieldValues.Add(fieldNames[4], ":");
                 fieldValues.Add(fieldNames[5], ":");
-                fieldValues.Add(fieldNames[6], fileName.Text);
+                fieldValues.Add(fieldNames[6], frameName.Text);
                 fieldValues.Add(fieldNames[7], ":");
                 fieldValues.Add(fieldNames[8], ":");
                 fieldValues.Add(fieldNames[9], ":");
