@@ -822,9 +822,9 @@ namespace TelreTro
                     trgStaRecNum = "";
                     string tmp1 = "";
                     string csTargetUp = selectedTarget.Trim().ToUpper();
-                    // isIcsStation is set when the target lacks the ICS prefix. Either that or a
+                    // notIcsStation is set when the target lacks the ICS prefix. Either that or a
                     // non-numeric remainder ends the procedure with the frame label cleared.
-                    bool isIcsStation = false;
+                    bool notIcsStation = false;
                     if (csTargetUp.StartsWith("ICS"))
                     {
                         tmp1 = csTargetUp.Replace("ICS", "");
@@ -834,10 +834,10 @@ namespace TelreTro
                     }
                     else
                     {
-                        isIcsStation = true;
+                        notIcsStation = true;
                     }
 
-                    if (isIcsStation || trgStaRecNum.Trim() == "")
+                    if (notIcsStation || trgStaRecNum.Trim() == "")
                     {
                         string dummyTestString = "Problem making selected Frame as Active;\r\n";
                         dummyTestString += "Insure all Selections made.\r\n";
