@@ -3839,11 +3839,11 @@ namespace TelreTro
             try
             {
                 double Norm0 = Ap * Ap + Bp * Bp + Cp * Cp;
-                double Norm_Sq = Math.Sqrt((double)(1 / Norm0));
-                Ap = Ap * Norm_Sq;
-                Bp = Bp * Norm_Sq;
-                Cp = Cp * Norm_Sq;
-                Dp = Dp * Norm_Sq;
+                double InvNorm = Math.Sqrt(1 / Norm0);
+                Ap = Ap * InvNorm;
+                Bp = Bp * InvNorm;
+                Cp = Cp * InvNorm;
+                Dp = Dp * InvNorm;
             }
             catch
             {
