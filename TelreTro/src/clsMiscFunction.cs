@@ -3303,14 +3303,14 @@ namespace TelreTro
                         bParts = aRecPart[2].Split('|');
                         if (bParts.Length == 7)
                         {
-                            bool BadScale = true;
+                            bool AllPartsSet = true;
                             for (int j = 0; j < bParts.Length; j++)
                             {
-                                // Despite its name, BadScale ends true only when all seven values
-                                // are non-empty, and that is what marks the transform as existing.
-                                if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                // AllPartsSet ends true only when all seven values are non-empty,
+                                // and that is what marks the transform as existing.
+                                if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                             }
-                            if (BadScale) TransformAlreadyExists = true;
+                            if (AllPartsSet) TransformAlreadyExists = true;
                         }
                     }
 
@@ -3321,12 +3321,12 @@ namespace TelreTro
                         bParts = aRecPart[2].Split('|');
                         if (bParts.Length == 7)
                         {
-                            bool BadScale = true;
+                            bool AllPartsSet = true;
                             for (int j = 0; j < bParts.Length; j++)
                             {
-                                if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                             }
-                            if (BadScale) TransformAlreadyExists = true;
+                            if (AllPartsSet) TransformAlreadyExists = true;
                         }
                     }
                 }
@@ -3348,12 +3348,12 @@ namespace TelreTro
                                     bParts = aRecParts[2].Split('|');
                                     if (bParts.Length == 7)
                                     {
-                                        bool BadScale = true;
+                                        bool AllPartsSet = true;
                                         for (int j = 0; j < bParts.Length; j++)
                                         {
-                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                                         }
-                                        if (BadScale) TransformAlreadyExists = true;
+                                        if (AllPartsSet) TransformAlreadyExists = true;
                                     }
                                 }
                             }
@@ -3378,12 +3378,12 @@ namespace TelreTro
                                     bParts = aRecParts[2].Split('|');
                                     if (bParts.Length == 7)
                                     {
-                                        bool BadScale = true;
+                                        bool AllPartsSet = true;
                                         for (int j = 0; j < bParts.Length; j++)
                                         {
-                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                                         }
-                                        if (BadScale) TransformAlreadyExists = true;
+                                        if (AllPartsSet) TransformAlreadyExists = true;
                                     }
                                 }
                             }
@@ -3409,12 +3409,12 @@ namespace TelreTro
                                     bParts = aRecParts[2].Split('|');
                                     if (bParts.Length == 7)
                                     {
-                                        bool BadScale = true;
+                                        bool AllPartsSet = true;
                                         for (int j = 0; j < bParts.Length; j++)
                                         {
-                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                                         }
-                                        if (BadScale) TransformAlreadyExists = true;
+                                        if (AllPartsSet) TransformAlreadyExists = true;
                                     }
                                 }
                             }
@@ -3440,12 +3440,12 @@ namespace TelreTro
                                     bParts = aRecParts[2].Split('|');
                                     if (bParts.Length == 7)
                                     {
-                                        bool BadScale = true;
+                                        bool AllPartsSet = true;
                                         for (int j = 0; j < bParts.Length; j++)
                                         {
-                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { BadScale = false; break; }
+                                            if (string.IsNullOrEmpty(bParts[j].Trim())) { AllPartsSet = false; break; }
                                         }
-                                        if (BadScale) TransformAlreadyExists = true;
+                                        if (AllPartsSet) TransformAlreadyExists = true;
                                     }
                                 }
                             }
