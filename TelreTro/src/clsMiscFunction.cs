@@ -2724,14 +2724,14 @@ namespace TelreTro
             List<string> theAvailablePts = new List<string>();
             if (CoordsFRAMEOrICS.Trim().ToUpper() == "FRAME")
             {
-                List<string> theTransformParams0 = AvailablePts;
+                List<string> theICSpts = AvailablePts;
                 List<string> onlyPointsNameXYZ = new List<string>();
-                for (int i = 0; i < theTransformParams0.Count; i++)
+                for (int i = 0; i < theICSpts.Count; i++)
                 {
                     // pointName | X | Y | Z
                     bool doAdd = true;
                     bool parse_OK = true;
-                    string[] xyz_Parts = theTransformParams0[i].Split('|');
+                    string[] xyz_Parts = theICSpts[i].Split('|');
                     // Only "name | x | y | z" lines with three numeric values are passed to the
                     // conversion. The Bundle Fit line fails the parse and drops out here.
                     if (xyz_Parts.Length != 4) { doAdd = false;}
@@ -2744,7 +2744,7 @@ namespace TelreTro
                     }
                     if (!doAdd) continue;
 
-                    onlyPointsNameXYZ.Add(theTransformParams0[i]);
+                    onlyPointsNameXYZ.Add(theICSpts[i]);
                 }
 
                 Convert_ICStoFrame(DBfilespec, activeFrame, theBaseSta, onlyPointsNameXYZ,
