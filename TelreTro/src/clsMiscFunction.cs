@@ -3675,16 +3675,16 @@ namespace TelreTro
             for (int i = 0; i < inventoryList.Count; i++)
             {
                 string[] aParts = inventoryList[i].Split(',');
-                int bBadCodeTbl = aParts.Length;
+                int nParts = aParts.Length;
                 // The last field is moved to the front, then dropped in the next loop. This leaves
                 // StationNum first, as in the example further down.
-                string xNotesPt = aParts[bBadCodeTbl - 1];
-                for (int j = 0; j < bBadCodeTbl; j++)
+                string rotatedRec = aParts[nParts - 1];
+                for (int j = 0; j < nParts; j++)
                 {
-                    if (j == bBadCodeTbl - 1) break;
-                    xNotesPt = xNotesPt + "," + aParts[j];
+                    if (j == nParts - 1) break;
+                    rotatedRec = rotatedRec + "," + aParts[j];
                 }
-                fromSiewaysList.Add(xNotesPt);
+                fromSiewaysList.Add(rotatedRec);
             }
 
             //Name=Value Pairs - Sorted by Station Number
@@ -3733,7 +3733,7 @@ namespace TelreTro
                 var aParts = aRec.Split(',');
                 // aParts[7] is the Notes text. Its prefix decides the type: frmMeasure gives
                 // POINT, Entity gives ENTITY, UserDISTANCE gives DISTANCE.
-                string bExtraTrimming = aParts[7].Trim().ToUpper();
+                string aNotes = aParts[7].Trim().ToUpper();
                 int aInteg = -1;
                 bool boolOk1 = int.TryParse(aParts[0], out aInteg);
                 if (boolOk1)
@@ -3745,13 +3745,13 @@ namespace TelreTro
                     if ((PtNameo == ":" | PtNameo == "") & (FrameNameo != "" & FrameNameo != ":") & !FrameNameo.StartsWith("ICS") & !FrameNameo.StartsWith("COM_"))
                     {
                         //Filter out TIEs
-                        if (bExtraTrimming.Contains("Transform_TIE:".ToUpper()))
+                        if (aNotes.Contains("Transform_TIE:".ToUpper()))
                         {
                             // Do Nothing..
                         }
                         else
                         {
-                            correctedList.Add(aInteg.ToString() + ", FRAME, " + aParts[2] + ",  " + aParts[3] + ",  " + bExtraTrimming); // tag the 1st listed FrameName
+                            correctedList.Add(aInteg.ToString() + ", FRAME, " + aParts[2] + ",  " + aParts[3] + ",  " + aNotes); // tag the 1st listed FrameName
                         }
 
                     }
@@ -3760,20 +3760,20 @@ namespace TelreTro
                         //Point is a "POINT"
                         string aO2 = aParts[4].Trim().ToUpper();
                         string aT2 = aParts[5].Trim().ToUpper();
-                        if (bExtraTrimming.Trim().ToUpper().StartsWith("Notes:frmMeasure".ToUpper()))
+                        if (aNotes.Trim().ToUpper().StartsWith("Notes:frmMeasure".ToUpper()))
                         {
-                            correctedList.Add(aInteg.ToString() + ", POINT, " + aParts[1] + ",  " + aParts[3] + ",  " + bExtraTrimming); //tag the PtName
+                            correctedList.Add(aInteg.ToString() + ", POINT, " + aParts[1] + ",  " + aParts[3] + ",  " + aNotes); //tag the PtName
                         }
-                        if (bExtraTrimming.Trim().ToUpper().StartsWith("Notes:Entity".ToUpper()))
+                        if (aNotes.Trim().ToUpper().StartsWith("Notes:Entity".ToUpper()))
                         {
-                            correctedList.Add(aInteg.ToString() + ", ENTITY, " + aParts[1] + ",  " + aParts[3] + ",  " + bExtraTrimming); //tag the PtName
+                            correctedList.Add(aInteg.ToString() + ", ENTITY, " + aParts[1] + ",  " + aParts[3] + ",  " + aNotes); //tag the PtName
                         }
                     }
                 }
                 else
                 {
                     // user distance records
-                    if (bExtraTrimming.Trim().ToUpper().StartsWith("Notes:UserDISTANCE".ToUpper()))
+                    if (aNotes.Trim().ToUpper().StartsWith("Notes:UserDISTANCE".ToUpper()))
                     {
                         // Distance notes split on colons into a name and four values. Any other
                         // count is skipped.
@@ -3782,7 +3782,7 @@ namespace TelreTro
                         {
                             string aDistName = aDistParts[0];
                             string aDistValues = aDistParts[1] + " | " + aDistParts[2] + " | " + aDistParts[3] + " | " + aDistParts[4];
-                            correctedList.Add(aInteg.ToString() + ", DISTANCE, " + aDistName + ",  " + aDistValues + ",  " + bExtraTrimming);
+                            correctedList.Add(aInteg.ToString() + ", DISTANCE, " + aDistName + ",  " + aDistValues + ",  " + aNotes);
                         }
                     }
                 }
