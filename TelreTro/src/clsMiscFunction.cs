@@ -2488,17 +2488,17 @@ namespace TelreTro
                     double o_X2 = 0;
                     double o_Y2 = 0;
                     double o_Z2 = 0;
-                    string nearestStaPointPrint = "";
-                    string nearestPtNameToOrig = "";
+                    string aPointLine = "";
+                    string keptPtName = "";
                     List<string> StartingPts = new List<string>();
                     // The list is sorted, so equal names are adjacent. Walking backward, the first
                     // record of a name is kept as the reference. Later records with that name are
                     // measured against it, and the largest gap becomes the worst fit.
                     for (int i1 = thePoints.Count - 1; i1 >= 0; i1--)
                     {
-                        nearestStaPointPrint = thePoints[i1].Trim();
-                        string[] parts = nearestStaPointPrint.Split('|');
-                        if (parts[0].Trim().ToUpper() == nearestPtNameToOrig & nearestPtNameToOrig != "")
+                        aPointLine = thePoints[i1].Trim();
+                        string[] parts = aPointLine.Split('|');
+                        if (parts[0].Trim().ToUpper() == keptPtName & keptPtName != "")
                         {
                             // duplicate name: distance to the previously kept point
                             double aX2_ = 9191.1919;
@@ -2531,8 +2531,8 @@ namespace TelreTro
                             {
                                 double distWF_ = Math.Sqrt(Math.Pow(o_X2, 2) + Math.Pow(o_Y2, 2) + Math.Pow(o_Z2, 2));
                                 if (distWF_ > geoMaxOrigDist) geoMaxOrigDist = distWF_;
-                                nearestPtNameToOrig = parts[0].Trim().ToUpper();
-                                StartingPts.Add(nearestStaPointPrint);
+                                keptPtName = parts[0].Trim().ToUpper();
+                                StartingPts.Add(aPointLine);
                             }
                         }
                     }
