@@ -842,16 +842,16 @@ namespace TelreTro
 
                             // worstfit limit from EDM and angular accuracy
 
-                            bool aval = false;
-                            double x1 = System.Convert.ToDouble(GlobalVars.EDMAccuracy);
-                            double y1 = System.Convert.ToDouble(GlobalVars.angAccuracy);
-                            double angResRad = (y1 * Math.PI) / (180 * 3600);
+                            bool WFtooLarge = false;
+                            double EDMacc = System.Convert.ToDouble(GlobalVars.EDMAccuracy);
+                            double angAccSec = System.Convert.ToDouble(GlobalVars.angAccuracy);
+                            double angResRad = (angAccSec * Math.PI) / (180 * 3600);
                             double angResMet = Math.Abs(Math.Tan(angResRad) * 1200);
-                            double magResMet = Math.Abs(x1);
-                            double arb = magResMet;
-                            if (angResMet > magResMet) arb = angResMet;
+                            double magResMet = Math.Abs(EDMacc);
+                            double WFlimit = magResMet;
+                            if (angResMet > magResMet) WFlimit = angResMet;
 
-                            if (Math.Abs(aWorstFitn) > arb * 1.0) aval = true;
+                            if (Math.Abs(aWorstFitn) > WFlimit * 1.0) WFtooLarge = true;
 
                             bool bad1 = true;
                             if (aStatusDLLn.Trim().ToUpper() == "OK") bad1 = false;
@@ -866,7 +866,7 @@ namespace TelreTro
                             // A fit is accepted only if the worst fit is within the limit, the
                             // scale is within 0.9 to 1.1, and the status is "OK" or blank.
                             double UBscale = System.Convert.ToDouble(strScaleN);
-                            if (!(aval | UBscale < 0.9 | UBscale > 1.1 | bad1))
+                            if (!(WFtooLarge | UBscale < 0.9 | UBscale > 1.1 | bad1))
                             {
                                 transformGood = true;
                                 break; // transform is good
