@@ -121,14 +121,14 @@ namespace TelreTro
             // FIELDS list
             string[] FIELDSlistSt;
             string[] SortFIELDS;
-            bool ascending;
+            bool includeIndex;
 
             // FileDb field names include spaces and pipes. They must match the database schema
             // exactly or the select returns nothing.
             FIELDSlistSt = new string[] { "StationNum", "FrameName", "Measured or Calculated", "PointName", "Xics | Yics | Zics" };
             SortFIELDS = new string[] { "StationNum", "FrameName", "Measured or Calculated", "PointName", "Xics | Yics | Zics" };
-            ascending = false;
-            Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+            includeIndex = false;
+            Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
             // Loose matching compares the station number as text.
             FilterExpression theFilter1st = new FilterExpression("StationNum", aStaNum.ToString().Trim(), ComparisonOperatorEnum.Equal, MatchTypeEnum.Loose);
@@ -441,9 +441,9 @@ namespace TelreTro
                 aDB.Open(GlobalVars.origDBfilespec);
                 string[] FIELDSlistSt = new string[] { "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
                 string[] SortFIELDS = new string[] { "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
-                bool ascending = true;
+                bool includeIndex = true;
 
-                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                 List<string> aList2 = new List<string>();
                 aList2 = aTbl.ConvertAll(p => p.ToString()).ToList();   // ok
@@ -1030,8 +1030,8 @@ namespace TelreTro
                     // Build list
                     string[] FIELDSlistSt = new string[] { "FrameName", "Rx|Ry|Rz|Tx|Ty|Tz|Scale", "Transform TO" };
                     string[] SortFIELDS = new string[] { "FrameName", "Rx|Ry|Rz|Tx|Ty|Tz|Scale", "Transform TO" };
-                    bool ascending = true;
-                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                    bool includeIndex = true;
+                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
                     List<string> aList2 = new List<string>();
                     aList2 = aTbl.ConvertAll(p => p.ToString()).ToList();
 
@@ -1082,8 +1082,8 @@ namespace TelreTro
                     // Build list
                     string[] FIELDSlistSt = new string[] { "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
                     string[] SortFIELDS = new string[] { "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
-                    bool ascending = true;
-                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                    bool includeIndex = true;
+                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                     List<string> aList2 = new List<string>();
                     aList2 = aTbl.ConvertAll(p => p.ToString()).ToList();
@@ -1131,8 +1131,8 @@ namespace TelreTro
                     // Build list
                     string[] FIELDSlistSt = new string[] { "FrameName", "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
                     string[] SortFIELDS = new string[] { "FrameName", "Transform FROM", "Transform TO", "Rx|Ry|Rz|Tx|Ty|Tz|Scale" };
-                    bool ascending = true;
-                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                    bool includeIndex = true;
+                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                     // Named frames must carry their own name, start from the base station, and end
                     // at the frame.
@@ -1852,9 +1852,9 @@ namespace TelreTro
                     // Build list
                     string[] FIELDSlistSt = new string[] { "StationNum" };
                     string[] SortFIELDS = new string[] { "StationNum" };
-                    bool ascending = true;
+                    bool includeIndex = true;
 
-                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                    Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                     List<string> aList2 = new List<string>();
                     aList2 = aTbl.ConvertAll(p => p.ToString()).ToList();
@@ -1912,8 +1912,8 @@ namespace TelreTro
                 // Build list
                 string[] FIELDSlistSt = new string[] { "StationNum", "FrameName", "Transform FROM", "Transform TO" };
                 string[] SortFIELDS = new string[] { "StationNum", "FrameName", "Transform FROM", "Transform TO" };
-                bool ascending = true;
-                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                bool includeIndex = true;
+                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                 // Get just the frames for the subject StationNum
                 FilterExpression theFilter1st = new FilterExpression("StationNum", aStaNum.ToString().Trim(), ComparisonOperatorEnum.Equal, MatchTypeEnum.Loose);
@@ -2028,8 +2028,8 @@ namespace TelreTro
                     "H | V | D"
                 };
 
-                bool ascending = true;
-                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, ascending);
+                bool includeIndex = true;
+                Table aTbl = aDB.SelectAllRecords(FIELDSlistSt, SortFIELDS, includeIndex);
 
                 aFrameName = aFrameName.Trim().ToUpper();
                 // Get just the points/PointNames for the subject StationNum
@@ -2602,8 +2602,8 @@ namespace TelreTro
 
             string[] FIELDSlist = new string[] { "PointName" };
             string[] SortFIELDS = new string[] { "PointName" };
-            bool ascending = true;
-            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, ascending);
+            bool includeIndex = true;
+            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, includeIndex);
             aDB.Close();
 
             List<string> theNames = new List<string>();
@@ -3486,8 +3486,8 @@ namespace TelreTro
                                                 "Transform FROM","Transform TO","H | V | D","Notes"};
             string[] SortFIELDS = new string[] {"StationNum","PointName","FrameName",
                                                 "Transform FROM","Transform TO","H | V | D","Notes"};
-            bool ascending = false;
-            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, ascending);
+            bool includeIndex = false;
+            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, includeIndex);
 
             // Build list
             List<string> inventoryList = new List<string>();
@@ -3649,8 +3649,8 @@ namespace TelreTro
                                                 "Transform FROM","Transform TO","H | V | D","Notes"};
             string[] SortFIELDS = new string[] {"StationNum","PointName","FrameName","Xfr | Yfr | Zfr",
                                                 "Transform FROM","Transform TO","H | V | D","Notes"};
-            bool ascending = true;
-            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, ascending);
+            bool includeIndex = true;
+            Table aTbl = aDB.SelectAllRecords(FIELDSlist, SortFIELDS, includeIndex);
 
             // Build list
             List<string> inventoryList = new List<string>();
