@@ -414,8 +414,7 @@ namespace TelreTro
             {
                 if (thePoints[i].Trim().EndsWith(","))
                 {
-                    var aRec = thePoints[i].TrimEnd(',');
-                    thePoints[i] = aRec;
+                    thePoints[i] = thePoints[i].TrimEnd(',');
                 }
             }
             // The form was never shown, so it is disposed explicitly.
@@ -1069,8 +1068,7 @@ namespace TelreTro
                     }
                     else
                     {
-                        string aRec = Record;
-                        string[] Recparts = aRec.Split(',');
+                        string[] Recparts = Record.Split(',');
                         string[] Trans = Recparts[1].Split('|');
                         cRx = Trans[0]; cRy = Trans[1]; cRz = Trans[2]; cTx = Trans[3]; cTy = Trans[4]; cTz = Trans[5]; cScl = Trans[6];
                     }
@@ -1119,8 +1117,7 @@ namespace TelreTro
                     }
                     else
                     {
-                        string aRec = Record;
-                        string[] Recparts = aRec.Split(',');
+                        string[] Recparts = Record.Split(',');
                         string[] Trans = Recparts[2].Split('|');
                         cRx = Trans[0]; cRy = Trans[1]; cRz = Trans[2]; cTx = Trans[3]; cTy = Trans[4]; cTz = Trans[5]; cScl = Trans[6];
                     }
@@ -1190,8 +1187,7 @@ namespace TelreTro
                     }
                     else
                     {
-                        string aRec = Record;
-                        string[] Recparts = aRec.Split(',');
+                        string[] Recparts = Record.Split(',');
                         string[] Trans = Recparts[3].Split('|');
                         cRx = Trans[0]; cRy = Trans[1]; cRz = Trans[2]; cTx = Trans[3]; cTy = Trans[4]; cTz = Trans[5]; cScl = Trans[6];
                     }
@@ -1877,8 +1873,7 @@ namespace TelreTro
                         if (Ok1) theList.Add(theInt1);
                     }
                     // Max() throws on an empty list. The catch turns that into -1.
-                    var theMaxSta = theList.Max();
-                    theMaxStaNum = theMaxSta;
+                    theMaxStaNum = theList.Max();
                 }
             }
             catch (Exception)
