@@ -746,8 +746,8 @@ namespace TelreTro
                 {
                     #region "LINE: Vector from point 1 [user defined], point 2 [user defined]: "
                     clsEntityLINE anEntity = new clsEntityLINE();
-                    string Pt2, Pt1XYZ, XYZ_at_Pt2, VectorStatus;
-                    anEntity.EntityVectorREVERSE(SelectedPointList, out Pt2, out Pt1XYZ, out XYZ_at_Pt2, out VectorStatus);
+                    string NewPtNamesSuffix, Pt1XYZ, XYZ_at_Pt2, VectorStatus;
+                    anEntity.EntityVectorREVERSE(SelectedPointList, out NewPtNamesSuffix, out Pt1XYZ, out XYZ_at_Pt2, out VectorStatus);
                     if (VectorStatus.Trim() == "86")
                         dts_status = "86";
                     if (dts_status == "86")
