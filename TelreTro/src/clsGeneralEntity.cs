@@ -1157,10 +1157,10 @@ namespace TelreTro
 
                         if (IncludesPDev == true)
                         {
-                            string Ventityz = Warning;
-                            Ventityz = Ventityz.Replace("=", "=\r\n");
-                            Ventityz = Ventityz.Replace("->", "\r\n->\r\n");
-                            textX3 = textX3 + Ventityz + "\r\n";
+                            string WarningLines = Warning;
+                            WarningLines = WarningLines.Replace("=", "=\r\n");
+                            WarningLines = WarningLines.Replace("->", "\r\n->\r\n");
+                            textX3 = textX3 + WarningLines + "\r\n";
                         }
 
                         textX3 += "\r\n";
@@ -1192,10 +1192,10 @@ namespace TelreTro
                     {
                         if (IncludesPDev == true)
                         {
-                            string Ventityz = Warning;
-                            Ventityz = Ventityz.Replace("=", "=\r\n");
-                            Ventityz = Ventityz.Replace("->", "\r\n->\r\n");
-                            textX3 = textX3 + Ventityz + "\r\n";
+                            string WarningLines = Warning;
+                            WarningLines = WarningLines.Replace("=", "=\r\n");
+                            WarningLines = WarningLines.Replace("->", "\r\n->\r\n");
+                            textX3 = textX3 + WarningLines + "\r\n";
                         }
 
                         textX3 += "\r\n";
