@@ -123,11 +123,11 @@ namespace TelreTro
                 MathNet.Spatial.Euclidean.Point3D CLAPoint = new MathNet.Spatial.Euclidean.Point3D(Xin, Yin, Zin);
                 MathNet.Spatial.Euclidean.Plane CLASurf = new MathNet.Spatial.Euclidean.Plane(Ap, Bp, Cp, Dp);
 
-                MathNet.Spatial.Euclidean.Point3D Y = CLAPoint.ProjectOn(CLASurf);
+                MathNet.Spatial.Euclidean.Point3D ProjPt = CLAPoint.ProjectOn(CLASurf);
 
-                Xproj = Y.X;
-                Yproj = Y.Y;
-                Zproj = Y.Z;
+                Xproj = ProjPt.X;
+                Yproj = ProjPt.Y;
+                Zproj = ProjPt.Z;
                 } catch { Status = "86"; }
             }
 
