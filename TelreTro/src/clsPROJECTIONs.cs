@@ -198,11 +198,11 @@ namespace TelreTro
 
 
                 //Now Perform Sanity Checks.
-                double X = System.Math.Sqrt(System.Math.Pow(NormalX[1] - intX, 2) + System.Math.Pow(NormalY[1] - intY, 2) + System.Math.Pow(NormalZ[1] - intZ, 2));
+                double CenDist = System.Math.Sqrt(System.Math.Pow(NormalX[1] - intX, 2) + System.Math.Pow(NormalY[1] - intY, 2) + System.Math.Pow(NormalZ[1] - intZ, 2));
 
                 // This is an exact floating-point comparison, so only an exact hit skips the
                 // scaling.
-                if (X == CirR)
+                if (CenDist == CirR)
                     {
                     intx2 = intX;
                     inty2 = intY;
@@ -224,17 +224,17 @@ namespace TelreTro
 
                     // The point is inside the circle, so it is pushed outward past itself to
                     // radius CirR.
-                    if (X < CirR)
+                    if (CenDist < CirR)
                         {
                         Side = "OUTBOARD";
-                        Dist1 = System.Math.Abs(CirR - X);
-                        Dist2 = X;
+                        Dist1 = System.Math.Abs(CirR - CenDist);
+                        Dist2 = CenDist;
                         }
-                    if (X > CirR)
+                    if (CenDist > CirR)
                         {
                         Side = "BETWEEN";
                         Dist1 = CirR;
-                        Dist2 = System.Math.Abs(X - CirR);
+                        Dist2 = System.Math.Abs(CenDist - CirR);
                         }
 
                     // When the projected point is exactly the centre, Dist2 is 0 and the method
@@ -256,7 +256,7 @@ namespace TelreTro
                         //Divide the line between the center and the point at the circle
                         if (Dist1 + Dist2 <= 0) return;
 
-                        // This divides centre-to-point in the ratio CirR : (X - CirR), which lands
+                        // This divides centre-to-point in the ratio CirR : (CenDist - CirR), which lands
                         // at radius CirR. Example: centre 0, point at 10 and CirR 4 give (4*10 +
                         // 6*0)/10 = 4.
                         intx2 = (Dist1 * PtX + Dist2 * CenX) / (Dist1 + Dist2);
