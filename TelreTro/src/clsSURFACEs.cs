@@ -477,24 +477,24 @@ namespace TelreTro
                         //check if point does not project to circle
                         iRecN = 0;
                         Double XX, YY, ZZ;
-                        List<double> listPointnSt = new List<double>(3);
-                        List<double> listPoint1St = new List<double>(3);
-                        List<double> listPoint2St = new List<double>(3);
+                        List<double> listNormalX = new List<double>(3);
+                        List<double> listNormalY = new List<double>(3);
+                        List<double> listNormalZ = new List<double>(3);
 
-                        listPointnSt.Insert(0, 9191.1919);
-                        listPoint1St.Insert(0, 9191.1919);
-                        listPoint2St.Insert(0, 9191.1919);
+                        listNormalX.Insert(0, 9191.1919);
+                        listNormalY.Insert(0, 9191.1919);
+                        listNormalZ.Insert(0, 9191.1919);
 
                         //Center of Planar Circle
-                        listPointnSt.Insert(1, CenX);
-                        listPoint1St.Insert(1, CenY);
-                        listPoint2St.Insert(1, CenZ);
+                        listNormalX.Insert(1, CenX);
+                        listNormalY.Insert(1, CenY);
+                        listNormalZ.Insert(1, CenZ);
 
-                        listPointnSt.Insert(2, Xplane2);
-                        listPoint1St.Insert(2, Yplane2);
-                        listPoint2St.Insert(2, Zplane2);
+                        listNormalX.Insert(2, Xplane2);
+                        listNormalY.Insert(2, Yplane2);
+                        listNormalZ.Insert(2, Zplane2);
 
-                        curPROJECTION.ProjectPointToCircle(a1, listPointnSt, listPoint1St, listPoint2St, AllSpaceX, AllSpaceY, AllSpaceZ, out XX, out YY, out ZZ, out iRecN);
+                        curPROJECTION.ProjectPointToCircle(a1, listNormalX, listNormalY, listNormalZ, AllSpaceX, AllSpaceY, AllSpaceZ, out XX, out YY, out ZZ, out iRecN);
                         // Once any point fails to project onto the circle, iOnPlane stays 1. Every
                         // later point then gets the marker, and the MaxDist and SumDist summaries
                         // are left at the marker.
