@@ -698,7 +698,7 @@ namespace TelreTro
                     theMessage += "  project will continue to use:\r\n";
                     theMessage = theMessage + "    " + GlobalVars.origDBfilespec;
                     // Button2 makes Cancel the default, so pressing Enter does not start the copy.
-                    DialogResult OKcancel = (DialogResult)MessageBox.Show(theMessage, "[SaveAs] confirmation:", MessageBoxButtons.OKCancel,
+                    DialogResult OKcancel = MessageBox.Show(theMessage, "[SaveAs] confirmation:", MessageBoxButtons.OKCancel,
                         MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                     if (OKcancel == DialogResult.Cancel)
                     {
@@ -718,7 +718,7 @@ namespace TelreTro
                             theMessage += " Already Exists, Size= " + FI.Length.ToString() + " bytes\r\n";
                             theMessage += "\r\n";
                             theMessage += "OVERWRITE this file ?\r\n";
-                            OKcancel = (DialogResult)MessageBox.Show(theMessage, "[SaveAs] confirmation:", MessageBoxButtons.OKCancel,
+                            OKcancel = MessageBox.Show(theMessage, "[SaveAs] confirmation:", MessageBoxButtons.OKCancel,
                                 MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                             if (OKcancel == DialogResult.Cancel)
                             {
@@ -1782,7 +1782,7 @@ namespace TelreTro
             {
                 if (yikes == true)
                 {
-                    DialogResult answer = (DialogResult)MessageBox.Show("Delete the IMPORT pre- DB BackUp: \r\n" + theBkpFid, "?", MessageBoxButtons.OKCancel,
+                    DialogResult answer = MessageBox.Show("Delete the IMPORT pre- DB BackUp: \r\n" + theBkpFid, "?", MessageBoxButtons.OKCancel,
                     MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
                     if (answer == DialogResult.OK)
                     {
