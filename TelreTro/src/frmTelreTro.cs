@@ -442,13 +442,13 @@ namespace TelreTro
 
         private void DrpDnMenu_CalculateStation_Click(System.Object sender, System.EventArgs e)
         {
-            bool isOkay = false;
-            // isOkay becomes true when the active station or the database spec is missing, and in
+            bool selectionMissing = false;
+            // selectionMissing becomes true when the active station or the database spec is missing, and in
             // that case the method stops.
-            if (lblActiveStation.Text.Trim() == "") isOkay = true;
-            if (GlobalVars.origDBfilespec.Trim() == "") isOkay = true;
+            if (lblActiveStation.Text.Trim() == "") selectionMissing = true;
+            if (GlobalVars.origDBfilespec.Trim() == "") selectionMissing = true;
 
-            if (isOkay)
+            if (selectionMissing)
             {
                 string Msg = "DB file and Active Station must first be selected.\r\n";
                 Msg += "Procedure Terminated.";
