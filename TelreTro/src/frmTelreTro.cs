@@ -254,7 +254,7 @@ namespace TelreTro
                                 break;
                             }
                             // The parse expects the record text as one "label: value" line per
-                            // field, in the order requested at 1216. With the labels removed,
+                            // field, in the order requested above. With the labels removed,
                             // toRead[1] is the InstrumentID and toRead[2] the tolerance text.
                             theMostRecentRecord = theMostRecentRecord.Replace("Record #:", "");
                             theMostRecentRecord = theMostRecentRecord.Replace("InstrumentID:", "");
@@ -299,7 +299,7 @@ namespace TelreTro
                             string[] fileNamesListing = Directory.GetFiles(theAssmblyPath);
                             // The instrument is shown on the label only if a matching DRV_<ID>.DLL
                             // sits beside the executable, or if the ID is MANUAL.
-                            // GlobalVars.activeInstrument is set at 1294 either way.
+                            // GlobalVars.activeInstrument is set below either way.
                             string theSensorDrvwr = Path.Combine(theAssmblyPath, "DRV_" + toRead[1].Trim().ToUpper() + ".DLL");
                             bool DrvFound = false;
                             foreach (var o in fileNamesListing)
@@ -381,7 +381,7 @@ namespace TelreTro
                         GlobalVars.InstCOMnum = "";
 
                         // A new database gets the 19 string fields from GetDBFieldNames, the same
-                        // layout the open check at 1151 requires.
+                        // layout the open check above requires.
                         string[] fieldNames = new string[19];
                         GetDBFieldNames(ref fieldNames);
                         FileDbNs.Field Fld;
@@ -479,7 +479,7 @@ namespace TelreTro
             int HighestTransformNumBeforeXform = 0;
             string Stat = "";
             // The highest transform number is recorded before the dialog runs. If it is unchanged
-            // afterwards, the dialog saved no transform, and the report at 1478 relies on this.
+            // afterwards, the dialog saved no transform, and the report below relies on this.
             GetMostRecentTransform(LoTbl1, out HighestTransformNumBeforeXform, out Stat);
             if (Stat.Trim() != "")
             {
@@ -672,7 +672,7 @@ namespace TelreTro
                     string ext = Path.GetExtension(theFileName);
                     string kONLY = Path.GetFileNameWithoutExtension(theFileName);
                     // Same .3DB name mapping as in Open file. Copying onto the active database is
-                    // refused at 1625.
+                    // refused below.
                     if (theFileName.Trim().ToUpper() == kONLY.Trim().ToUpper())
                     {
                         theFinalDB = theFileName.Trim() + ".3DB";
@@ -1077,7 +1077,7 @@ namespace TelreTro
             {
                 string simpleName = vaf[i].ToString();
                 // Commas in names and values become ';' because each row is joined with commas and
-                // split on them again at 2037. A literal comma would otherwise shift every later
+                // split on them again below. A literal comma would otherwise shift every later
                 // column.
                 simpleName = simpleName.Replace(",", ";");
                 if (i == 0)
