@@ -79,8 +79,8 @@ namespace TelreTro
 
             // The dialog is an OpenFileDialog with CheckFileExists off, used to pick a new file.
             // The loop repeats while the chosen file exists and the user answers OK. Cancel leaves
-            // haveFile true, which ends the export at 136. An empty name leaves haveFile false and
-            // ends it at 141.
+            // haveFile true, which ends the export after the loop. An empty name leaves haveFile false and
+            // ends it just after that.
             do
             {
 
@@ -207,7 +207,7 @@ namespace TelreTro
             string theSaveClip = "";
             // Saves the user's clipboard text, then clears the clipboard. Any text found there
             // after the tree is built must then have come from the clsMiscFunction calls below,
-            // and it is shown as fit statistics at 618.
+            // and it is shown as fit statistics below.
             if (Clipboard.ContainsText())
             {
                 theSaveClip = Clipboard.GetText();
@@ -273,7 +273,7 @@ namespace TelreTro
                 theDB.Close();
 
                 // Suspends redraw while hundreds of nodes may be added. It must pair with
-                // EndUpdate at 599.
+                // EndUpdate below.
                 treeView1.BeginUpdate();
 
                 // Station nodes are added in order from 1, so station N is always at Nodes[N - 1].
@@ -309,7 +309,7 @@ namespace TelreTro
 
 
                            
-                            // Set while the tree is built and reset to "" at 601.
+                            // Set while the tree is built and reset to "" after it.
                             GlobalVars.UserSelection = "Analysis.View.PointData";
 
 
@@ -322,7 +322,7 @@ namespace TelreTro
 
                             treeView1.Nodes[staNum - 1].Nodes.Add("frame: " + theXFROM);
 
-                            // After the sort, commas become " | ". Splitting on '|' at 329 then
+                            // After the sort, commas become " | ". Splitting on '|' below then
                             // gives name, X, Y, Z.
                             theFramePoints = theFramePoints.OrderBy(g => g).ToList();  // sort by string
                             theFramePoints = theFramePoints.ConvertAll<string>(p => p.Replace(",", " | "));
@@ -443,7 +443,7 @@ namespace TelreTro
 
                             tempstr = "";
                             // The reported quality is the larger of |fitQuality| and the largest
-                            // repeat spread. The text keeps fitQuality's sign; the check at 454
+                            // repeat spread. The text keeps fitQuality's sign; the check below
                             // takes Abs. For example, fitQuality -0.3 with a spread of 0.1 shows
                             // "-0.3".
                             if (Math.Abs(fitQuality) > maxPointDistanceFromOrigin)
@@ -464,7 +464,7 @@ namespace TelreTro
                                 {
                                     // A single legend row, "Bundle Fit Quality: <value> | <name>",
                                     // is put first, and only when there is at least one point. The
-                                    // parse at 446–455 splits it on ':' and then '|' to get the
+                                    // parse below splits it on ':' and then '|' to get the
                                     // value and the point name back.
                                     theFramePoints.Insert(0, "Bundle Fit Quality: " + tempstr + " | " + MaxDistanceFromOriginPtName);
                                 }
@@ -548,7 +548,7 @@ namespace TelreTro
                                 if (haveAll == true)  // found all in same frame, failed does not mean done
                                 {
                                     // Convert_ICStoFrame is given '|'-separated records, and its
-                                    // point output is turned back into commas at 508.
+                                    // point output is turned back into commas below.
                                     theFramePoints2 = theFramePoints2.ConvertAll<string>(p => p.Replace(",", "|")); 
 
                                     // now points
