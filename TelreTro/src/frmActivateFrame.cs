@@ -88,8 +88,8 @@ namespace TelreTro
 
             string[] fieldsToFind1 = { "Transform FROM", "Transform TO", "FrameName" };
             string[] whereClauseToFind1 = { "Transform FROM", "Transform TO", "FrameName" };
-            bool sensitivity1 = false;
-            FileDbNs.Table table1 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind1, whereClauseToFind1, sensitivity1);
+            bool includeIndex1 = false;
+            FileDbNs.Table table1 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind1, whereClauseToFind1, includeIndex1);
 
             // acquire frame selections
 
@@ -133,7 +133,7 @@ namespace TelreTro
             // These TO,FrameName pairs are appended to the FROM,TO pairs. One list then maps a
             // station key both to the stations it transforms to and to the frame names whose TO is
             // that station.
-            FileDbNs.Table table2 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind2, whereClauseToFind2, sensitivity1);
+            FileDbNs.Table table2 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind2, whereClauseToFind2, includeIndex1);
 
             // acquire frame & station selections
 
@@ -158,8 +158,8 @@ namespace TelreTro
 
             string[] fieldsToFind3 = { "StationNum" };
             string[] whereClauseToFind3 = { "StationNum" };
-            bool sensitivity3 = false;
-            FileDbNs.Table table3 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind3, whereClauseToFind3, sensitivity3);
+            bool includeIndex3 = false;
+            FileDbNs.Table table3 = DataBaseAnalyzeRef.SelectAllRecords(fieldsToFind3, whereClauseToFind3, includeIndex3);
             List<string> tmpSta2 = table3.ConvertAll(p => p.ToString()).ToList();
             tmpSta2 = tmpSta2.ConvertAll(p => p.Replace("\r\n", ","));
             tmpSta2 = tmpSta2.ConvertAll(p => p.Replace("StationNum:", ""));

@@ -262,8 +262,8 @@ namespace TelreTro
                                       "Transform FROM", "Transform TO", joinFlds };
 
 
-                bool sortAscending = true;
-                FileDbNs.Table theTable = theDB.SelectAllRecords(Flds, SortFlds, sortAscending);
+                bool includeIndex = true;
+                FileDbNs.Table theTable = theDB.SelectAllRecords(Flds, SortFlds, includeIndex);
 
 
 
