@@ -30,11 +30,11 @@ namespace TelreTro
 			this.txtEDMppmAccuracy.Text = "";
 			this.lstbxInstruments.Items.Clear();
 			InstDrivers instDrivers = new InstDrivers();
-			List<string> list = new List<string>();
-			instDrivers.GetDriversListing(out list);
-			for (int i = 0; i < list.Count; i++)
+			List<string> driverListing = new List<string>();
+			instDrivers.GetDriversListing(out driverListing);
+			for (int i = 0; i < driverListing.Count; i++)
 			{
-				this.lstbxInstruments.Items.Add(list[i]);
+				this.lstbxInstruments.Items.Add(driverListing[i]);
 			}
 			if (GlobalVars.activeInstrument.Length > 0)
 			{
@@ -137,10 +137,7 @@ namespace TelreTro
 						}
 						Assembly assembly = Assembly.LoadFile(driverPath);
 						string fullName = assembly.FullName;
-						string[] fullNameParts = fullName.Split(new char[]
-						{
-							','
-						});
+						string[] fullNameParts = fullName.Split(',');
 						// FullName is "Name, Version=..., Culture=..., PublicKeyToken=...", so
 						// element 1 holds the version. Drivers versioned 86.x can be viewed and
 						// tested but not accepted.
@@ -181,10 +178,7 @@ namespace TelreTro
 							string noteLine = driverNotes[i];
 							if (!string.IsNullOrEmpty(noteLine))
 							{
-								string[] fields = noteLine.Split(new char[]
-								{
-									','
-								});
+								string[] fields = noteLine.Split(',');
 								if (fields.Length == 7)
 								{
 									this.txtAngleAccuracy.Text = fields[3];
@@ -207,7 +201,7 @@ namespace TelreTro
 					detailLines[2] = "   support@northwind-metrology.example ";
 				}
 				this.rtxtbxDetail.Clear();
-				if (detailLines.Count<string>() > 0)
+				if (detailLines.Count() > 0)
 				{
 					// Unfilled (null) entries show as blank lines; Mono's Lines setter throws on them.
 					this.rtxtbxDetail.Lines = Array.ConvertAll(detailLines, l => l ?? "");
@@ -348,7 +342,7 @@ namespace TelreTro
 							}
 							driverNames = driversOnly;
 							bool installed = false;
-							driverNames = driverNames.ConvertAll<string>((string n) => n.Trim().ToUpper());
+							driverNames = driverNames.ConvertAll(n => n.Trim().ToUpper());
 							if (driverNames.Contains(this.lstbxInstruments.SelectedItem.ToString().Trim().ToUpper()))
 							{
 								installed = true;
@@ -617,14 +611,11 @@ namespace TelreTro
 							}
 							if (otherStuff.Trim().Length > 0)
 							{
-								string[] noteLines = otherStuff.Split(new char[]
-								{
-									'|'
-								});
+								string[] noteLines = otherStuff.Split('|');
 								message += "Notes: \r\n";
-								if (noteLines.Count<string>() > 0)
+								if (noteLines.Count() > 0)
 								{
-									for (int i = 0; i < noteLines.Count<string>(); i++)
+									for (int i = 0; i < noteLines.Count(); i++)
 									{
 										message = message + "  " + noteLines[i] + "\r\n";
 									}
